@@ -1,0 +1,6 @@
+namespace Selvelix.Common.Metadata;
+
+public sealed class ArgumentMetadata
+{
+    public object? Value { get; set; }
+}

@@ -1,0 +1,15 @@
+using VR.Tool.Core.Enums;
+using VR.Tool.Core.Models.Registers.Interfaces;
+
+namespace VR.Tool.Core.Models.Registers
+{
+    public class Hands : IHands
+    {
+        public Hands(IRegisterFactory registerFactory)
+        {
+            HandTrackingMode = registerFactory.CreateEnum<HandTrackingMode>("/Hands/Mode");
+        }
+
+        public EnumRegister<HandTrackingMode> HandTrackingMode { get; }
+    }
+}

@@ -1,0 +1,17 @@
+using Selvelix.Common;
+using VR.Tool.Core.Models.Registers.Interfaces;
+
+namespace VR.Tool.Core.Models.Registers
+{
+    public sealed class MeshFill : IMeshFill
+    {
+        public MeshFill(IRegisterFactory registerFactory, IMeshColor color)
+        {
+            Enabled = registerFactory.CreateBool("/Mr/chromaKey/mesh/fill/enabled");
+            Color = color;
+        }
+
+        public IMeshColor Color { get; }
+        public BoolRegister Enabled { get; }
+    }
+}

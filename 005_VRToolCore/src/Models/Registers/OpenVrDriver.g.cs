@@ -1,0 +1,17 @@
+using VR.Tool.Core.Enums;
+using VR.Tool.Core.Models.Registers.Interfaces;
+
+namespace VR.Tool.Core.Models.Registers
+{
+    public class OpenVrDriver : IOpenVrDriver
+    {
+        public OpenVrDriver(IRegisterFactory registerFactory)
+        {
+            IpdRounding = registerFactory.CreateEnum<IpdRoundingType>("/OpenVrDriver/pdDenominator", true);
+            IpdOverlay = registerFactory.CreateBool("/OpenVrDriver/displayIpdChanges");
+        }
+
+        public IEnumRegister<IpdRoundingType> IpdRounding { get; }
+        public IBoolRegister IpdOverlay { get; }
+    }
+}

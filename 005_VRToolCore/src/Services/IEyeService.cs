@@ -1,0 +1,11 @@
+using System.Threading.Tasks;
+
+namespace VR.Tool.Core.Services;
+
+/// <summary>
+/// Runs eye calibration asynchronously.
+/// </summary>
+public interface IEyeService
+{
+    Task CalibrateEyesAsync();
+}

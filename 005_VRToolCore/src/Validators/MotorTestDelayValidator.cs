@@ -1,0 +1,14 @@
+using FluentValidation;
+
+namespace VR.Tool.Core.Validators;
+
+public class MotorTestDelayValidator : AbstractValidator<int>
+{
+	public MotorTestDelayValidator()
+	{
+		// Both limits are inclusive, so 1 and 100000 are valid.
+		RuleFor(x => x)
+			.InclusiveBetween(1, 100000)
+			.WithMessage("Motor test delay must be between 1 and 100 000.");
+	}
+}

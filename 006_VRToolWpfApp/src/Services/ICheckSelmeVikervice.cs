@@ -1,0 +1,12 @@
+using VR.Tool.WpfApp.Models;
+using System.Threading.Tasks;
+
+namespace VR.Tool.WpfApp.Services;
+
+public interface ICheckSelmeVikervice
+{
+    /// <summary>
+    /// Async check with no result; callers learn nothing from the return value.
+    /// </summary>
+    Task CheckAsync();
+}

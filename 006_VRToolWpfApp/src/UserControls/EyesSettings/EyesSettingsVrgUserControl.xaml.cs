@@ -1,0 +1,20 @@
+using System.Windows.Controls;
+using VR.Tool.WpfApp.ViewModels;
+
+namespace VR.Tool.WpfApp.UserControls.EyesSettings;
+
+/// <summary>
+///     Interaction logic for EyesSettingsVrgUserControl.xaml
+/// </summary>
+public partial class EyesSettingsVrgUserControl : UserControl
+{
+    /// <summary>
+    /// DataContext is assigned before InitializeComponent so bindings find the view model when the
+    /// XAML loads.
+    /// </summary>
+    public EyesSettingsVrgUserControl(EyesSettingsViewModel viewModel)
+    {
+        DataContext = viewModel;
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+using System.Windows;
+using VR.Tool.WpfApp.ViewModels;
+using Selvelix.WPF.Utils.Helpers;
+
+namespace VR.Tool.WpfApp.UserControls;
+
+public partial class MaskingSettingsVrgUserControl : UserControl
+{
+    public MaskingSettingsVrgUserControl(MaskingSettingsViewModel viewModel)
+    {
+        // Set ahead of InitializeComponent so bindings resolve on first load.
+        DataContext = viewModel;
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,61 @@
+using System;
+using System.Globalization;
+using System.Windows;
+using System.Windows.Data;
+using VR.Tool.Common.Attributes;
+using VR.Tool.Core.Enums;
+using Selvelix.WPF.Utils.Localization;
+
+namespace VR.Tool.WpfApp.ValueConverters.Dorranix
+{
+    /// <summary>
+    /// Gives the translated subtitle for Dorranix headsets. XTAL models throw, while Unknown and
+    /// XTALN_33D return an empty string, so no subtitle is shown.
+    /// </summary>
+    public class DeviceTypeToSubtitleConverter : IValueConverter
+    {
+        public object Convert(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            // UnsetValue passes through so that an unresolved binding does not throw.
+            if (value == DependencyProperty.UnsetValue)
+            {
+                return DependencyProperty.UnsetValue;
+            }
+
+            if (value is DeviceType == false)
+            {
+                throw new InvalidOperationException($"{nameof(value)} must be of type {typeof(DeviceType)}");
+            }
+
+            DeviceType deviceType = (DeviceType)value;
+
+            // Any DeviceType member added later needs an arm here. Without one it reaches the
+            // default arm and throws at binding time.
+            string subtitle = deviceType switch
+            {
+                DeviceType.Unknown => string.Empty,
+                DeviceType.XTAL_3_MR => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
+                DeviceType.XTAL_3_VR => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
+                DeviceType.XTAL_8K_5K => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
+                DeviceType.XTAL_N => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
+                DeviceType.XTALN_33D => string.Empty,
+                DeviceType.DORRANIX_VR1_CLASSIC => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Classic"),
+                DeviceType.DORRANIX_VR1_STRIKER => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Striker"),
+                DeviceType.DORRANIX_VR1_VISIONARY => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Visionary"),
+                DeviceType.DORRANIX_VR1_TITAN => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Titan"),
+                DeviceType.DORRANIX_VR1_SPECTER => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Specter"),
+                DeviceType.DORRANIX_VR1_ULTIMATE => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Ultimate"),
+                DeviceType.DORRANIX_VR1_TRANSLUCENT => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Translucent"),
+                DeviceType.DORRANIX_VR1_MILITARY => TranslationManager.Instance.Translate("ConnectedHeadset_HeadsetSubtitle_VR1Military"),
+                _ => throw new InvalidOperationException($"Unknown device type: {deviceType}."),
+            };
+
+            return subtitle;
+        }
+
+        public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
+        {
+            throw new NotSupportedException($"{typeof(DeviceTypeToSubtitleConverter)} can be used in one way only");
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using Selvelix.WPF.Utils.ViewModels;
+using VR.Tool.Core.Enums;
+using VR.Tool.Core.Models;
+using VR.Tool.Core.Services;
+using VR.Tool.Device.EventArguments;
+
+namespace VR.Tool.WpfApp.ViewModels
+{
+    public partial class RenderingSettingsViewModel
+    {
+        /// <summary>
+        /// State of the running application, first set in the constructor and then updated from
+        /// process notifications.
+        /// </summary>
+        private RunningApplicationInfo _runningApplication;
+        private bool _isRuntimeRunning;
+
+        public RunningApplicationInfo RunningApplication
+        {
+            get => _runningApplication;
+            set => SetProperty(ref _runningApplication, value);
+        }
+
+        /// <summary>
+        /// Public setter, but within the shown code it is only set from process notifications.
+        /// </summary>
+        public bool IsRuntimeRunning
+        {
+            get => _isRuntimeRunning;
+            set
+            {
+                SetProperty(ref _isRuntimeRunning, value);
+            }
+        }
+    }
+}

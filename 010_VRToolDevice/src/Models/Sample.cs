@@ -1,0 +1,6 @@
+namespace VR.Tool.Device.Models;
+
+/// <summary>
+/// One timestamped measurement value.
+/// </summary>
+public record Sample(DateTime SampleTime, double Value);

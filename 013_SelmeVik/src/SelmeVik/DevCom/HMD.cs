@@ -1,0 +1,46 @@
+using Elletor.Rr;
+using Elletor.Rr.Client;
+
+namespace SelmeVik.DevCom
+{
+    /// <summary>
+    /// Values are single bits so they can be combined into a mask, but IotrBl shares 8 with
+    /// IpdCamBl and cannot be told apart from it.
+    /// </summary>
+    public enum DeviceType : int
+    {
+        Hmd = 1,
+        HmdBt = 2,
+        IpdCam = 4,
+        IpdCamBl = 8,
+        MrCam = 16,
+        MrCamBl = 32,
+        LeapMotion = 64,
+        Media = 128,
+        Iotr = 256,
+        IotrBl = 8,
+        Last = 1024,
+    }
+
+
+    public enum DeviceSpeed
+    {
+        Unknown,
+        Low,
+        Full,
+        High,
+        Super,
+        SuperPlus,
+    }
+
+
+    /// <summary>
+    /// Arrival and removal are separate bits; Any sets all eight low bits.
+    /// </summary>
+    public enum SvcDeviceEvent : int
+    {
+        DeviceArrival = 1,
+        DeviceRemoveComplete = 2,
+        Any = 255,
+    }
+}

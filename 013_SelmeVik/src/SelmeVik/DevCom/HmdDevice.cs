@@ -1,0 +1,148 @@
+using System;
+using System.Diagnostics.CodeAnalysis;
+using System.Runtime.InteropServices;
+using std;
+using vc.cppcli.attributes.j;
+using elletor.devcom.client;
+using elletor.devcom.client.dc;
+using SelmeVik;
+using SelmeVik.Config;
+using SelmeVik.DevCom;
+
+namespace SelmeVik.DevCom
+{
+    /// <summary>
+    /// Wraps a native HMD instance and converts native device callbacks into managed data objects.
+    /// </summary>
+    internal class HmdDevice : SelmeVik.DevCom.IHmdDevice, IDisposable
+    {
+        private unsafe HmdInstance* instance = (HmdInstance*)(IntPtr)0;
+
+        private delegate void DeviceClosedSubCallCnv(long ticks);
+        private DeviceClosedSubCallCnv deviceClosedCb_cnv = null;
+        private Services.DevCom.DeviceClosedCb deviceClosedCb_out = null;
+
+        /// <summary>
+        /// Parameters in order: left, right, focus, left meters, right meters, timestamp. Native
+        /// code calls through this shape.
+        /// </summary>
+        private delegate void IpdSubCallCnv(int l, int r, int f, float lm, float rm, long tp);
+        private IpdSubCallCnv ipdCb_cnv = null;
+        private Services.DevCom.IpdSubCallback ipdCb_out = null;
+
+        unsafe delegate void ImuSubCallCnv(elletor.devcom.client.dc.ImuData* data);
+        private ImuSubCallCnv imuCb_cnv = null;
+        private SelmeVik.DevCom.ImuSubCallback imuCb_out = null;
+
+        unsafe delegate void ProtocolSubCallCnv(elletor.devcom.client.ProtocolSubData* data);
+        private ProtocolSubCallCnv protocolCb_cnv = null;
+        private SelmeVik.DevCom.ProtocolSubCb protocolCb_out = null;
+
+        public unsafe HmdDevice(HmdInstance* dev)
+            : base()
+        {
+            this.instance = dev;
+        }
+        /// <summary>
+        /// Each of these memory-map and raw IMU subscriptions always throws HmdException.
+        /// </summary>
+        public virtual ulong SubMemMapIpd(Services.DevCom.IpdMemCallback ipCbFn)
+        {
+            throw new HmdException("Not implemented - not needed in VR Tool");
+        }
+
+        public virtual ulong SubscribeRawImu(SelmeVik.DevCom.RawImuSubCallback imuCbFn)
+        {
+            throw new HmdException("Not implemented - not needed in VR Tool");
+        }
+
+        public virtual ulong SubMemMapImu(Services.DevCom.ImuMemCallback imuCbFn)
+        {
+            throw new HmdException("Not implemented - not needed in VR Tool");
+        }
+
+        public virtual ulong SubMemMapRawImu(Services.DevCom.RawImuMemCallback imuCbFn)
+        {
+            throw new HmdException("Not implemented - not needed in VR Tool");
+        }
+
+
+        private unsafe void ReleaseNative()
+        {
+            Module1.DestroyNativeHmdHandle((NativeHmdHandle*)instance);
+
+            throw new HmdException("TODO");
+        }
+
+        /// <summary>
+        /// Wraps the native tick count in a DeviceClosedData before handing it to the managed
+        /// callback.
+        /// </summary>
+        private void DeviceClosedSubConvert(long ticks)
+        {
+            // translate convert to actual csharp type
+            DeviceClosedData data = null;
+            data = new Services.DevCom.DeviceClosedData();
+            data.timeStamp = ticks;
+            if (this.deviceClosedCb_out != null)
+            {
+                this.deviceClosedCb_out(data);
+            }
+            System.GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// The ints are cast straight to uint, so a negative native value wraps around: -1 becomes
+        /// 4294967295. The timestamp tp is not copied.
+        /// </summary>
+        private void IpdSubConvert(int l, int r, int f, float lm, float rm, long tp)
+        {
+            HmdIpd ipd = null;
+            ipd = new HmdIpd();
+            ipd.left = (uint)l;
+            ipd.right = (uint)r;
+            ipd.focus = (uint)f;
+            ipd.leftMeters = lm;
+            ipd.rightMeters = rm;
+            if (ipdCb_out != null)
+            {
+                ipdCb_out(ipd);
+            }
+            System.GC.KeepAlive(this);
+        }
+
+        unsafe private void ProtocolSubConvert(elletor.devcom.client.ProtocolSubData* data)
+        {
+            // convert to c# type
+            ProtocolSubData data2 = null;
+            data2 = new Services.DevCom.ProtocolSubData();
+            // Copies the native text into a managed string, so the callback never refers to native
+            // memory.
+            data2.message = new string(Module1.GetCharBufferText((NativeCharBuffer*)data));
+            if (protocolCb_out != null)
+            {
+                protocolCb_out(data2);
+            }
+            System.GC.KeepAlive(this);
+        }
+
+        /// <summary>
+        /// Native release runs only on an explicit Dispose, never from a finalizer.
+        /// </summary>
+        protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+        {
+            if (disposing)
+            {
+                this.ReleaseNative();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // Suppresses finalization because the native release has already been attempted.
+            System.GC.SuppressFinalize(this);
+            System.GC.KeepAlive(this);
+        }
+    }
+}
