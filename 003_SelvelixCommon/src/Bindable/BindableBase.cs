@@ -19,11 +19,11 @@ public abstract class BindableBase : INotifyPropertyChanged
         PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(propertyName));
     }
 
-    protected void SetProperty<T>(
+    protected bool SetProperty<T>(
         ref T member,
         T value,
         [CallerMemberName] string propertyName = null,
-        IEnumerable<string> dependentPropertyNames = null,
+        IEnumerable<string> notificationPropertyNames = null,
         bool supportsDirtiness = true,
         EventHandler changeNotificationEvent = null,
         Action changeAction = null
@@ -42,9 +42,9 @@ public abstract class BindableBase : INotifyPropertyChanged
 
             changeAction?.Invoke();
 
-            if (dependentPropertyNames != null)
+            if (notificationPropertyNames != null)
             {
-                foreach (string dependentPropertyName in dependentPropertyNames)
+                foreach (string dependentPropertyName in notificationPropertyNames)
                 {
                     OnPropertyChanged(dependentPropertyName);
                 }
@@ -52,6 +52,30 @@ public abstract class BindableBase : INotifyPropertyChanged
 
             if (supportsDirtiness)
                 IsDirty = true;
+
+            return true;
         }
+
+        return false;
+    }
+
+    protected bool SetProperty<T>(ref T member, T value, IEnumerable<string> others, [CallerMemberName] string propertyName = null)
+    {
+        return SetProperty(ref member, value, propertyName, others);
+    }
+
+    protected bool SetProperty<T>(ref T member, T value, EventHandler onChanged, [CallerMemberName] string propertyName = null)
+    {
+        return SetProperty(ref member, value, propertyName, changeNotificationEvent: onChanged);
+    }
+
+    protected bool SetProperty<T>(ref T member, T value, Action onChanged, [CallerMemberName] string propertyName = null)
+    {
+        return SetProperty(ref member, value, propertyName, changeAction: onChanged);
+    }
+
+    protected bool SetProperty<T>(ref T member, T value, [CallerMemberName] string propertyName = null, params string[] propertyDependentOn)
+    {
+        return SetProperty(ref member, value, propertyName, (IEnumerable<string>)propertyDependentOn);
     }
 }

@@ -1,0 +1,17 @@
+namespace Selvelix.Common.Extensions;
+
+public static class DateTimeExtensions
+{
+    /// <summary>
+    /// The start is in the range, the end is not.
+    /// </summary>
+    public static bool IsBetween(this DateTimeOffset value, DateTimeOffset start, DateTimeOffset end)
+    {
+        return start <= value && value < end;
+    }
+
+    public static bool IsWorkweekDay(this DateTime value)
+    {
+        return value.DayOfWeek is not (DayOfWeek.Saturday or DayOfWeek.Sunday);
+    }
+}

@@ -1,0 +1,61 @@
+using System.IO.Pipes;
+using DrariVia;
+using Microsoft.Extensions.DependencyInjection;
+using Xunit;
+
+namespace DrariVia.Tests;
+
+public class ClientTests
+{
+    private static IClient CreateClient() =>
+        new ServiceCollection().AddLogging().RegisterNamePipesClient().BuildServiceProvider().GetRequiredService<IClient>();
+
+    private static (NamedPipeServerStream Server, Task Connected) StartServer(string pipeName)
+    {
+        var server = new NamedPipeServerStream(pipeName, PipeDirection.Out);
+        return (server, server.WaitForConnectionAsync());
+    }
+
+    [Fact]
+    public async Task Listener_ReceivesTheServersLinesInOrder()
+    {
+        var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");
+        var (server, connected) = StartServer(pipeName);
+        var client = CreateClient();
+        var received = new List<string>();
+        var allReceived = new TaskCompletionSource();
+        client.OnMessage += text =>
+        {
+            received.Add(text);
+            if (received.Count == 2) allReceived.TrySetResult();
+        };
+
+        client.Connect(pipeName, 5000);
+        await connected;
+        var writer = new StreamWriter(server) { AutoFlush = true };
+        await writer.WriteLineAsync("RESULT:6");
+        await writer.WriteLineAsync("VER-RUNTIME:1.2");
+        await allReceived.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        client.StopCommunication();
+        server.Dispose();
+
+        Assert.Equal(["RESULT:6", "VER-RUNTIME:1.2"], received);
+    }
+
+    [Fact]
+    public async Task GetMessage_GivesTheLine_ThenNullOnTimeOut()
+    {
+        var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");
+        var (server, connected) = StartServer(pipeName);
+        var client = CreateClient();
+
+        client.Connect(pipeName, 5000, startCommunication: false);
+        await connected;
+        var writer = new StreamWriter(server) { AutoFlush = true };
+        await writer.WriteLineAsync("RESULT:13,VER-SERVICE:1.2.3");
+
+        Assert.Equal("RESULT:13,VER-SERVICE:1.2.3", client.GetMessage(5));
+        Assert.Null(client.GetMessage(1));
+        server.Dispose();
+    }
+}
