@@ -80,7 +80,7 @@ namespace RenbeDex
                     // flags are given, only the first one that matches runs.
                     if (delete)
                     {
-                        exitCode = (int)new VrgSetup().Delete(installerType);
+                        exitCode = (int)new ElletorSetup().Delete(installerType);
                     }
                     else if (versions)
                     {
@@ -90,10 +90,10 @@ namespace RenbeDex
                     {
                         // OpenXR depends on the runtime, so the SDK is set up first; a NEEDSUPDATE
                         // result stops there and is returned as it is.
-                        exitCode = (int)new VrgSetup().Setup(Installer.SDK, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
+                        exitCode = (int)new ElletorSetup().Setup(Installer.SDK, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
                         if (exitCode != (int)InstallationStatus.NEEDSUPDATE)
                         {
-                            exitCode = (int)new VrgSetup().Setup(installerType, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
+                            exitCode = (int)new ElletorSetup().Setup(installerType, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
                         }
                     }
                     else if (installerType == Installer.SOM_AUDIO)
@@ -120,7 +120,7 @@ namespace RenbeDex
                     }
                     else
                     {
-                        exitCode = (int)new VrgSetup().Setup(installerType, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
+                        exitCode = (int)new ElletorSetup().Setup(installerType, enableOpenVr, statusMessages, statusQuery, setOpenVR, install, checkInstall);
                     }
                 }
 

@@ -64,12 +64,12 @@ namespace RenbeDex
                         try
                         {
                             foreach (string filen in Files)
-                                if (filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "vrgdevsvc.exe" &&
-                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "vrgrrc.dll" &&
-                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "vrgdcc.dll" &&
-                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "vrgrrsvc.exe" &&
+                                if (filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "elletordevsvc.exe" &&
+                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "elletorrrc.dll" &&
+                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "elletordcc.dll" &&
+                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "elletorrrsvc.exe" &&
                                     filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "devicecomms.dll" &&
-                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "vrgpayloads.dll")
+                                    filen.ToLower().Substring(filen.LastIndexOf('\\') + 1) != "elletorpayloads.dll")
                                     System.IO.File.Delete(filen);
                         }
                         catch (Exception e)
@@ -1362,7 +1362,7 @@ namespace RenbeDex
                 || (statusMessages == Enums.StatusMessageAllow.ONLYSUCCESS && icon != MessageBoxImage.Error)
                 || (statusMessages == Enums.StatusMessageAllow.ONLYERROR && icon == MessageBoxImage.Error))
             {
-                RenbeDex.Graphics.ELLETORMessageBox.Show(messageBoxText, caption, button, icon);
+                RenbeDex.Graphics.VRGMessageBox.Show(messageBoxText, caption, button, icon);
             }
         }
     }

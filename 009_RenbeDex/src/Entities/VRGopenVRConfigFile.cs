@@ -13,7 +13,7 @@ namespace RenbeDex.Entities
         public void persist()
         {
             // CreateText overwrites any existing file.
-            using (StreamWriter outputFile = File.CreateText(VrgSetup.VRGopenVRConfigFilePath))
+            using (StreamWriter outputFile = File.CreateText(ElletorSetup.VRGopenVRConfigFilePath))
             {
                 JsonSerializer serializer = new JsonSerializer();
                 serializer.Serialize(outputFile, this);

@@ -10,6 +10,7 @@ namespace SelmeVik
     {
         ConfigMaster,
         Runtime,
+        Elletor = ConfigMaster,
     }
 
     /// <summary>

@@ -10,6 +10,8 @@ namespace SelmeVik
     {
         Elletor = 0,
         Som = 1,
+        Vrstorm = Elletor,
+        Dorranix = Som,
     }
 
 

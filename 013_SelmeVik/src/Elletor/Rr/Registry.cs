@@ -85,5 +85,51 @@ namespace Elletor.Rr
             // while native code is still inside it.
             System.GC.KeepAlive(this);
         }
+
+        /// <summary>
+        /// The translate layer is kept per subscription so the function pointer handed to native
+        /// code stays valid until the subscription ends.
+        /// </summary>
+        public unsafe Tuple<ulong, string> SubscribeRegisterChanged(SelmeVik.RegistrySource registrySource, string key, Services.IRegisterChangedSubscriber subscriber, bool clone)
+        {
+            TranslateLayer layer = new TranslateLayer(this.Translate);
+            string value;
+            ulong subId = Module1.RegistrySubscribe(instance, (int)registrySource, key, System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(layer), clone, out value);
+            registeredSubscribers[subId] = subscriber;
+            layers[subId] = layer;
+            return new Tuple<ulong, string>(subId, value);
+        }
+
+        public unsafe void UnsubscribeRegisterChanged(ulong subId)
+        {
+            Module1.RegistryUnsubscribe(instance, subId);
+            registeredSubscribers.Remove(subId);
+            layers.Remove(subId);
+        }
+
+        public unsafe string Get(SelmeVik.RegistrySource source, string key)
+        {
+            return Module1.RegistryGet(instance, (int)source, key);
+        }
+
+        public unsafe void Set(SelmeVik.RegistrySource source, string key, string value)
+        {
+            Module1.RegistrySet(instance, (int)source, key, value);
+        }
+
+        public unsafe void Remove(SelmeVik.RegistrySource source, string key)
+        {
+            Module1.RegistryRemove(instance, (int)source, key);
+        }
+
+        public unsafe string ListValues(SelmeVik.RegistrySource source, string key)
+        {
+            return Module1.RegistryListValues(instance, (int)source, key);
+        }
+
+        public unsafe List<string> ListKeys(SelmeVik.RegistrySource source, string key)
+        {
+            return Module1.RegistryListKeys(instance, (int)source, key);
+        }
     }
 }

@@ -1,5 +1,15 @@
 namespace Elletor.Rr
 {
+    /// <summary>
+    /// Action code of a native registry change notification.
+    /// </summary>
+    public enum RegistryChange : int
+    {
+        Changed = 0,
+        Removed = 1,
+    }
+
+
     public enum RegisterChangeType : int
     {
         Unknown = -1,

@@ -46,5 +46,47 @@ namespace SelmeVik.Config
             // into it.
             System.GC.KeepAlive(this);
         }
+
+        /// <summary>
+        /// One managed callback is kept; a later subscription replaces it.
+        /// </summary>
+        public unsafe Tuple<ulong, string> SubscribeConfigChanged(string key, ConfigChangedCb changeCbFn, bool bRelative)
+        {
+            this.configChangedCb_out = changeCbFn;
+            this.configChangedCb_cnv = new ConfigTranslateCb(this.ConfigChangedTranslate);
+            string value;
+            ulong subId = Module1.ConfigSubscribe(instance, key, System.Runtime.InteropServices.Marshal.GetFunctionPointerForDelegate(configChangedCb_cnv), bRelative, out value);
+            return new Tuple<ulong, string>(subId, value);
+        }
+
+        public unsafe void UnsubscribeConfigChanged(ulong subId)
+        {
+            Module1.ConfigUnsubscribe(instance, subId);
+        }
+
+        public unsafe string Get(string key)
+        {
+            return Module1.ConfigGet(instance, key, (int)ConfigProperty.Value);
+        }
+
+        public unsafe string GetProperty(string key, ConfigProperty configProperty)
+        {
+            return Module1.ConfigGet(instance, key, (int)configProperty);
+        }
+
+        public unsafe System.Collections.Generic.List<string> GetArray(string key)
+        {
+            return Module1.ConfigGetArray(instance, key);
+        }
+
+        public unsafe void Set(string key, string value)
+        {
+            Module1.ConfigSet(instance, key, value);
+        }
+
+        public unsafe void SetArray(string key, System.Collections.Generic.List<string> arr)
+        {
+            Module1.ConfigSetArray(instance, key, arr);
+        }
     }
 }

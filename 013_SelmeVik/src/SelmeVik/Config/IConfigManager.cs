@@ -16,6 +16,8 @@ namespace SelmeVik.Config
         Max,
         Min,
         Type,
+        Minimum = Min,
+        Maximum = Max,
     }
 
 

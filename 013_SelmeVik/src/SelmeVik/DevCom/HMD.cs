@@ -20,6 +20,20 @@ namespace SelmeVik.DevCom
         Iotr = 256,
         IotrBl = 8,
         Last = 1024,
+        HDM = Hmd,
+        Head = Hmd,
+        MR = MrCam,
+        Mr = MrCam,
+        UltraLeap = LeapMotion,
+    }
+
+
+    /// <summary>
+    /// Where a device sits; the bridge fills in no other position.
+    /// </summary>
+    public enum DevicePos
+    {
+        Unknown,
     }
 
 
@@ -42,5 +56,9 @@ namespace SelmeVik.DevCom
         DeviceArrival = 1,
         DeviceRemoveComplete = 2,
         Any = 255,
+        DeviceArrived = DeviceArrival,
+        SvcAdd = DeviceArrival,
+        DeviceRemoved = DeviceRemoveComplete,
+        SvcRem = DeviceRemoveComplete,
     }
 }

@@ -66,6 +66,10 @@ namespace SelmeVik.DevCom
         RevisionAX = 47,
         RevisionAY = 48,
         RevisionAZ = 49,
+        /// <summary>
+        /// The simulated headset's hardware, which reports the hardware id "AB".
+        /// </summary>
+        ELLETOR_HMD_HW_VISION = RevisionAB,
     }
 
 
@@ -97,6 +101,7 @@ namespace SelmeVik.DevCom
         InvalidSignature = 2,
         DifferentSn = 3,
         RtcCodeUsedUp = 4,
+        ELLETOR_PROT_CMD_OK = Ok,
     }
 
 

@@ -43,6 +43,141 @@ namespace SelmeVik.DevCom
         {
             this.instance = dev;
         }
+
+        public virtual unsafe DeviceDesc GetDeviceDesc()
+        {
+            return SelmeVik.DeviceManager.ToDeviceDesc(Module1.HmdGetDeviceDesc(instance));
+        }
+
+        public virtual unsafe ulong SubscribeDeviceClosed(Services.DevCom.DeviceClosedCb devClosedCbFn)
+        {
+            this.deviceClosedCb_out = devClosedCbFn;
+            this.deviceClosedCb_cnv = new DeviceClosedSubCallCnv(this.DeviceClosedSubConvert);
+            return Module1.HmdSubscribeDeviceClosed(instance, Marshal.GetFunctionPointerForDelegate(deviceClosedCb_cnv));
+        }
+
+        public virtual unsafe void UnsubscribeDeviceClosed(ulong devSubId)
+        {
+            Module1.HmdUnsubscribe(instance, devSubId);
+        }
+
+        public virtual unsafe HmdIdent GetIdent()
+        {
+            return Module1.HmdGetIdent(instance);
+        }
+
+        public virtual unsafe HmdHwId GetHwId()
+        {
+            return (HmdHwId)Module1.HmdGetHwId(instance);
+        }
+
+        public virtual unsafe HmdIpd GetIpd()
+        {
+            return Module1.HmdGetIpd(instance);
+        }
+
+        public virtual unsafe HmdSetIpdResult SetIpd(HmdIpd ipd)
+        {
+            return Module1.HmdSetIpd(instance, ipd, false);
+        }
+
+        public virtual unsafe void SetIpdAsync(HmdIpd ipd)
+        {
+            Module1.HmdSetIpd(instance, ipd, true);
+        }
+
+        public virtual unsafe ulong SubscribeIpd(Services.DevCom.IpdSubCallback ipdCbFn)
+        {
+            this.ipdCb_out = ipdCbFn;
+            this.ipdCb_cnv = new IpdSubCallCnv(this.IpdSubConvert);
+            return Module1.HmdSubscribeIpd(instance, Marshal.GetFunctionPointerForDelegate(ipdCb_cnv));
+        }
+
+        public virtual unsafe void UnsubscribeIpd(ulong ipdSubId)
+        {
+            Module1.HmdUnsubscribe(instance, ipdSubId);
+        }
+
+        public virtual unsafe void UnsubMemMapIpd(ulong ipdSubId)
+        {
+            Module1.HmdUnsubscribe(instance, ipdSubId);
+        }
+
+        public virtual unsafe void ResetImu()
+        {
+            Module1.HmdResetImu(instance);
+        }
+
+        public virtual unsafe ulong SubscribeImu(SelmeVik.DevCom.ImuSubCallback imuCbFn)
+        {
+            this.imuCb_out = imuCbFn;
+            this.imuCb_cnv = new ImuSubCallCnv(this.ImuSubConvert);
+            return Module1.HmdSubscribeImu(instance, Marshal.GetFunctionPointerForDelegate(imuCb_cnv));
+        }
+
+        public virtual unsafe void UnsubscribeImu(ulong imuSubId)
+        {
+            Module1.HmdUnsubscribe(instance, imuSubId);
+        }
+
+        public virtual unsafe void UnsubscribeRawImu(ulong imuSubId)
+        {
+            Module1.HmdUnsubscribe(instance, imuSubId);
+        }
+
+        public virtual unsafe void UnsubMemMapImu(ulong imuSubId)
+        {
+            Module1.HmdUnsubscribe(instance, imuSubId);
+        }
+
+        public virtual unsafe void UnsubMemMapRawImu(ulong imuSubId)
+        {
+            Module1.HmdUnsubscribe(instance, imuSubId);
+        }
+
+        public virtual unsafe System.Collections.Generic.List<byte> GetSdkData(ulong length)
+        {
+            return Module1.HmdGetSdkData(instance, length);
+        }
+
+        public virtual unsafe void SetSdkData(byte[] data)
+        {
+            Module1.HmdSetSdkData(instance, data);
+        }
+
+        public virtual unsafe Tuple<ProtocolCmdResult, string> SendProtocolCommand(string cmd, int timeoutMs)
+        {
+            string response;
+            ProtocolCmdResult result = (ProtocolCmdResult)Module1.HmdSendProtocolCommand(instance, cmd, timeoutMs, out response);
+            return new Tuple<ProtocolCmdResult, string>(result, response);
+        }
+
+        public virtual unsafe ulong SubscribeProtocol(SelmeVik.DevCom.ProtocolSubCb subFn)
+        {
+            this.protocolCb_out = subFn;
+            this.protocolCb_cnv = new ProtocolSubCallCnv(this.ProtocolSubConvert);
+            return Module1.HmdSubscribeProtocol(instance, Marshal.GetFunctionPointerForDelegate(protocolCb_cnv));
+        }
+
+        public virtual unsafe void UnsubscribeProtocol(ulong subId)
+        {
+            Module1.HmdUnsubscribe(instance, subId);
+        }
+
+        public virtual unsafe void SetIrLedBrightness(byte left, byte right)
+        {
+            Module1.HmdSetIrLedBrightness(instance, left, right);
+        }
+
+        public virtual unsafe System.Collections.Generic.List<SelmeVik.DevCom.HmdInfoItem> GetHmdInfo(SelmeVik.DevCom.HmdInfoItem.State filter)
+        {
+            return Module1.HmdGetHmdInfo(instance, filter);
+        }
+
+        public virtual unsafe void SetHmdInfo(System.Collections.Generic.List<SelmeVik.DevCom.HmdInfoItem> items)
+        {
+            Module1.HmdSetHmdInfo(instance, items);
+        }
         /// <summary>
         /// Each of these memory-map and raw IMU subscriptions always throws HmdException.
         /// </summary>
@@ -107,6 +242,25 @@ namespace SelmeVik.DevCom
             if (ipdCb_out != null)
             {
                 ipdCb_out(ipd);
+            }
+            System.GC.KeepAlive(this);
+        }
+
+        unsafe private void ImuSubConvert(elletor.devcom.client.dc.ImuData* data)
+        {
+            ImuData imu = new ImuData();
+            imu.timeFw = data->timeFw;
+            imu.timeOs = data->timeOs;
+            imu.seqNum = data->seqNum;
+            imu.delayUs = data->delayUs;
+            imu.rotation = new QuaternionF();
+            imu.rotation.x = data->x;
+            imu.rotation.y = data->y;
+            imu.rotation.z = data->z;
+            imu.rotation.w = data->w;
+            if (imuCb_out != null)
+            {
+                imuCb_out(imu);
             }
             System.GC.KeepAlive(this);
         }

@@ -234,6 +234,39 @@ namespace SelmeVik.DevCom
             }
         }
 
+        /// <summary>
+        /// Polls the modules until a camera pair (or a module in its bootloader) is seen or the
+        /// timeout in milliseconds runs out; progress is the share of the timeout used.
+        /// </summary>
+        public virtual bool WaitForDeviceConnection(int timeout, DeviceComms.FlashCallbackDelegate progressCallback)
+        {
+            System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
+            while (!ReadDeviceInfo() && watch.ElapsedMilliseconds < timeout)
+            {
+                progressCallback?.Invoke((int)(watch.ElapsedMilliseconds * 100 / timeout));
+                System.Threading.Thread.Sleep(100);
+            }
+            return _isConnected;
+        }
+
+        /// <summary>
+        /// Flashes the image onto the master and then the slave module and waits for the pair to
+        /// come back. Returns null on success, otherwise what failed.
+        /// </summary>
+        public virtual string UpdateFirmware(string filepath, MrBringupOptions options, DeviceComms.FlashCallbackDelegate progressCallback)
+        {
+            if (_masterModule == null)
+            {
+                return "No MR camera connected.";
+            }
+            foreach (DeviceComms.MRModuleInfo module in new[] { _masterModule, _slaveModule }) {
+                if (module != null && !_deviceComms.flash(module.devinst, filepath, progressCallback)) {
+                    return "Flashing " + module.sn + " failed.";
+                }
+            }
+            return WaitForDeviceConnection(IMrDevice.DefaultConnectionTimeout, null) ? null : "MR camera did not reconnect after the update.";
+        }
+
         public virtual bool RestoreFirmware(int devinst, DeviceComms.FlashCallbackDelegate progressCallback)
         {
             try {

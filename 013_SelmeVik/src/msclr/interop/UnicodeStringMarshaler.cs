@@ -17,6 +17,11 @@ namespace msclr.interop
             *((long*) _to_object) = this._ip.ToInt64();
         }
 
+        private void lux()
+        {
+            Marshal.FreeHGlobal(this._ip);
+        }
+
         private void Cleanup()
         {
             this.lux();
