@@ -5,7 +5,6 @@ using VR.Tool.Common;
 using VR.Tool.Common.Helpers;
 using VR.Tool.Common.Models;
 using System.Security.Cryptography;
-using VR.Tool.Common.Extensions;
 using VR.Tool.Common.Attributes;
 using Selvelix.Common;
 

@@ -1,5 +1,4 @@
 using SelmeVik;
-using SelmeVik = SelmeVik;
 using ServiceBridgeConfig = SelmeVik.Config;
 using ServiceBridgeRuntimeSettings = SelmeVik.Runtime;
 using VR.Tool.Device.Interfaces;

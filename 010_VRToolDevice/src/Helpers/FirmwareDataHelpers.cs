@@ -1,12 +1,13 @@
 using VR.Tool.Device.Services.Firmware;
+using VR.Tool.Device.Services.Firmware.Parsers;
 
 namespace VR.Tool.Device.Helpers
 {
     public static class FirmwareDataHelpers
     {
         /// <summary>
-        /// Reads the first four bytes in the machine's byte order and checks them against known
-        /// signatures. Data shorter than four bytes throws.
+        /// Reads the first four bytes in the machine's byte order and checks them against the magic
+        /// of each parser. Data shorter than four bytes throws.
         /// </summary>
         public static FirmwareType GetFirmwareType(byte[] data)
         {
@@ -14,9 +15,9 @@ namespace VR.Tool.Device.Helpers
 
             return fileSpec switch
             {
-                2808950311u => FirmwareType.Dorranix,
-                3927415629u => FirmwareType.Version2,
-                4053841807u => FirmwareType.Version1,
+                FirmwareParserDorranix.Magic => FirmwareType.Dorranix,
+                FirmwareParserV2.Magic => FirmwareType.Version2,
+                FirmwareParserV1.Magic => FirmwareType.Version1,
                 _ => FirmwareType.Unknown,
             };
         }

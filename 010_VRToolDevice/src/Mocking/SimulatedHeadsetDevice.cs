@@ -18,9 +18,9 @@ using VR.Tool.Device.Models.DeviceCommunicationModels.Requests;
 using VR.Tool.Device.Models.DeviceCommunicationModels.Responses;
 using VR.Tool.Device.Mocking.Helpers;
 using VR.Tool.Device.Mocking.Models;
-using VR.Tool.Device.Models.DeviceCommunicationModels.Events;
 using VR.Tool.Device.Services.Firmware;
 using VR.Tool.Device.Helpers;
+using ImuData = SelmeVik.DevCom.ImuData;
 
 namespace VR.Tool.Device.Mocking
 {
@@ -1148,7 +1148,7 @@ namespace VR.Tool.Device.Mocking
 
             _firmwareVersionResponseData = new FirmwareVersionResponseData
             {
-                BuildDate = firmwareVersion.BuildDate!.Value.ToString("yyyy-MM-dd hh:mm:ss +0300"),
+                BuildDate = firmwareVersion.BuildDate!.Value.ToString("yyyy-MM-dd HH:mm:ss +0300"),
                 BuildNumber = firmwareVersion.Revision,
                 Major = firmwareVersion.Major,
                 Minor = firmwareVersion.Minor,

@@ -9,7 +9,6 @@ using Microsoft.Extensions.Logging;
 using Selvelix.Common;
 using Selvelix.Common.Helpers;
 using VR.Tool.Common;
-using VR.Tool.Device.Clients;
 using VR.Tool.Device.EventArguments;
 using VR.Tool.Device.Exceptions;
 using VR.Tool.Device.Factories;

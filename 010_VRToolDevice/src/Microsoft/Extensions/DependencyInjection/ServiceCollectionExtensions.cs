@@ -4,18 +4,29 @@ using Microsoft.Extensions.Logging;
 using SelmeVik;
 using VR.Tool.Device.Enums;
 using VR.Tool.Device.Factories;
+using VR.Tool.Device.Interfaces;
 using VR.Tool.Device.Mocking;
+using VR.Tool.Device.Services;
+using VR.Tool.Device.Services.Firmware;
 
 namespace Microsoft.Extensions.DependencyInjection;
 
 public static class ServiceCollectionExtensions
 {
     /// <summary>
-    /// Registers the device manager factory as a single shared instance.
+    /// Registers the device manager factory as a single shared instance, with the services of the
+    /// real device path. The IServiceBridgeInterfacesProvider it needs is registered where the
+    /// headset family is known.
     /// </summary>
     public static void AddDeviceManagerFactory(this IServiceCollection services)
     {
         services.AddSingleton<IDeviceManagerFactory, DeviceManagerFactory>();
+        services.AddSingleton<IDeviceConnectionService, DeviceConnectionService>();
+        services.AddSingleton<IDeviceService, DeviceService>();
+        services.AddSingleton<IDeviceCommunicationService, DeviceCommunicationService>();
+        services.AddSingleton<IProtocolCommandService, ProtocolCommandService>();
+        services.AddSingleton<IFirmwareParserFactory, FirmwareParserFactory>();
+        services.AddSingleton<IMrFirmwareParser, MrFirmwareParser>();
     }
     
     /// <summary>
@@ -28,13 +39,13 @@ public static class ServiceCollectionExtensions
         services.AddTransient<IDeviceManager, DummyDeviceManager>();
     }
 
-    public static void RegisterSimulatedMrDevices(this IServiceCollection services, Func<IServiceProvider, HeadsetType> getHeadsetType, uint serialNumber, bool isMaster, int major, int minor, int bugifx, int build,
-        string hardwareId, string portInfo, bool isMr3)
+    public static void RegisterSimulatedMrDevices(this IServiceCollection services, Func<IServiceProvider, HeadsetType> getHeadsetType, uint serialNumber, bool isPrimary, int major, int minor, int bugifx, int build,
+        string hardwareId, string portInfo, bool isMr3 = false)
     {
         var configuration = new SimulatedMrDeviceConfiguration
         {
             SerialNumber = serialNumber,
-            IsMaster = isMaster,
+            IsMaster = isPrimary,
             Major = major,
             Minor = minor,
             Bugfix = bugifx,

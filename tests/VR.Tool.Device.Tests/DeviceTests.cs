@@ -1,0 +1,245 @@
+using System.Buffers.Binary;
+using System.Text;
+using Microsoft.Extensions.DependencyInjection;
+using Microsoft.Extensions.Logging;
+using Moq;
+using SelmeVik;
+using SelmeVik.DevCom;
+using Selvelix.Common.Extensions;
+using Selvelix.Common.Providers;
+using VR.Tool.Device.Enums;
+using VR.Tool.Device.Exceptions;
+using VR.Tool.Device.Extensions;
+using VR.Tool.Device.Helpers;
+using VR.Tool.Device.Interfaces;
+using VR.Tool.Device.Mocking;
+using VR.Tool.Device.Models.DeviceCommunicationModels;
+using VR.Tool.Device.Models.DeviceCommunicationModels.Requests;
+using VR.Tool.Device.Models.DeviceCommunicationModels.Responses;
+using VR.Tool.Device.Providers;
+using VR.Tool.Device.Services.Firmware;
+using Xunit;
+
+namespace VR.Tool.Device.Tests;
+
+/// <summary>
+/// The simulated headset joined as the program joins it: 010's registrations with the dummy device
+/// manager, one SimulatedHeadsetDevice and a master and slave MR camera.
+/// </summary>
+public class DeviceTests
+{
+    private static readonly TimeSpan _wait = TimeSpan.FromSeconds(15);
+
+    private static ServiceProvider CreateServices(Action<IServiceCollection>? replace = null)
+    {
+        var services = new ServiceCollection();
+        services.AddLogging();
+        services.RegisterDateTimeProvider();
+        services.AddSingleton<IHeadsetTypeProvider>(new HeadsetTypeProvider(HeadsetType.Elletor));
+        services.AddDeviceManagerFactory();
+        services.AddDummyDeviceManagerFactory();
+        services.AddSingleton(sp => new SimulatedHeadsetDevice(sp.GetRequiredService<ILogger<SimulatedHeadsetDevice>>(),
+            sp.GetRequiredService<IDateTimeProvider>(), sp.GetRequiredService<IFirmwareParserFactory>(),
+            new SimulatedHeadsetDeviceConfiguration
+            {
+                Start = DateTime.Now, SerialNumber = 0x5F000001, ProductId = "0", HasUltraleap = true,
+                DelayBeforeReset = TimeSpan.Zero, DelayBeforeRemoval = TimeSpan.FromMilliseconds(300), DelayBeforeAdding = TimeSpan.Zero
+            }));
+        services.RegisterSimulatedMrDevices(sp => HeadsetType.Elletor, 1, isPrimary: true, 1, 2, 3, 4, "01", "port 1");
+        services.RegisterSimulatedMrDevices(sp => HeadsetType.Elletor, 1, isPrimary: false, 1, 2, 3, 3, "02", "port 2");
+        replace?.Invoke(services);
+        return services.BuildServiceProvider();
+    }
+
+    private static IDeviceService Open(IServiceProvider provider)
+    {
+        var deviceService = provider.GetRequiredService<IDeviceService>();
+        deviceService.Initialize();
+        return deviceService;
+    }
+
+    private static Task WaitForOpenedStateAsync(IDeviceService deviceService, bool isOpened)
+    {
+        var completion = new TaskCompletionSource();
+        deviceService.OpenedStateChanged += (_, _) =>
+        {
+            if (deviceService.IsOpened == isOpened)
+            {
+                completion.TrySetResult();
+            }
+        };
+        return completion.Task.WaitAsync(_wait);
+    }
+
+    [Fact]
+    public void Initialize_OpensTheSimulatedHeadsetAndReportsIt()
+    {
+        using var provider = CreateServices();
+        var deviceService = provider.GetRequiredService<IDeviceService>();
+        var reported = false;
+        deviceService.OpenedStateChanged += (_, _) => reported = deviceService.IsOpened;
+
+        deviceService.Initialize();
+
+        Assert.True(reported);
+    }
+
+    [Fact]
+    public void IdentityAndFirmwareVersion_AreRead()
+    {
+        using var provider = CreateServices();
+        Open(provider);
+        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
+
+        Assert.Equal("5F000001", communication.SerialNumber);
+        Assert.Equal("AB", communication.HwId);
+        Assert.Equal("1.2.3.1", communication.GetFirmwareVersion().VersionNumber);
+    }
+
+    [Fact]
+    public void ProtocolCommand_SetLcdBrightness_IsReadBack()
+    {
+        using var provider = CreateServices();
+        Open(provider);
+        var protocol = provider.GetRequiredService<IProtocolCommandService>();
+
+        protocol.SendProtocolCommand(ProtocolRequestTypes.LCDBRIGHTNESS, new LcdBrightnessRequest { Brightness = 42 });
+
+        Assert.Equal(42, protocol.SendProtocolCommand<LcdBrightnessResponse>(ProtocolRequestTypes.LCDBRIGHTNESS).Brightness);
+    }
+
+    [Fact]
+    public async Task SetIpd_GivesTheDelayedResultAfterTheLensesMoved()
+    {
+        using var provider = CreateServices();
+        var deviceService = Open(provider);
+        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
+        uint lastLeftIpd = 0;
+        deviceService.IpdChanged += (_, e) => lastLeftIpd = e.IpdData.LeftIpd;
+
+        var result = await communication.SetIpdValuesAndGetDelayedResponseAsync(4003, 5003, new CancellationTokenSource(_wait).Token);
+
+        Assert.True(result.Left && result.Right);
+        Assert.Equal(4003u, lastLeftIpd);
+    }
+
+    [Fact]
+    public async Task ImuSamples_ReachImuChanged()
+    {
+        using var provider = CreateServices();
+        var deviceService = Open(provider);
+        var sample = new TaskCompletionSource<Models.ImuData>();
+        deviceService.ImuChanged += (_, e) => sample.TrySetResult(e.ImuData);
+
+        Assert.NotNull((await sample.Task.WaitAsync(_wait)).Rotation);
+    }
+
+    [Fact]
+    public async Task FirmwareFile_IsParsedAndSentInChunks_AndTheHeadsetComesBackWithIt()
+    {
+        using var provider = CreateServices();
+        var deviceService = Open(provider);
+        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
+        var image = CreateV1Image(5, 6, 7, 8, 1000);
+        var parser = provider.GetRequiredService<IFirmwareParserFactory>().CreateFirmwareParser(FirmwareDataHelpers.GetFirmwareType(image));
+        Assert.Equal("5.6.7.8", parser.Parse(image).Version.VersionNumber);
+        var reopened = WaitForOpenedStateAsync(deviceService, true);
+
+        var chunks = image.Chunk(336).ToArray();
+        for (var i = 0; i < chunks.Length; i++)
+        {
+            communication.SendFirmwareChunk(i, chunks.Length, chunks[i]);
+        }
+
+        await reopened;
+        Assert.Equal("5.6.7.8", communication.GetFirmwareVersion().VersionNumber);
+    }
+
+    [Fact]
+    public async Task RemovingTheSimulatedHeadset_ClosesIt()
+    {
+        using var provider = CreateServices();
+        var deviceService = Open(provider);
+        var closed = WaitForOpenedStateAsync(deviceService, false);
+
+        await provider.GetRequiredService<SimulatedHeadsetDevice>().RemoveWithDelayAsync();
+
+        await closed;
+        Assert.False(deviceService.IsOpened);
+    }
+
+    [Fact]
+    public async Task NvmDump_IsReadAndPassesItsChecksums()
+    {
+        using var provider = CreateServices();
+        Open(provider);
+
+        var dump = await provider.GetRequiredService<IDeviceCommunicationService>().GetNvmDumpResponseAsync();
+
+        Assert.Equal((true, true, true), dump.Verify());
+    }
+
+    [Fact]
+    public void MrCameras_AreConnectedWithTheMasterVersion()
+    {
+        using var provider = CreateServices();
+        Open(provider);
+        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
+
+        Assert.True(communication.IsMrConnected());
+        Assert.Equal("1.2.3.4", communication.GetMrFirmwareVersion());
+    }
+
+    [Fact]
+    public void ProtocolCommand_WithoutOpenDevice_Throws()
+    {
+        using var provider = CreateServices();
+
+        Assert.Throws<DeviceNotConnectedException>(() => provider.GetRequiredService<IProtocolCommandService>().SendProtocolCommand(ProtocolRequestTypes.RESET));
+    }
+
+    [Theory]
+    [InlineData(ProtocolCmdResult.Unknown, typeof(ResponseTimeoutException))]
+    [InlineData(ProtocolCmdResult.DifferentSn, typeof(ResponseErrorException))]
+    public void ProtocolCommand_AnswerOtherThanOk_Throws(ProtocolCmdResult result, Type exception)
+    {
+        var device = new Mock<IHmdDevice>();
+        device.Setup(c => c.SendProtocolCommand(It.IsAny<string>(), It.IsAny<int>())).Returns(Tuple.Create(result, string.Empty));
+        var manager = new Mock<IDeviceManager>();
+        manager.Setup(c => c.GetDeviceList(It.IsAny<DeviceType>(), false)).Returns([new DeviceDesc { sn = "1", children = [] }]);
+        manager.Setup(c => c.OpenHmdDevice(It.IsAny<DeviceDesc>())).Returns(device.Object);
+        using var provider = CreateServices(services => services.AddSingleton(manager.Object));
+        Open(provider);
+        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
+
+        Assert.Throws(exception, () => communication.GetIdentResponse());
+    }
+
+    [Fact]
+    public void FirmwareOfUnknownType_IsRejected()
+    {
+        var factory = new FirmwareParserFactory();
+
+        Assert.Throws<FirmwareFormatException>(() => factory.CreateFirmwareParser(FirmwareDataHelpers.GetFirmwareType(new byte[16])));
+    }
+
+    /// <summary>
+    /// A headset image of the V1 layout that FirmwareParserV1 reads: magic at 0 and 132, CRC of the
+    /// payload at 12, version bytes at 16, build date at 68, payload length at 128, payload from 136.
+    /// </summary>
+    private static byte[] CreateV1Image(byte major, byte minor, byte bugfix, byte build, int payloadLength)
+    {
+        var image = new byte[136 + payloadLength];
+        Random.Shared.NextBytes(image.AsSpan(136));
+        BinaryPrimitives.WriteUInt32LittleEndian(image, 0xf19e0f0f);
+        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(132), 0xf19e0f0f);
+        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(12), System.IO.Hashing.Crc32.HashToUInt32(image.AsSpan(136)));
+        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(128), (uint)payloadLength);
+        image[16] = major;
+        image[17] = minor;
+        image[18] = bugfix;
+        image[19] = build;
+        Encoding.ASCII.GetBytes("2024-05-06 17:08:09").CopyTo(image, 68);
+        return image;
+    }
+}
