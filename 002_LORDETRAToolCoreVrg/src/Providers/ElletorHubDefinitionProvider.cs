@@ -1,14 +1,14 @@
-using LORDETRA.Tool.Core.Enums;
-using LORDETRA.Tool.Core.Interfaces;
-using LORDETRA.Tool.Core.Models;
+using VR.Tool.Core.Enums;
+using VR.Tool.Core.Interfaces;
+using VR.Tool.Core.Models;
 
-namespace LORDETRA.Tool.Core.Vrg.Providers
+namespace VR.Tool.Core.Elletor.Providers
 {
     /// <summary>
     /// Supplies the hub models of this device family so the tool can recognise them by vendor and
     /// product id.
     /// </summary>
-    public class VrgHubDefinitionProvider : IHubDefinitionProvider
+    public class ElletorHubDefinitionProvider : IHubDefinitionProvider
     {
         public HubDefinition[] GetHubDefinitions()
         {

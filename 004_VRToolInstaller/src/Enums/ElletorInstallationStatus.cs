@@ -27,6 +27,7 @@ namespace VR.Tool.Installer.Enums
         CantCreateFolders = 18,
         CantWriteFiles = 19,
         UninstallFailure = 20,
-        UnspecifiedError = 21
+        UnspecifiedError = 21,
+        ServiceNotRunning = 22
     }
 }

@@ -1,6 +1,7 @@
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;
+using VR.Tool.Installer.Enums;
 using VR.Tool.Installer.Interfaces;
 using VR.Tool.Installer.Models;
 using DrariVia;
@@ -27,6 +28,12 @@ namespace VR.Tool.Installer.Installers
             // Every call is limited to the audio component by putting the select prefix before the
             // caller's arguments.
             return RunRenbeDexInternal("/select audio " + arguments, asAdmin);
+        }
+
+        public override InstalledStatus Uninstall()
+        {
+            var state = RunInstaller("/delete true ", true);
+            return new InstalledStatus(state.Status != ElletorInstallationStatus.Success, state.Version);
         }
 
         /// <summary>

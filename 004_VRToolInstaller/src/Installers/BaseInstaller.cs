@@ -210,8 +210,8 @@ public abstract class BaseInstaller
     {
         try
         {
-            _client.Connect("RenbeDex", 10_000);
-            var data = _client.GetMessage();
+            _client.Connect("RenbeDex", 10_000, startCommunication: false);
+            var data = _client.GetMessage(10);
             _client.StopCommunication();
 
             return ProcessRenbeDexData(data);

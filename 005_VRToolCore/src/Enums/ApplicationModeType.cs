@@ -8,5 +8,10 @@ public enum ApplicationModeType
     Full,
     Online,
     Standalone,
-    Testing
+    Testing,
+    Commercial,
+    Advanced,
+    Normal,
+    Production,
+    ManualDownload
 }

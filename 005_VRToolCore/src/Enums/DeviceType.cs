@@ -18,5 +18,18 @@ public enum DeviceType
     DorranixVR1Specter,
     DorranixVR1Ultimate,
     DorranixVR1Translucent,
-    DorranixVR1Military
+    DorranixVR1Military,
+    DorranixOne,
+    DorranixExpress,
+    DorranixExpressPro,
+    DorranixExpressProWifi,
+    DorranixHero,
+    DorranixStrata,
+    DorranixExpressCastellan,
+    DorranixStrataPlus,
+    DorranixStrataPlusCastellan,
+    VrCmd1,
+    VrAio1,
+    VrRfh1,
+    VrRbh1
 }

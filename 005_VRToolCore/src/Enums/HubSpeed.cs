@@ -10,5 +10,7 @@ public enum HubSpeed
     FullSpeed,
     HighSpeed,
     SuperSpeed,
-    SuperSpeedPlus
+    SuperSpeedPlus,
+    TwoFiftySix,
+    OneTwentyEight
 }

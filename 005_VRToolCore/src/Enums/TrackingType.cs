@@ -8,6 +8,7 @@ public enum TrackingType
 {
     Imu = -1,
     Lighthouse = 0,
+    None = 1,
     Art = 2,
     Optitrack = 4,
     Gamepad = 9,

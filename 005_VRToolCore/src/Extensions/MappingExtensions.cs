@@ -11,7 +11,7 @@ namespace VR.Tool.Core.Extensions
         {
             return new()
             {
-                Flags = source.Flags,
+                Flags = (Tool.Device.Enums.CameraFlags)source.Flags,
                 Fps = source.Fps,
                 Height = source.Height,
                 Width = source.Width

@@ -1,3 +1,5 @@
+using System.Drawing;
+
 namespace VR.Tool.Core.Helpers
 {
     public static class ColorHelper

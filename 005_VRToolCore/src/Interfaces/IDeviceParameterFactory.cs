@@ -24,5 +24,5 @@ public interface IDeviceParameterFactory
     /// The three IR brightness parameters are created together so the pair and both single channels
     /// share one source.
     /// </summary>
-    public (IDeviceParameter<IrBrightness>, IDeviceParameter<uint>, IDeviceParameter<uint>) CreateIrBrightness();
+    public (IDeviceParameter<IrBrightness> irBrightness, IDeviceParameter<uint> irBrightnessLeft, IDeviceParameter<uint> irBrightnessRight) CreateIrBrightness();
 }

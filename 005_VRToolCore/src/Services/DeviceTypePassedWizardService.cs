@@ -5,6 +5,8 @@ using VR.Tool.Core.Properties;
 
 namespace VR.Tool.Core.Services;
 
+using Settings = Properties.Settings;
+
 internal class DeviceTypePassedWizardService : IDeviceTypePassedWizardService
 {
 	/// <summary>

@@ -1,5 +1,4 @@
 using System.Runtime.InteropServices;
-using VR.Tool.Core.EventArguments;
 using VR.Tool.Core.Extensions;
 using VR.Tool.Core.Interfaces;
 using VR.Tool.Core.Models;
@@ -81,7 +80,7 @@ namespace VR.Tool.Core.Services
 
         public async Task RunAutoIpdAsync()
         {
-            await Task.Run(() => _system.EyesMeasureIpd());
+            await Task.Run(() => _system.EyesMeasureIpd(0));
         }
 
         public async Task RunPositionCalibrationAsync()

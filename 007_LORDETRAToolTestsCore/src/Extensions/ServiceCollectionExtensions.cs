@@ -1,10 +1,10 @@
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.DependencyInjection.Extensions;
-using LORDETRA.Tool.Core.Interfaces;
-using LORDETRA.Tool.Device.Interfaces;
-using LORDETRA.Tool.Tests.Core.Helpers;
+using VR.Tool.Core.Interfaces;
+using VR.Tool.Device.Interfaces;
+using VR.Tool.Tests.Core.Helpers;
 
-namespace LORDETRA.Tool.Tests.Core.Extensions
+namespace VR.Tool.Tests.Core.Extensions
 {
     public static class ServiceCollectionExtensions
     {

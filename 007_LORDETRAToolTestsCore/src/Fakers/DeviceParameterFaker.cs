@@ -1,7 +1,7 @@
 using System.ComponentModel;
-using LORDETRA.Tool.Core.Interfaces;
+using VR.Tool.Core.Interfaces;
 
-namespace LORDETRA.Tool.Tests.Core.Fakers
+namespace VR.Tool.Tests.Core.Fakers
 {
     /// <summary>
     /// Value setter runs the optional callback before raising PropertyChanged; ValueChanged is

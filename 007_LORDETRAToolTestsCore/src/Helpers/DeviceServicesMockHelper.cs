@@ -1,8 +1,9 @@
 using Moq;
-using LORDETRA.Tool.Core.Interfaces;
-using LORDETRA.Tool.Device.Interfaces;
+using VR.Tool.Core.Interfaces;
+using VR.Tool.Device.EventArguments;
+using VR.Tool.Device.Interfaces;
 
-namespace LORDETRA.Tool.Tests.Core.Helpers
+namespace VR.Tool.Tests.Core.Helpers
 {
     public static partial class DeviceServicesMockHelper
     {
@@ -40,10 +41,10 @@ namespace LORDETRA.Tool.Tests.Core.Helpers
         {
             await Task.Delay(2000);
             _ = device.SetupGet(x => x.IsOpened).Returns(false);
-            device.Raise(x => x.OpenedStateChanged += null, EventArgs.Empty);
+            device.Raise(x => x.OpenedStateChanged += null, new DeviceStateEventArgs(true));
             await Task.Delay(5000);
             _ = device.SetupGet(x => x.IsOpened).Returns(true);
-            device.Raise(x => x.OpenedStateChanged += null, EventArgs.Empty);
+            device.Raise(x => x.OpenedStateChanged += null, new DeviceStateEventArgs(false));
         }
 
         private static IDeviceService CreateDeviceService()
@@ -52,7 +53,7 @@ namespace LORDETRA.Tool.Tests.Core.Helpers
             _ = service.SetupGet(x => x.IsOpened).Returns(true);
             // Initialize raises OpenedStateChanged synchronously, so handlers must be attached
             // before it is called.
-            _ = service.Setup(x => x.Initialize()).Raises(x => x.OpenedStateChanged += null, EventArgs.Empty);
+            _ = service.Setup(x => x.Initialize()).Raises(x => x.OpenedStateChanged += null, new DeviceStateEventArgs(false));
             return service.Object;
         }
     }

@@ -1,23 +1,23 @@
 using System;
-using LORDETRA.Tool.Core.Enums;
-using LORDETRA.Tool.Core.Exceptions;
-using LORDETRA.Tool.Core.Interfaces;
-using LORDETRA.Tool.Core.Models.Device;
-using LORDETRA.Tool.Device.Interfaces;
+using VR.Tool.Core.Enums;
+using VR.Tool.Core.Exceptions;
+using VR.Tool.Core.Interfaces;
+using VR.Tool.Core.Models.Device;
+using VR.Tool.Device.Interfaces;
 
-namespace LORDETRA.Tool.Core.Vrg.Models.Device
+namespace VR.Tool.Core.Elletor.Models.Device
 {
     /// <summary>
     /// Value factory for LORDETRA GUN devices.
     /// </summary>
-    public sealed class VrgDeviceValueFactory : DeviceValueFactoryBase
+    public sealed class ElletorDeviceValueFactory : DeviceValueFactoryBase
     {
         /// <summary>
-        /// Initializes a new instance of the <see cref="VrgDeviceValueFactory"/> class using specified service provider and device communication service.
+        /// Initializes a new instance of the <see cref="ElletorDeviceValueFactory"/> class using specified service provider and device communication service.
         /// </summary>
         /// <param name="serviceProvider">The service provider used for dependency resolution.</param>
         /// <param name="deviceCommunicationService">The device communication service used to write request or capture response calls.</param>
-        public VrgDeviceValueFactory(IServiceProvider serviceProvider, IDeviceCommunicationService deviceCommunicationService) : base(serviceProvider, deviceCommunicationService)
+        public ElletorDeviceValueFactory(IServiceProvider serviceProvider, IDeviceCommunicationService deviceCommunicationService) : base(serviceProvider, deviceCommunicationService)
         {
         }
 

@@ -119,7 +119,7 @@ public class Device : IDevice
     /// True only for the nine device types listed; any other type, including whatever DeviceType
     /// holds before its first read, gives false.
     /// </summary>
-    public bool IsDorranix => DeviceType.Value is Enums.DeviceType.K80 or Enums.DeviceType.S100 or Enums.DeviceType.S200 or Enums.DeviceType.S101 or Enums.DeviceType.SMRC or Enums.DeviceType.K200 or Enums.DeviceType.S300 or Enums.DeviceType.M100 or Enums.DeviceType.M200;
+    public bool IsDorranix => DeviceType.Value is Enums.DeviceType.DorranixOne or Enums.DeviceType.DorranixExpress or Enums.DeviceType.DorranixExpressPro or Enums.DeviceType.DorranixExpressProWifi or Enums.DeviceType.DorranixHero or Enums.DeviceType.DorranixStrata or Enums.DeviceType.DorranixExpressCastellan or Enums.DeviceType.DorranixStrataPlus or Enums.DeviceType.DorranixStrataPlusCastellan;
 
     public IDeviceValue<string> SerialNumber { get; }
 
@@ -612,7 +612,7 @@ public class Device : IDevice
 
         // Authenticates only in Commercial mode and only after the IDENT check; a failure is shown
         // to the user, but the open state is still reported.
-        if (IsOpened && _applicationSettings.ApplicationMode == ApplicationMode.Commercial)
+        if (IsOpened && _applicationSettings.ApplicationMode == ApplicationModeType.Commercial)
         {
             try
             {

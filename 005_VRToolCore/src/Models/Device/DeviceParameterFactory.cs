@@ -67,7 +67,7 @@ namespace VR.Tool.Core.Models.Device
                     // fallback is used only in Advanced mode.
                     if (response.ResolutionList != null)
                     {
-                        if (_applicationSettings.ApplicationMode == ApplicationMode.Advanced)
+                        if (_applicationSettings.ApplicationMode == Enums.ApplicationModeType.Advanced)
                         {
                             supportedResolutions.AddRange(response.ResolutionList.Select(r => r.Name));
                         }
@@ -78,7 +78,7 @@ namespace VR.Tool.Core.Models.Device
                     }
                     else
                     {
-                        if (_applicationSettings.ApplicationMode == ApplicationMode.Advanced && response.Available != null)
+                        if (_applicationSettings.ApplicationMode == Enums.ApplicationModeType.Advanced && response.Available != null)
                         {
                             supportedResolutions.AddRange(response.Available);
                         }

@@ -119,7 +119,7 @@ namespace VR.Tool.Core.Models.Device
             {
                 // The send result is discarded; the read-back below is the source of truth even
                 // when the send fails.
-                _ = _protocolCommandService.SendProtocolCommand(_protocolRequestType, request);
+                _protocolCommandService.SendProtocolCommand(_protocolRequestType, request);
             }
             catch (Exception ex)
             {

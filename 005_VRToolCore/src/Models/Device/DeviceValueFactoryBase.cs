@@ -43,7 +43,7 @@ namespace VR.Tool.Core.Models.Device
         public IDeviceValue<FirmwareVersion?> CreateBootloaderVersion() =>
             CreateInternal(() => DeviceCommunicationService.GetBootloaderVersion());
 
-        public IDeviceValue<MultiImuStatus?> CreateMultiImuStatus() =>
+        public IDeviceValue<MultiImuStatus> CreateMultiImuStatus() =>
             CreateInternal(() => DeviceCommunicationService.GetMultiImuStatus());
 
         public IDeviceValue<bool> CreateIsFirmwareRestoreAllowed() =>

@@ -1,3 +1,4 @@
+using Selvelix.Common.Bindable;
 using VR.Tool.Core.Interfaces;
 
 namespace VR.Tool.Core.Models.Device

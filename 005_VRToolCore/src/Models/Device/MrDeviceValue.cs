@@ -1,3 +1,4 @@
+using Selvelix.Common.Bindable;
 using Microsoft.Extensions.Logging;
 using VR.Tool.Core.Interfaces;
 using VR.Tool.Device.EventArguments;

@@ -1,6 +1,5 @@
 using System;
 using Selvelix.Common;
-using VR.Tool.Core.Models.Registers.Interfaces;
 using VR.Tool.Core.Services.Registers;
 
 namespace VR.Tool.Core.Models.Registers

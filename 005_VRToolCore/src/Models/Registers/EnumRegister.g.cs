@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using Selvelix.Common.Enums;
-using VR.Tool.Core.Models.Registers.Interfaces;
 using VR.Tool.Core.Services.Registers;
 
 namespace VR.Tool.Core.Models.Registers

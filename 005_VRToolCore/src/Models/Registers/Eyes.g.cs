@@ -1,5 +1,3 @@
-using VR.Tool.Core.Models.Registers.Interfaces;
-
 namespace VR.Tool.Core.Models.Registers
 {
     internal class Eyes : IEyes

@@ -1,5 +1,4 @@
 using Selvelix.Common;
-using VR.Tool.Core.Models.Registers.Interfaces;
 using VR.Tool.Core.Services.Registers;
 
 namespace VR.Tool.Core.Models.Registers

@@ -1,5 +1,4 @@
 using VR.Tool.Core.Enums;
-using VR.Tool.Core.Models.Registers.Interfaces;
 
 namespace VR.Tool.Core.Models.Registers
 {

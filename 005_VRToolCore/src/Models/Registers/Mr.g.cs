@@ -1,5 +1,4 @@
 using Selvelix.Common;
-using VR.Tool.Core.Models.Registers.Interfaces;
 
 namespace VR.Tool.Core.Models.Registers
 {

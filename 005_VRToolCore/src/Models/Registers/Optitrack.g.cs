@@ -1,4 +1,3 @@
-using VR.Tool.Core.Models.Registers.Interfaces;
 using VR.Tool.Core.Validators;
 
 namespace VR.Tool.Core.Models.Registers

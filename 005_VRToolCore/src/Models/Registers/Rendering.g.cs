@@ -1,6 +1,5 @@
 using Selvelix.Common;
 using VR.Tool.Core.Enums;
-using VR.Tool.Core.Models.Registers.Interfaces;
 
 namespace VR.Tool.Core.Models.Registers
 {

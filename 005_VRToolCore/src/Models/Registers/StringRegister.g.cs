@@ -1,5 +1,4 @@
 using FluentValidation;
-using VR.Tool.Core.Models.Registers.Interfaces;
 using VR.Tool.Core.Services.Registers;
 
 namespace VR.Tool.Core.Models.Registers

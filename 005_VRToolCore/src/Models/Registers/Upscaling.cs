@@ -14,7 +14,7 @@ public sealed class Upscaling : IUpscaling
         Quality = registerFactory.CreateEnum<RenderingUpscalingQualityType>("/Rendering/upscaling/quality", false);
         // Sensitivity 2 is handed to the factory for sharpness, as with the other double
         // registers.
-        Sharpness = registerFactory.CreateDouble("/Rendering/upscaling/sharpness", sensitivity: 2);
+        Sharpness = registerFactory.CreateDouble("/Rendering/upscaling/sharpness", decimalPlaces: 2);
     }
 
     /// <inheritdoc />

@@ -17,8 +17,8 @@ public class VirtualDesktop : IVirtualDesktop
     public VirtualDesktop(IRegisterFactory registerFactory)
     {
         // Rounding and alpha both take sensitivity 2 from the factory.
-        Rounding = registerFactory.CreateDouble("/Rendering/virtualDesktop/rounding", sensitivity: 2);
-        Alpha = registerFactory.CreateDouble("/Rendering/virtualDesktop/alpha", sensitivity: 2);
+        Rounding = registerFactory.CreateDouble("/Rendering/virtualDesktop/rounding", decimalPlaces: 2);
+        Alpha = registerFactory.CreateDouble("/Rendering/virtualDesktop/alpha", decimalPlaces: 2);
         PixelsPerMeter = registerFactory.CreateInteger("/Rendering/virtualDesktop/pixelsPerMeter");
         SingleDesktop = registerFactory.CreateBool("/Rendering/virtualDesktop/singleDesktop");
     }

@@ -106,7 +106,7 @@ public class FirmwareService : IFirmwareService
     {
         var type = FirmwareDataHelpers.GetFirmwareType(data);
 
-        if (type == FirmwareType.NoType)
+        if (type == FirmwareType.Unknown)
         {
             throw new CorruptedFirmwareFileException("Invalid firmware file format.");
         }

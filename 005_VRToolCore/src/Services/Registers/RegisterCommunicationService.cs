@@ -56,6 +56,8 @@ public class RegisterCommunicationService : IRegisterCommunicationService
     private readonly RegistryClrTypeArrayStringConverter _arrayStringConverter;
     
     private Tuple<ulong, string> _registerChangedSubsrciptionKeyValuePair;
+
+    private static readonly IReadOnlyDictionary<Type, NumericLimit> NumericLimits = NumericLimit.ByClrType;
     
     public RegisterCommunicationService(
         ILogger<RegisterCommunicationService> logger,
@@ -150,6 +152,40 @@ public class RegisterCommunicationService : IRegisterCommunicationService
     {
         var stringValue = _config.Get(key);
         return ConvertFromString<T>(key, stringValue);
+    }
+
+    /// <summary>
+    /// Converts the value back to the key's registry type, the reverse of GetValue, and writes it to
+    /// the config master.
+    /// </summary>
+    public void SetValue<T>(string key, T value)
+    {
+        var registryType = _config.GetProperty(key, ConfigProperty.Type);
+        object clrValue = value!;
+
+        var stringValue = registryType switch
+        {
+            _ when _boolBooleanConverter.RegistryType == registryType && _boolBooleanConverter.ClrType == typeof(T)
+                => _boolBooleanConverter.GetRegistryValue((bool)clrValue),
+            _ when _numberDoubleConverter.RegistryType == registryType && _numberDoubleConverter.ClrType == typeof(T)
+                => _numberDoubleConverter.GetRegistryValue((double)clrValue),
+            _ when _numberIntConverter.RegistryType == registryType && _numberIntConverter.ClrType == typeof(T)
+                => _numberIntConverter.GetRegistryValue((int)clrValue),
+            _ when _integerIntConverter.RegistryType == registryType && _integerIntConverter.ClrType == typeof(T)
+                => _integerIntConverter.GetRegistryValue((int)clrValue),
+            _ when _integerEnumConverter.RegistryType == registryType && typeof(T).IsEnum
+                => _integerEnumConverter.GetRegistryValue((Enum)clrValue),
+            _ when _stringStringConverter.RegistryType == registryType && _stringStringConverter.ClrType == typeof(T)
+                => _stringStringConverter.GetRegistryValue((string)clrValue),
+            _ when _arrayStringConverter.RegistryType == registryType && typeof(T) == _arrayStringConverter.ClrType
+                => _arrayStringConverter.GetRegistryValue((string[])clrValue),
+            _ when _arrayEnumConverter.RegistryType == registryType && typeof(T).IsSZArray && typeof(T).GetElementType()!.IsEnum
+                => _arrayEnumConverter.GetRegistryValue<T>((Array)clrValue),
+            _ => throw new NotSupportedException(
+                $"Not supported converter for registry type {registryType} and CLR type {typeof(T)}!")
+        };
+
+        _config.Set(key, stringValue);
     }
 
     public T GetDefaultValue<T>(string key)
@@ -279,6 +315,12 @@ public class RegisterCommunicationService : IRegisterCommunicationService
     private T GetProperty<T>(string key, ConfigProperty configPropertyType)
     {
         var stringValue = _config.GetProperty(key, configPropertyType);
+
+        if (string.IsNullOrEmpty(stringValue))
+        {
+            throw new ValueNotDefinedException($"{configPropertyType} of {key} is not defined.");
+        }
+
         return ConvertFromString<T>(key, stringValue);
         
     }

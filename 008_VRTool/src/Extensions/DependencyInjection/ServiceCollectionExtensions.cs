@@ -2,6 +2,7 @@ namespace VR.Tool.Extensions.DependencyInjection;
 
 using Microsoft.Extensions.DependencyInjection;
 using VR.Tool.Core.Dorranix.Models.Registers;
+using VR.Tool.Core.Models.Registers;
 
 public static class ServiceCollectionExtensions
 {
@@ -12,6 +13,7 @@ public static class ServiceCollectionExtensions
   public static IServiceCollection AddDorranixCoreServices(this IServiceCollection services)
   {
     services.AddSingleton<IRegistersDorranix, RegistersDorranix>();
+    services.AddSingleton<IRegisters>(sp => sp.GetRequiredService<IRegistersDorranix>());
     services.AddSingleton<IHwButton, HwButton>();
     return services;
   }
