@@ -2,7 +2,6 @@ using System.Windows;
 using VR.Tool.Core.Settings;
 using VR.Tool.WpfApp.Controls;
 using VR.Tool.WpfApp.UserControls;
-using VR.Tool.WpfApp.UserControls.Bases;
 using VR.Tool.WpfApp.UserControls.ScreenSettings;
 using VR.Tool.WpfApp.UserControls.SoundSettings;
 using VR.Tool.WpfApp.UserControls.VrViewSettings;
@@ -50,16 +49,16 @@ public class ElletorViewBuilder : VrToolViewBuilderBase
 	private void RegisterViewsToRegion()
 	{
 		// These three regions get their views in every mode.
-		SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<ConnectedHeadsetElletorUserControl>(RegionNames.ConnectedHeadsetRegion);
-		SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<ConnectedHeadsetNotConnectedElletor>(RegionNames.ConnectedHeadsetNotConnectedSection);
-		SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<MyHeadsetElletorUserControl>(RegionNames.MyHeadsetRegion);
+		RegionManager.RegisterViewWithRegion<ConnectedHeadsetElletorUserControl>(RegionNames.ConnectedHeadsetRegion);
+		RegionManager.RegisterViewWithRegion<ConnectedHeadsetNotConnectedElletor>(RegionNames.ConnectedHeadsetNotConnectedSection);
+		RegionManager.RegisterViewWithRegion<MyHeadsetElletorUserControl>(RegionNames.MyHeadsetRegion);
 
 		// The firmware-fetch and Ov580 regions are filled only in full mode, so they stay empty
 		// otherwise.
 		if (ApplicationSettings.IsFullMode)
 		{
-			SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<FirmwareSettingsFetchUserControlElletor>(RegionNames.SettingsFirmwareFetchRegion);
-			SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<QaOv580UserControl>(RegionNames.Ov580Region);
+			RegionManager.RegisterViewWithRegion<FirmwareSettingsFetchUserControlElletor>(RegionNames.SettingsFirmwareFetchRegion);
+			RegionManager.RegisterViewWithRegion<QaOv580UserControl>(RegionNames.Ov580Region);
 		}
 	}
 

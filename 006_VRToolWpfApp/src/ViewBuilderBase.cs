@@ -40,7 +40,7 @@ public class ViewBuilderBase
 		// The view is taken from the service provider when the tab item is created, so T must be
 		// registered there; GetRequiredService throws if it is not. The condition decides whether
 		// the item is shown.
-		SelvelixWpfUtils.RegionManager.RegisterViewWithRegion<MenuTabItem<T>>(regionName, serviceProvider => new MenuTabItem<T>(serviceProvider.GetRequiredService<T>(), headerKey, isSearchable, navigationKey), condition);
+		RegionManager.RegisterViewWithRegion<MenuTabItem<T>>(regionName, serviceProvider => new MenuTabItem<T>(serviceProvider.GetRequiredService<T>(), headerKey, isSearchable, navigationKey), condition);
 	}
 }
 

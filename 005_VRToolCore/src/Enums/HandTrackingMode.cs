@@ -7,5 +7,7 @@ public enum HandTrackingMode
 {
     None,
 
-    Headset
+    Headset,
+
+    Controllers
 }

@@ -38,8 +38,8 @@ public class WizardDataTemplateSelector : DataTemplateSelector
         // Templates are looked up from the enclosing WizardView; the logical tree is searched too,
         // so content not yet in the visual tree still finds it. With no such ancestor, the null
         // check throws.
-        var window = container.FindAncestor<WizardView>(true)
-            .IsNotNullInContext("container.FindAncestor<WizardView>(tryLogicalTree: true)");
+        var window = Guard.IsNotNullInContext(container.FindAncestor<WizardView>(true),
+            "container.FindAncestor<WizardView>(tryLogicalTree: true)");
 
         // Headset types other than Vrg and Dorranix throw NotImplementedException. FindResource
         // throws if a key is missing from the window's resources.
@@ -47,25 +47,25 @@ public class WizardDataTemplateSelector : DataTemplateSelector
         {
             WizardWelcomePageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("WizardWelcomePageViewModelVrg"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("WizardWelcomePageViewModelVrg"),
                 HeadsetType.Dorranix => (DataTemplate)window.FindResource("WizardWelcomePageViewModelDorranix"),
                 _ => throw new NotImplementedException()
             },
             WizardConnectionPageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("WizardConnectionPageViewModelVrg"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("WizardConnectionPageViewModelVrg"),
                 HeadsetType.Dorranix => (DataTemplate)window.FindResource("WizardConnectionPageViewModelDorranix"),
                 _ => throw new NotImplementedException()
             },
             WizardOpenXrDriverPageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("WizardOpenXrDriverPageViewModelVrg"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("WizardOpenXrDriverPageViewModelVrg"),
                 HeadsetType.Dorranix => (DataTemplate)window.FindResource("WizardOpenXrDriverPageViewModelDorranix"),
                 _ => throw new NotImplementedException()
             },
             WizardSteamVrDriverPageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("WizardSteamVrDriverPageViewModelVrg"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("WizardSteamVrDriverPageViewModelVrg"),
                 HeadsetType.Dorranix => (DataTemplate)window.FindResource("WizardSteamVrDriverPageViewModelDorranix"),
                 _ => throw new NotImplementedException()
             },
@@ -76,15 +76,15 @@ public class WizardDataTemplateSelector : DataTemplateSelector
             },
             WizardReadyToGoPageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("WizardReadyToGoPageViewModelVrg"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("WizardReadyToGoPageViewModelVrg"),
                 HeadsetType.Dorranix => (DataTemplate)window.FindResource("WizardReadyToGoPageViewModelDorranix"),
                 _ => throw new NotImplementedException()
             },
             VrgWizardDriversPageViewModel => deviceType switch
             {
-                HeadsetType.Vrg => (DataTemplate)window.FindResource("VrgWizardDriversPageViewModel"),
+                HeadsetType.Elletor => (DataTemplate)window.FindResource("VrgWizardDriversPageViewModel"),
                 HeadsetType.Dorranix => throw new InvalidOperationException(
-                    $"{typeof(VrgWizardDriversPageViewModel)} is only available for ${nameof(HeadsetType.Vrg)}"),
+                    $"{typeof(VrgWizardDriversPageViewModel)} is only available for ${nameof(HeadsetType.Elletor)}"),
                 _ => throw new NotImplementedException()
             },
             WizardHandTrackingDorranixViewModel => (DataTemplate)window.FindResource("WizardHandTrackingPageViewModelDorranix"),

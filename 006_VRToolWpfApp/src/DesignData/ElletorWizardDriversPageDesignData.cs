@@ -1,7 +1,7 @@
 using FluentValidation;
 using VR.Tool.Core.Models.Registers;
 using VR.Tool.Device.Models;
-using VR.Tool.WpfApp.ViewModels.Elletor;
+using VR.Tool.WpfApp.ViewModels.Vrg;
 
 namespace VR.Tool.WpfApp.DesignData;
 
@@ -12,11 +12,11 @@ public static class ElletorWizardDriversPageDesignData
     /// </summary>
     static ElletorWizardDriversPageDesignData()
     {
-        ViewModel = new ElletorWizardDriversPageViewModel();
+        ViewModel = new VrgWizardDriversPageViewModel();
     }
         
     /// <summary>
     /// This property has a public setter, so other code can replace the instance after startup.
     /// </summary>
-    public static ElletorWizardDriversPageViewModel ViewModel { get; set; }
+    public static VrgWizardDriversPageViewModel ViewModel { get; set; }
 }

@@ -10,8 +10,8 @@ public static class WizardVrgRuntimeDesignData
 {
     static WizardVrgRuntimeDesignData()
     {
-        ViewModel = new WizardVrgRuntimeViewModelFaker().Generate();
+        ViewModel = new WizardElletorRuntimeViewModelFaker().Generate();
     }
 
-    public static WizardVrgRuntimeViewModel ViewModel { get; }
+    public static WizardElletorRuntimeViewModel ViewModel { get; }
 }

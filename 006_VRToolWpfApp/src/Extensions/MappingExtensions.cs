@@ -1,4 +1,7 @@
+using NAudio.CoreAudioApi;
 using VR.Tool.Device.Models;
+using VR.Tool.Device.Models.DeviceCommunicationModels.Responses;
+using VR.Tool.WpfApp.Models;
 using VR.Tool.WpfApp.ViewModels.FullTool;
 
 namespace VR.Tool.WpfApp.Extensions;
@@ -24,5 +27,19 @@ public static class MappingExtensions
         {
             Text = source.Text
         };
+    }
+
+    public static MMDeviceDto ToMMDeviceDto(this MMDevice source)
+    {
+        return new MMDeviceDto(source.ID, source.FriendlyName);
+    }
+
+    /// <summary>
+    /// The wanted state becomes IsEnabled and the actual state becomes State, as when an existing
+    /// peripheral is updated.
+    /// </summary>
+    public static UsbPeripheral ToUsbPeripheral(this PeripheralResponseData source)
+    {
+        return new UsbPeripheral(source.Name, source.WantedState, source.PowerSave, source.ActualState, source.Available);
     }
 }

@@ -1,6 +1,5 @@
 using VR.Tool.Core.Interfaces;
 using VR.Tool.WpfApp.ViewModels;
-using VR.Tool.WpfApp.ViewModels.FullTool.Logo;
 
 namespace VR.Tool.WpfApp.Factories;
 

@@ -4,7 +4,6 @@ using Bogus;
 using Moq;
 using VR.Tool.Core.Enums.Display;
 using VR.Tool.Core.Models;
-using VR.Tool.Device.Abstractions.Services.FirmwareInstall;
 using VR.Tool.Device.Models;
 using VR.Tool.Device.Models.DisplayDetectorModels;
 using VR.Tool.WpfApp.Constants;

@@ -62,8 +62,8 @@ public static class TabItemHelper
     /// </summary>
     public static bool IsNavigationEnabled(DependencyObject element)
     {
-        for (var parent = element.FindAncestor<TabItem>(followVisualTreeOnly: true); parent != null;
-                parent = parent.FindAncestor<TabItem>(followVisualTreeOnly: true))
+        for (var parent = element.FindAncestor<TabItem>(tryLogicalTree: false); parent != null;
+                parent = parent.FindAncestor<TabItem>(tryLogicalTree: false))
         {
             if (!parent.IsEnabled)
             {

@@ -17,7 +17,7 @@ public static class TrackingSystemTypeToStringHelper
             TrackingSystemType.Polhemus => TranslationManager.Instance.Translate("TrackingType_Polhemus"),
             TrackingSystemType.Art => TranslationManager.Instance.Translate("TrackingType_Art"),
             TrackingSystemType.Optitrack => TranslationManager.Instance.Translate("TrackingType_Optitrack"),
-            TrackingSystemType.Steam => TranslationManager.Instance.Translate("TrackingType_SteamVr"),
+            TrackingSystemType.SteamVR => TranslationManager.Instance.Translate("TrackingType_SteamVr"),
             _ => throw new InvalidOperationException($"Unknown Tracking system type: {type}."),
         };
     }

@@ -39,8 +39,8 @@ public class TranslateExtension : Selvelix.WPF.Utils.Localization.TranslateExten
 
             var resourceType = applicationSettings.HeadsetType switch
             {
-                HeadsetType.ElletorPro => typeof(ResourcesElletor),
-                HeadsetType.V1 => typeof(ResourcesDorranix),
+                HeadsetType.Elletor => typeof(ResourcesElletor),
+                HeadsetType.Dorranix => typeof(ResourcesDorranix),
                 _ => throw new NotSupportedException(),
             };
 

@@ -85,7 +85,7 @@ public class ToolUpdatePopupProvider : IToolUpdatePopupProvider
             // Determinate mode is required because ReportWaitingProgress throws for an
             // indeterminate dialog; passing the token source adds a Cancel button that cancels the
             // download.
-            _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("CheckElletorToolPopup_Downloading"),
+            _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("CheckVrgToolPopup_Downloading"),
                 false, tokenSource, setMainWindowAsAnOwner: true);
 
             // The update service sets the real maximum once it is known, replacing the default of
@@ -102,7 +102,7 @@ public class ToolUpdatePopupProvider : IToolUpdatePopupProvider
         }
 
         var isRunUpdateRequested = _popupWindowProvider.ShowDecisionAndGetResult(
-            _translationProvider.GetTranslation("CheckElletorToolPopup_RunUpdate"),
+            _translationProvider.GetTranslation("CheckVrgToolPopup_RunUpdate"),
             PopupButtonType.Confirm, PopupButtonType.Cancel);
 
         if (!isRunUpdateRequested)
@@ -120,7 +120,7 @@ public class ToolUpdatePopupProvider : IToolUpdatePopupProvider
             _logger.LogError(ex, "VR tool update failed.");
 
             _popupWindowProvider.ShowErrorAndWaitForClose(
-                _translationProvider.GetTranslation("CheckElletorToolPopup_UpdateFailedTryAgain"));
+                _translationProvider.GetTranslation("CheckVrgToolPopup_UpdateFailedTryAgain"));
         }
     }
 

@@ -2,7 +2,6 @@ using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Threading;
 using System.Threading.Tasks;
-using VR.Tool.Common.PopupWindows;
 using VR.Tool.Common.Providers;
 using VR.Tool.Core.Interfaces;
 using Selvelix.Common.Threading.Tasks;

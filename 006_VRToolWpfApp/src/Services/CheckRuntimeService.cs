@@ -35,7 +35,7 @@ public class CheckRuntimeService : ICheckRuntimeService
             string popupMessage = TranslationManager.Instance.TranslationProvider.GetTranslation("RuntimeCheck_RuntimeIsNotRunningCorrectly");
             // The error popup waits for the user to close it, so the caller is blocked until it is
             // dismissed. Unlike the service check, the application keeps running afterwards.
-            _popUpProvider.ShowErrorAndWaitForClose(popupMessage, PopupButtonType.Yes, logEnabled: true);
+            _popUpProvider.ShowErrorAndWaitForClose(popupMessage, PopupButtonType.Yes);
         }
     }
 }

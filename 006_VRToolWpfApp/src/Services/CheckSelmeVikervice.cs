@@ -23,24 +23,22 @@ public class CheckSelmeVikervice : ICheckSelmeVikervice
     }
 
     /// <summary>
-    /// Shows a waiting popup while the status is checked. Only UninstallationRequired leads to a
+    /// Shows a waiting popup while the status is checked. Only NeedsUpdate leads to a
     /// reinstall; every other status goes straight to resolution.
     /// </summary>
     public async Task CheckAsync()
     {
         _popupWindowProvider.ShowWaiting(
-            TranslationManager.Instance.Translate("ElletorServicePopup_CheckingElletorService"),
-            logEnabled: true);
+            TranslationManager.Instance.Translate("ElletorServicePopup_CheckingElletorService"));
         await _installerService.CheckSelmeViktatusAsync();
 
-        if (_installerService.ElletorServiceInstallationStatus == ElletorInstallationStatus.UninstallationRequired)
+        if (_installerService.ElletorServiceInstallationStatus == ElletorInstallationStatus.NeedsUpdate)
         {
             // The checking popup is closed before the updating popup is shown, so at most one
             // waiting popup is open at a time.
             await _popupWindowProvider.CloseWaitingAsync();
             _popupWindowProvider.ShowWaiting(
-                TranslationManager.Instance.Translate("ElletorServicePopup_UpdatingElletorService"),
-                logEnabled: true);
+                TranslationManager.Instance.Translate("ElletorServicePopup_UpdatingElletorService"));
             await _installerService.InstallElletorServiceAsync();
             // The status is not checked again here. Resolution reads the status that the install
             // call left behind.
@@ -53,7 +51,7 @@ public class CheckSelmeVikervice : ICheckSelmeVikervice
     }
 
     /// <summary>
-    /// Installed returns quietly. Every other status logs a critical entry, shows an error, and
+    /// Success returns quietly. Every other status logs a critical entry, shows an error, and
     /// shuts the application down once the popup is closed.
     /// </summary>
     private async Task CloseWaitingAndResolveStatusAsync()
@@ -69,25 +67,25 @@ public class CheckSelmeVikervice : ICheckSelmeVikervice
 
         switch (_installerService.ElletorServiceInstallationStatus)
         {
-            case ElletorInstallationStatus.Installed:
+            case ElletorInstallationStatus.Success:
                 return;
 
-            case ElletorInstallationStatus.InstallationFailed:
+            case ElletorInstallationStatus.InstallFailure:
                 _logger.LogCritical($"Could not install ELLETOR service. Installation status: {_installerService.ElletorServiceInstallationStatus}.");
                 popupMessage = TranslationManager.Instance.Translate("ElletorServicePopup_InstallFailure");
                 break;
 
-            case ElletorInstallationStatus.ProcessRunFailed:
+            case ElletorInstallationStatus.FailRunService:
                 _logger.LogCritical($"Could not run ELLETOR service. Installation status: {_installerService.ElletorServiceInstallationStatus}.");
                 popupMessage = TranslationManager.Instance.Translate("ElletorServicePopup_FailRunService");
                 break;
 
-            case ElletorInstallationStatus.EnableElletorServicedFailed:
+            case ElletorInstallationStatus.CantEnableService:
                 _logger.LogCritical($"Could not enable ELLETOR service. Installation status: {_installerService.ElletorServiceInstallationStatus}.");
                 popupMessage = TranslationManager.Instance.Translate("ElletorServicePopup_CantEnableService");
                 break;
 
-            // Statuses not listed here, including UninstallationRequired if it is still set after
+            // Statuses not listed here, including NeedsUpdate if it is still set after
             // a reinstall, end up as an unknown error and lead to shutdown.
             default:
                 _logger.LogCritical($"Unknown ELLETOR service error. Installation status: {_installerService.ElletorServiceInstallationStatus}.");

@@ -240,6 +240,11 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
         return gpus.Select(gpu => gpu.ToString()).ToArray();
     }
 
+    private LogDto[] GetApplicationLogs()
+    {
+        return _logsProvider.ReadAllLogs();
+    }
+
     private string GetOperatingSystem()
     {
         return _systemRegistryService.GetOSVersion() + " (" + Environment.OSVersion.VersionString + ")";
@@ -314,7 +319,7 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
     {
         var settings = new List<HMDSettings>();
 
-        var isDirectModeEnabled = _displayDetector.GetDisplayDirectModeCapability() == DirectModeCapability.Supported;
+        var isDirectModeEnabled = _displayDetector.GetDisplayDirectModeCapability() == DirectModeCapability.Enabled;
         var steamVrInstallationStatus = await _steamVRInstaller.QueryStatusAsync();
         var runtimeInstallationStatus = await _runtimeInstaller.QueryStatusAsync();
         var ipdResponse = await _device.GetIpdResponseAsync();

@@ -11,7 +11,6 @@ using System.Runtime.Versioning;
 using System.Windows;
 using System.Windows.Media;
 using VR.Tool.Common.Attributes;
-using VR.Tool.Core.DeviceConstants;
 using VR.Tool.Core.Enums.Display;
 using VR.Tool.Core.Extensions;
 using VR.Tool.Core.Interfaces;
@@ -20,11 +19,9 @@ using VR.Tool.Device.Models.DisplayDetectorModels;
 using VR.Tool.WpfApp.Exceptions;
 using VR.Tool.WpfApp.Extensions;
 using VR.Tool.WpfApp.Models;
-using VR.Tool.WpfApp.Services.Interfaces;
 using WindowsDisplayAPI;
 using WindowsDisplayAPI.DisplayConfig;
 using WindowsDisplayAPI.Native.DisplayConfig;
-using MessageBox = VR.Tool.WpfApp.CustomElements.MessageBox;
 
 namespace VR.Tool.WpfApp.Services
 {
@@ -357,7 +354,7 @@ namespace VR.Tool.WpfApp.Services
             NvApiDllWrapper.SetDirectMode(vendorId, enable);
 
             var capability = NvApiDllWrapper.GetCapability(vendorId);
-            bool result = (capability == DirectModeCapability.DirectModeEnabled);
+            bool result = (capability == DirectModeCapability.Enabled);
 
             if (enable != result)
             {
@@ -435,24 +432,24 @@ namespace VR.Tool.WpfApp.Services
         /// </summary>
         private DisplaysStatus ResolveDisplayStatus(DisplayDetectorData displayDetectorData, bool leftFound, bool rightFound, bool tiledModeDetected = false)
         {
-            DisplaysStatus result = DisplaysStatus.RightAndLeftScreens;
+            DisplaysStatus result = DisplaysStatus.Detected;
 
             if (tiledModeDetected || (leftFound != rightFound && displayDetectorData != null && (displayDetectorData.LeftPanel.TiledConfigEnabled || displayDetectorData.RightPanel.TiledConfigEnabled)))
             {
-                result = DisplaysStatus.TiledModeEnabled;
+                result = DisplaysStatus.TiledMode;
             }
             else if (!rightFound && !leftFound)
             {
-                result = DisplaysStatus.NotFound;
+                result = DisplaysStatus.NotDetected;
             }
             else if (!leftFound)
             {
-                result = DisplaysStatus.RightScreenOnlyFound;
+                result = DisplaysStatus.LeftNotDetected;
 
             }
             else if (!rightFound)
             {
-                result = DisplaysStatus.LeftScreenOnlyFound;
+                result = DisplaysStatus.RightNotDetected;
             }
 
             return result;

@@ -5,7 +5,6 @@ using Selvelix.Common;
 using VR.Tool.Core.Models;
 using VR.Tool.Device.Models;
 using VR.Tool.WpfApp.PopupWindows;
-using VR.Tool.WpfApp.Services.Interfaces;
 using VR.Tool.WpfApp.ViewModels;
 
 

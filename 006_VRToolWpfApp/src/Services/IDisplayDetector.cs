@@ -4,12 +4,10 @@ using EDIDParser.Enums;
 using VR.Tool.Core.Enums.Display;
 using VR.Tool.Core.Extensions;
 using VR.Tool.Core.Models;
-using VR.Tool.Core.Utils;
 using VR.Tool.Device.Models.DisplayDetectorModels;
 using VR.Tool.WpfApp.Constants;
 using VR.Tool.WpfApp.Enums;
 using VR.Tool.WpfApp.Models;
-using VR.Tool.WpfApp.Models.Device.DisplayDetector;
 using WindowsDisplayAPI;
 
 namespace VR.Tool.WpfApp.Services;

@@ -1,4 +1,3 @@
-using VR.Tool.Core.Interfaces.Installer;
 using VR.Tool.Core.Models;
 using VR.Tool.Device.Models;
 

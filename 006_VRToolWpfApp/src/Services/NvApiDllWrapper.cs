@@ -76,7 +76,7 @@ namespace VR.Tool.WpfApp.Services
             if (vendorId == null)
             {
                 // A null vendor id is reported as unsupported without calling native code.
-                return DirectModeCapability.DirectModeUnsupported;
+                return DirectModeCapability.NotSupported;
             }
 
             StringBuilder errBuffer = new StringBuilder(EDIDSize);
@@ -155,7 +155,7 @@ namespace VR.Tool.WpfApp.Services
             DirectModeDisplayStatus status = GetDirectModeDisplaysNative(vendorId, out cnt, IntPtr.Zero);
 
             // if buffer transfer is required, prepare the buffer from the C++ layer
-            if (status == DirectModeDisplayStatus.InputBufferTransferRequired)
+            if (status == DirectModeDisplayStatus.NotEnoughMemory)
             {
                 edidsArray = new byte[EDIDSize * cnt]; // edid size is fixed to 256 in c++ file
                 // The array is pinned so the native side can write into it. The handle is freed
@@ -177,7 +177,7 @@ namespace VR.Tool.WpfApp.Services
                 }
             }
 
-            if (status != DirectModeDisplayStatus.Success)
+            if (status != DirectModeDisplayStatus.Detected)
                 return null;
 
             return edidsArray;
@@ -214,7 +214,7 @@ namespace VR.Tool.WpfApp.Services
         public static byte[] GetDisplaysBytes(string vendorId, ref int cnt)
         {
             var directMode = GetCapability(vendorId);
-            Boolean getDirectModeDisplays = directMode == DirectModeCapability.DirectModeEnabled;
+            Boolean getDirectModeDisplays = directMode == DirectModeCapability.Enabled;
 
             // The count is read before the fill call. The buffer is sized from it, and the native
             // side is assumed to write no more than cnt blocks.

@@ -66,7 +66,7 @@ public class SearchService : ISearchService
                 // for an empty value.
                 if (!item.Contains(searchText, StringComparison.CurrentCultureIgnoreCase)) continue;
                 var searchResult = new SearchResult(searchText, GetTabItemPath(tabItem),
-                    tabItem.GetNavigationKey(), tabItem.IsNavigationEnabled());
+                    TabItemHelper.GetNavigationKey(tabItem), TabItemHelper.IsNavigationEnabled(tabItem));
                 // Several matching texts in one tab yield a single result through record value
                 // equality.
                 if (!searchResults.Contains(searchResult))

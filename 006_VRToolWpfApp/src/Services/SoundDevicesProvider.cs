@@ -411,8 +411,8 @@ public class SoundDevicesProvider : ISoundDevicesProvider
         // The format is read from the stream's WAV header; a stream without a valid header throws
         // here.
         var reader = new WaveFileReader(stream);
-        // WaveOut plays on the system default output, not on the device checked above.
-        var waveOut = new WaveOut();
+        // WaveOutEvent plays on the system default output, not on the device checked above.
+        var waveOut = new WaveOutEvent();
         waveOut.Init(reader);
         waveOut.Play();
 

@@ -30,7 +30,7 @@ public class UltraleapInstallationServiceElletor : UltraleapInstallationServiceB
         // checks.
         if (!HeadsetHasLeapController())
         {
-            return new UltraleapInstallationStatusResult(HandTrackingInstallationStatus.LeapNotDetected, false);
+            return new UltraleapInstallationStatusResult(HandTrackingInstallationStatus.LeapNotDetected, false, false);
         }
 
         if (IsJustLeap4Installed())

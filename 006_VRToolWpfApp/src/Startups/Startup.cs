@@ -19,7 +19,7 @@ using VR.Tool.WpfApp.Strategies;
 using VR.Tool.WpfApp.UserControls;
 using VR.Tool.WpfApp.ViewModels;
 using VR.Tool.WpfApp.ViewModels.Dorranix;
-using VR.Tool.WpfApp.ViewModels.Elletor;
+using VR.Tool.WpfApp.ViewModels.Vrg;
 using VR.Tool.WpfApp.Views.Menu;
 using VR.Tool.WpfApp.Views.Menu.FullTool;
 using VR.Tool.WpfApp.Views.Menu.Dorranix;
@@ -114,12 +114,12 @@ public class Startup
         services.AddTransient<WizardConnectionPageViewModel>();
 
         services.AddTransient<WizardHardwareCheckBaseViewModel>();
-        services.AddTransient<WizardHardwareCheckElletorViewModel>();
+        services.AddTransient<WizardHardwareCheckVrgViewModel>();
         services.AddTransient<WizardHardwareCheckDorranixViewModel>();
 
         services.AddTransient<WizardElletorRuntimeViewModel>();
         services.AddTransient<WizardHandTrackingDorranixViewModel>();
-        services.AddTransient<WizardHandTrackingElletorViewModel>();
+        services.AddTransient<WizardHandTrackingVrgViewModel>();
         services.AddTransient<WizardOpenXrDriverPageViewModel>();
         services.AddTransient<WizardSteamVrDriverPageViewModel>();
         services.AddTransient<WizardTrackingSystemPageViewModel>();
@@ -141,7 +141,7 @@ public class Startup
         services.AddTransient<ConnectedHeadsetDorranixUserControl>();
         services.AddTransient<ConnectedHeadsetNotConnectedElletor>();
         services.AddTransient<ConnectedHeadsetNotConnectedDorranix>();
-        services.AddTransient<HomeElletorViewModel>();
+        services.AddTransient<HomeVrgViewModel>();
         services.AddTransient<HomeElletorView>();
         services.AddTransient<HomeDorranixViewModel>();
         services.AddTransient<HomeDorranixView>();
@@ -197,7 +197,7 @@ public class Startup
         services.AddTransient<SoftwareView>();
 
         services.AddTransient<DriversSettingsViewModelBase>();
-        services.AddTransient<DriversSettingsElletorViewModel>();
+        services.AddTransient<DriversSettingsVrgViewModel>();
         services.AddTransient<DriversSettingsDorranixViewModel>();
         services.AddTransient<DriversSettingsElletorUserControl>();
         services.AddTransient<DriversSettingsDorranixUserControl>();
@@ -402,7 +402,7 @@ public class Startup
     public virtual void ConfigureSelmeVik(IServiceCollection services)
     {
         services.AddTransient<IAddressProvider, AddressProviderElletor>();
-        services.AddTransient<ElletorWizardDriversPageViewModel>();
+        services.AddTransient<VrgWizardDriversPageViewModel>();
 
         // Registered transient, so each consumer gets its own installer instance.
         services.AddTransient<IUltraleapInstallationService, UltraleapInstallationServiceElletor>();

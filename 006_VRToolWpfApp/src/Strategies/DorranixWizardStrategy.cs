@@ -6,7 +6,6 @@ using System.Threading.Tasks;
 using Selvelix.WPF.Utils.Commands;
 using VR.Tool.Common.Providers;
 using VR.Tool.Core.Interfaces;
-using VR.Tool.Localization;
 using VR.Tool.WpfApp.ViewModels;
 using VR.Tool.WpfApp.ViewModels.Dorranix;
 using VR.Tool.WpfApp.Contexts;

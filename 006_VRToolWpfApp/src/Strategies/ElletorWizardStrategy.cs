@@ -4,9 +4,8 @@ using System.Linq;
 using Selvelix.WPF.Utils.Commands;
 using VR.Tool.Common.Providers;
 using VR.Tool.Core.Interfaces;
-using VR.Tool.Localization;
 using VR.Tool.WpfApp.ViewModels;
-using VR.Tool.WpfApp.ViewModels.Elletor;
+using VR.Tool.WpfApp.ViewModels.Vrg;
 
 namespace VR.Tool.WpfApp.Strategies;
 
@@ -18,7 +17,7 @@ public sealed class ElletorWizardStrategy : WizardStrategyBase, IWizardStrategy
 {
     private readonly WizardElletorRuntimeViewModel _wizardElletorRuntimeViewModel;
     private readonly WizardTrackingSystemPageViewModel _wizardTrackingSystemPageViewModel;
-    private readonly ElletorWizardDriversPageViewModel _wizardDriversPageViewModel;
+    private readonly VrgWizardDriversPageViewModel _wizardDriversPageViewModel;
 
     /// <summary>
     /// Parameterless constructor leaves every dependency null; only the full constructor yields a
@@ -36,11 +35,11 @@ public sealed class ElletorWizardStrategy : WizardStrategyBase, IWizardStrategy
         IDorranixWelcomePageService dorranixWelcomePageService,
         WizardWelcomePageViewModel wizardWelcomePageViewModel,
         WizardConnectionPageViewModel wizardConnectionPageViewModel,
-        WizardHardwareCheckElletorViewModel wizardHardwareCheckViewModel,
-        ElletorWizardDriversPageViewModel wizardDriversPageViewModel,
+        WizardHardwareCheckVrgViewModel wizardHardwareCheckViewModel,
+        VrgWizardDriversPageViewModel wizardDriversPageViewModel,
         WizardElletorRuntimeViewModel wizardElletorRuntimeViewModel,
         WizardOpenXrDriverPageViewModel wizardOpenXrDriverPageViewModel,
-        WizardHandTrackingElletorViewModel wizardHandTrackingPageViewModel,
+        WizardHandTrackingVrgViewModel wizardHandTrackingPageViewModel,
         WizardSteamVrDriverPageViewModel wizardSteamVrDriverPageViewModel,
         WizardTrackingSystemPageViewModel wizardTrackingSystemPageViewModel,
         WizardReadyToGoPageViewModel wizardReadyToGoPageViewModel) : base(deviceConnectionHistoryService, navigationService, device,

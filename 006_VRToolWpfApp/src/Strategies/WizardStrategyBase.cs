@@ -7,7 +7,6 @@ using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.Localization;
 using Selvelix.WPF.Utils.Models;
 using VR.Tool.Core.Interfaces;
-using VR.Tool.Localization;
 using VR.Tool.Common.Providers;
 using Selvelix.Common;
 using System.Diagnostics.CodeAnalysis;
@@ -246,9 +245,9 @@ public class WizardStrategyBase : ModelBase
                 IsEnabledToGoBack = false;
                 IsEnabledToCloseWizard = false;
                 break;
-            case InstallationStatus.Completed:
-            case InstallationStatus.Failed:
-            case InstallationStatus.Cancelled:
+            case InstallationStatus.Installed:
+            case InstallationStatus.CantInstall:
+            case InstallationStatus.NotInstalled:
             default:
                 IsEnabledToGoBack = true;
                 IsEnabledToCloseWizard = true;

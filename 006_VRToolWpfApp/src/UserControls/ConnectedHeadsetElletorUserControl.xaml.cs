@@ -6,11 +6,11 @@ using VR.Tool.WpfApp.ViewModels;
 namespace VR.Tool.WpfApp.UserControls
 {
     /// <summary>
-    /// Interaction logic for ConnectedHeadsetVrgUserControl.xaml
+    /// Interaction logic for ConnectedHeadsetElletorUserControl.xaml
     /// </summary>
-    public partial class ConnectedHeadsetVrgUserControl : UserControl
+    public partial class ConnectedHeadsetElletorUserControl : UserControl
     {
-        public ConnectedHeadsetVrgUserControl(ConnectedHeadsetViewModel viewModel)
+        public ConnectedHeadsetElletorUserControl(ConnectedHeadsetViewModel viewModel)
         {
             DataContext = viewModel;
 

@@ -4,9 +4,9 @@ using Selvelix.WPF.Utils.Helpers;
 
 namespace VR.Tool.WpfApp.UserControls;
 
-public partial class ExposureSettingsVrgUserControl : UserControl
+public partial class ExposureSettingsElletorUserControl : UserControl
 {
-    public ExposureSettingsVrgUserControl(ExposureViewModel viewModel)
+    public ExposureSettingsElletorUserControl(ExposureViewModel viewModel)
     {
         // Assigned before InitializeComponent so the XAML bindings find the view model
         // immediately.

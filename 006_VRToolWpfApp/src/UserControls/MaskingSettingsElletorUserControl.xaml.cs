@@ -5,9 +5,9 @@ using Selvelix.WPF.Utils.Helpers;
 
 namespace VR.Tool.WpfApp.UserControls;
 
-public partial class MaskingSettingsVrgUserControl : UserControl
+public partial class MaskingSettingsElletorUserControl : UserControl
 {
-    public MaskingSettingsVrgUserControl(MaskingSettingsViewModel viewModel)
+    public MaskingSettingsElletorUserControl(MaskingSettingsViewModel viewModel)
     {
         // Set ahead of InitializeComponent so bindings resolve on first load.
         DataContext = viewModel;

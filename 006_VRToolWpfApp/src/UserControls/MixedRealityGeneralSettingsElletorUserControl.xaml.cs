@@ -5,9 +5,9 @@ using Selvelix.WPF.Utils.Helpers;
 
 namespace VR.Tool.WpfApp.UserControls;
 
-public partial class MixedRealityGeneralSettingsVrgUserControl : UserControl
+public partial class MixedRealityGeneralSettingsElletorUserControl : UserControl
 {
-    public MixedRealityGeneralSettingsVrgUserControl(MixedRealityGeneralSettingsViewModel viewModel)
+    public MixedRealityGeneralSettingsElletorUserControl(MixedRealityGeneralSettingsViewModel viewModel)
     {
         // Kept in a property too so the visibility handler reaches the view model without casting
         // DataContext.

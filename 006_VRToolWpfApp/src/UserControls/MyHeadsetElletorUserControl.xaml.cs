@@ -5,9 +5,9 @@ using Selvelix.WPF.Utils.Helpers;
 
 namespace VR.Tool.WpfApp.UserControls;
 
-public partial class MyHeadsetVrgUserControl : UserControl
+public partial class MyHeadsetElletorUserControl : UserControl
 {
-    public MyHeadsetVrgUserControl()
+    public MyHeadsetElletorUserControl()
     {
         InitializeComponent();
     }

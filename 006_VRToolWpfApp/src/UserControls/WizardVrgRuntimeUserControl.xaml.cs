@@ -28,8 +28,8 @@ public partial class WizardVrgRuntimeUserControl : UserControl
         if (DesignerHelper.IsInDesignMode()) return;
 
         // The old view model is unregistered first, so two view models never listen at once.
-        if (e.OldValue is WizardVrgRuntimeViewModel oldViewModel) oldViewModel.UnregisterEvents();
-        if (e.NewValue is WizardVrgRuntimeViewModel newViewModel) newViewModel.RegisterEvents();
+        if (e.OldValue is WizardElletorRuntimeViewModel oldViewModel) oldViewModel.UnregisterEvents();
+        if (e.NewValue is WizardElletorRuntimeViewModel newViewModel) newViewModel.RegisterEvents();
     }
 
     #endregion event handlers

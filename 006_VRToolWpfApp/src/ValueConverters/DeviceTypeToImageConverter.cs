@@ -24,20 +24,20 @@ public class DeviceTypeToImageConverter : IValueConverter
 		// arm here, or the default arm throws for it.
 		return deviceType switch
 		{
-			DeviceType.NeoMr         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_NEO-MR.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Xtal3         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_VR.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.VaniilaMr     => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Vaniila       => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Vr1           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.NotConnectedDevice => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/NotConnectedHeadset.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Ghost_x             => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_01.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Phantom_x           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_02.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Ghost_5k            => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_01.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Phantom_5k          => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_02.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Xtal3Mr         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_NEO-MR.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Xtal3Vr         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_VR.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Xtal8k     => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Xtal5k       => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.DorranixVR1           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Unknown => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/NotConnectedHeadset.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.GhostX             => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_01.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.PhantomX           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_02.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Ghost5k            => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_01.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Phantom5k          => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_02.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Ghost               => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Phantom             => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.PhantomPlus         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.PhantomPlus_Refurbished => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.PhantomPlusRefurbished => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Phantom5            => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
 
 			_ => throw new ArgumentException($"Unknown device type {deviceType}")

@@ -7,7 +7,7 @@ using VR.Tool.Core.Enums;
 namespace VR.Tool.WpfApp.ValueConverters;
 
 /// <summary>
-/// True only for NotDefined, i.e. when no card type was determined.
+/// True only for NotRecognized, i.e. when no card type was determined.
 /// </summary>
 [ValueConversion(typeof(GraphicCardType), typeof(bool))]
 public class GraphicCardTypeToBooleanConverter : IValueConverter
@@ -20,7 +20,7 @@ public class GraphicCardTypeToBooleanConverter : IValueConverter
 		// on null.
 		if (value is GraphicCardType graphicCardType)
 		{
-			return graphicCardType is GraphicCardType.NotDefined;
+			return graphicCardType is GraphicCardType.NotRecognized;
 		}
 
 		throw new ArgumentException($"Expected {nameof(GraphicCardType)} argument, but recieved {value} of type {value.GetType()}.");

@@ -29,13 +29,13 @@ public class GraphicDriverStateToActionStringConverter : IValueConverter
 
 		if (value is GraphicDriverState state)
 		{
-			// NotSupported shares the upgrade advice with LowerVersionDetected. A new state must
+			// NotSupported shares the upgrade advice with NotRecommended. A new state must
 			// be added here, or the default arm throws.
 			return state switch
 			{
-				GraphicDriverState.Ok                   => string.Empty,
-				GraphicDriverState.LowerVersionDetected => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_UpgradeRecommended")}",
-				GraphicDriverState.HigherVersionDetected => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_DowngradeRecommended")}",
+				GraphicDriverState.OK                   => string.Empty,
+				GraphicDriverState.NotRecommended => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_UpgradeRecommended")}",
+				GraphicDriverState.NotVerified => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_DowngradeRecommended")}",
 				GraphicDriverState.NotSupported => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_UpgradeRecommended")}",
 				_                                       => throw new InvalidOperationException("Unknown value of type GraphicDriverState.")
 			};

@@ -25,9 +25,9 @@ public class GraphicDriverStateToBooleanConverter : IValueConverter
 		{
 			return state switch
 			{
-				GraphicDriverState.Ok                   => true,
-				GraphicDriverState.LowerVersionDetected => false,
-				GraphicDriverState.HigherVersionDetected => false,
+				GraphicDriverState.OK                   => true,
+				GraphicDriverState.NotRecommended => false,
+				GraphicDriverState.NotVerified => false,
 				GraphicDriverState.NotSupported =>         false,
 				_                                       => false
 			};

@@ -26,10 +26,10 @@ public class GraphicDriverStateToStringConverter : IValueConverter
 			// of showing a generic label.
 			return state switch
 			{
-				GraphicDriverState.Ok                   => TranslationManager.Instance.Translate("WizardCommon_Good"),
+				GraphicDriverState.OK                   => TranslationManager.Instance.Translate("WizardCommon_Good"),
 				GraphicDriverState.NotSupported         => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_NotSupported")}",
-				GraphicDriverState.LowerVersionDetected => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_NotRecommended")}",
-				GraphicDriverState.HigherVersionDetected => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_NotVerified")}",
+				GraphicDriverState.NotRecommended => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_NotRecommended")}",
+				GraphicDriverState.NotVerified => $"{TranslationManager.Instance.Translate("WizardHardwareCheck_NotVerified")}",
 				_                                       => throw new InvalidOperationException($"Unknown {nameof(GraphicDriverState)} value: {state}.")
 			};
 		}

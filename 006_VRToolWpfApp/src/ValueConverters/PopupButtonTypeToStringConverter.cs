@@ -24,15 +24,15 @@ public class PopupButtonTypeToStringConverter : IValueConverter
         {
             return type switch
             {
-                PopupButtonType.OK => TranslationManager.Instance.Translate("PopupText_OK"),
-                PopupButtonType.YES => TranslationManager.Instance.Translate("PopupText_Yes"),
-                PopupButtonType.NO => TranslationManager.Instance.Translate("PopupText_No"),
-                PopupButtonType.CANCEL => TranslationManager.Instance.Translate("PopupText_Cancel"),
-                PopupButtonType.NEXT => TranslationManager.Instance.Translate("PopupText_Next"),
-                PopupButtonType.SKIP => TranslationManager.Instance.Translate("PopupText_Skip"),
-                PopupButtonType.UPDATE => TranslationManager.Instance.Translate("PopupText_Update"),
-                PopupButtonType.EXTRACT => TranslationManager.Instance.Translate("PopupText_Extract"),
-                PopupButtonType.START => TranslationManager.Instance.Translate("PopupText_Start"),
+                PopupButtonType.Ok => TranslationManager.Instance.Translate("PopupText_OK"),
+                PopupButtonType.Yes => TranslationManager.Instance.Translate("PopupText_Yes"),
+                PopupButtonType.No => TranslationManager.Instance.Translate("PopupText_No"),
+                PopupButtonType.Cancel => TranslationManager.Instance.Translate("PopupText_Cancel"),
+                PopupButtonType.Next => TranslationManager.Instance.Translate("PopupText_Next"),
+                PopupButtonType.Skip => TranslationManager.Instance.Translate("PopupText_Skip"),
+                PopupButtonType.Update => TranslationManager.Instance.Translate("PopupText_Update"),
+                PopupButtonType.Extract => TranslationManager.Instance.Translate("PopupText_Extract"),
+                PopupButtonType.Start => TranslationManager.Instance.Translate("PopupText_Start"),
                 _ => throw new InvalidOperationException($"Unknown {nameof(PopupButtonType)} value: {value}")
             };
         }

@@ -29,9 +29,8 @@ public class ValidationTooltipConverter : IValueConverter
         {
             // A FluentValidation exception can hold several failures; each message goes on its own
             // line.
-            return exception.Errors
-                .Select(e=> e.ErrorMessage)
-                .Join("\n");
+            return string.Join("\n", exception.Errors
+                .Select(e=> e.ErrorMessage));
         }
         // Other errors show their own content as is, which may be of a type other than string.
         return validationError.ErrorContent;

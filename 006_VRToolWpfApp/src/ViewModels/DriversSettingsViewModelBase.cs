@@ -85,7 +85,7 @@ public class DriversSettingsViewModelBase : ViewModelBase
 
 		// A null IsVrgOpenXrDriverInstalled means the service has not finished checking yet; the
 		// buttons stay disabled until OnOpenXrInfoRecieved reports a value.
-		if (!InstallerService.IsVrgOpenXrDriverInstalled.HasValue)
+		if (!InstallerService.IsElletorOpenXrDriverInstalled.HasValue)
 		{
 			IsEnabledToInstallOrUinstallOpenXrDriver = false;
 			OpenXrDriverInstallationStatus = InstallationStatus.Checking;
@@ -93,15 +93,15 @@ public class DriversSettingsViewModelBase : ViewModelBase
 		else
 		{
 			IsEnabledToInstallOrUinstallOpenXrDriver = true;
-			OpenXrDriverInstallationStatus = InstallerService.IsVrgOpenXrDriverInstalled switch
+			OpenXrDriverInstallationStatus = InstallerService.IsElletorOpenXrDriverInstalled switch
 			{
 				true => InstallationStatus.Installed,
 				false => InstallationStatus.NotInstalled,
 			};
 			// Once the installed flag has a value, the enabled flag must have one too; the guard
 			// fails fast here instead of letting .Value throw.
-			Guard.IsNotNullInContext(InstallerService.IsVrgOpenXrDriverEnabled, "InstallerService.IsVrgOpenXrDriverEnabled");
-			IsOpenXrEnabled = InstallerService.IsVrgOpenXrDriverEnabled.Value;
+			Guard.IsNotNullInContext(InstallerService.IsElletorOpenXrDriverEnabled, "InstallerService.IsElletorOpenXrDriverEnabled");
+			IsOpenXrEnabled = InstallerService.IsElletorOpenXrDriverEnabled.Value;
 		}
 
 		// Same three-state pattern as OpenXR: null shows Checking and keeps the install button
@@ -125,14 +125,14 @@ public class DriversSettingsViewModelBase : ViewModelBase
 
 		// The service version is read only when the service reports itself installed, so it stays
 		// null for NotInstalled and Checking.
-		if (!InstallerService.IsVrgServiceInstalled.HasValue)
+		if (!InstallerService.IsElletorServiceInstalled.HasValue)
 		{
 			VrgServiceInstallationStatus = InstallationStatus.Checking;
 		}
-		else if (InstallerService.IsVrgServiceInstalled.Value)
+		else if (InstallerService.IsElletorServiceInstalled.Value)
 		{
 			VrgServiceInstallationStatus = InstallationStatus.Installed;
-			VrgServiceVersion = InstallerService.VrgServiceVersion;
+			VrgServiceVersion = InstallerService.ElletorServiceVersion;
 		}
 		else
 		{
@@ -155,7 +155,7 @@ public class DriversSettingsViewModelBase : ViewModelBase
 		// Weak subscriptions let this view model be collected while the longer-lived installer
 		// service still raises these events. The string event names must match the service's event
 		// names exactly, or AddHandler fails at runtime.
-		WeakEventManager<IInstallerService, EventArgs>.AddHandler(InstallerService, "VrgServiceInfoRecieved", OnVrgServiceInfoRecieved);
+		WeakEventManager<IInstallerService, EventArgs>.AddHandler(InstallerService, "ElletorServiceInfoRecieved", OnVrgServiceInfoRecieved);
 		WeakEventManager<IInstallerService, EventArgs>.AddHandler(InstallerService, "OpenXrInfoRecieved", OnOpenXrInfoRecieved);
 		WeakEventManager<IInstallerService, EventArgs>.AddHandler(InstallerService, "SteamVrInfoRecieved", OnSteamVrInfoRecieved);
 	}
@@ -427,11 +427,11 @@ public class DriversSettingsViewModelBase : ViewModelBase
 				_logger.LogError(ex, $"Error in installing SteamVR driver - Installation status: {ex.InstallationStatus}.");
 				// The exception carries the stage the installer stopped at; the two known
 				// prerequisites get a short message and any other stage is shown as is.
-				if (ex.InstallationStatus == VrgInstallationStatus.WaitingForSteamVRDriverInstallation)
+				if (ex.InstallationStatus == ElletorInstallationStatus.SteamVrNotPresent)
 				{
 					PopupWindowProvider.ShowErrorAndWaitForClose("Please install SteamVR driver.");
 				}
-				else if (ex.InstallationStatus == VrgInstallationStatus.WaitingForSteamInstallation)
+				else if (ex.InstallationStatus == ElletorInstallationStatus.SteamNotPresent)
 				{
 					PopupWindowProvider.ShowErrorAndWaitForClose("Please install Steam.");
 				}
@@ -519,9 +519,9 @@ public class DriversSettingsViewModelBase : ViewModelBase
 	{
 		// Unlike SteamVR, an unknown OpenXR state is treated as an error and the guard throws.
 		// Because the method is async void, that exception reaches the dispatcher.
-		Guard.IsNotNullInContext(InstallerService.IsVrgOpenXrDriverInstalled, "InstallerService.IsVrgOpenXrDriverInstalled");
+		Guard.IsNotNullInContext(InstallerService.IsElletorOpenXrDriverInstalled, "InstallerService.IsElletorOpenXrDriverInstalled");
 		IsEnabledToInstallOrUinstallOpenXrDriver = false;
-		if (InstallerService.IsVrgOpenXrDriverInstalled.Value)
+		if (InstallerService.IsElletorOpenXrDriverInstalled.Value)
 		{
 			string driverName = TranslationManager.Instance.Translate("WizardOpenXrPage_Caption");
 			string message = TranslationManager.Instance.Translate("Installer_DoYouReallyWantToUninstall", driverName);
@@ -580,13 +580,13 @@ public class DriversSettingsViewModelBase : ViewModelBase
 	/// </summary>
 	private void OnVrgServiceInfoRecieved(object sender, EventArgs eventArgs)
 	{
-		Guard.IsNotNullInContext(InstallerService.IsVrgServiceInstalled, "InstallerService.IsVrgServiceInstalled");
-		VrgServiceInstallationStatus = InstallerService.IsVrgServiceInstalled switch
+		Guard.IsNotNullInContext(InstallerService.IsElletorServiceInstalled, "InstallerService.IsElletorServiceInstalled");
+		VrgServiceInstallationStatus = InstallerService.IsElletorServiceInstalled switch
 		{
 			true => InstallationStatus.Installed,
 			false => InstallationStatus.NotInstalled,
 		};
-		VrgServiceVersion = InstallerService.VrgServiceVersion;
+		VrgServiceVersion = InstallerService.ElletorServiceVersion;
 	}
 
 	private void OnOpenXrInfoRecieved(object sender, EventArgs eventArgs)
@@ -594,14 +594,14 @@ public class DriversSettingsViewModelBase : ViewModelBase
 		// The button is re-enabled before the guards run, so it becomes clickable even if a guard
 		// then throws.
 		IsEnabledToInstallOrUinstallOpenXrDriver = true;
-		Guard.IsNotNullInContext(InstallerService.IsVrgOpenXrDriverInstalled, "InstallerService.IsVrgOpenXrDriverInstalled");
-		Guard.IsNotNullInContext(InstallerService.IsVrgOpenXrDriverEnabled, "InstallerService.IsVrgOpenXrDriverEnabled");
-		OpenXrDriverInstallationStatus = InstallerService.IsVrgOpenXrDriverInstalled switch
+		Guard.IsNotNullInContext(InstallerService.IsElletorOpenXrDriverInstalled, "InstallerService.IsElletorOpenXrDriverInstalled");
+		Guard.IsNotNullInContext(InstallerService.IsElletorOpenXrDriverEnabled, "InstallerService.IsElletorOpenXrDriverEnabled");
+		OpenXrDriverInstallationStatus = InstallerService.IsElletorOpenXrDriverInstalled switch
 		{
 			true => InstallationStatus.Installed,
 			false => InstallationStatus.NotInstalled,
 		};
-		IsOpenXrEnabled = InstallerService.IsVrgOpenXrDriverEnabled.Value;
+		IsOpenXrEnabled = InstallerService.IsElletorOpenXrDriverEnabled.Value;
 		OpenXrRuntimeVersion = InstallerService.OpenXrDriverVersion;
 	}
 

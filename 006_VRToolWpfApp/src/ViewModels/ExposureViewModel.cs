@@ -11,7 +11,6 @@ using Selvelix.WPF.Utils.Commands;
 using VR.Tool.Device;
 using Selvelix.WPF.Utils.Localization;
 using VR.Tool.WpfApp.Models;
-using Selvelix.WPF.Utils.Mvvm.Events;
 using Selvelix.WPF.Utils.ViewModels;
 using Microsoft.Extensions.Options;
 

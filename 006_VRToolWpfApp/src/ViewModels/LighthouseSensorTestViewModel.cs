@@ -147,9 +147,9 @@ namespace VR.Tool.WpfApp.ViewModels
                 return;
             }
 
-            // The test needs at least one device of type PDK1.
+            // The test needs at least one device of type XtalClipon.
             if (_lighthouseAPIWrapper.DeviceCount == 0 || !_lighthouseAPIWrapper.DeviceInfos
-                    .Any(x => x.DeviceType == Core.Enums.Lighthouse.EDeviceType.PDK1))
+                    .Any(x => x.DeviceType == Core.Enums.Lighthouse.EDeviceType.XtalClipon))
             {
                 ReleaseWrapper();
                 _logger.LogWarning("SteamVR sensor test not available. Connect sensor to proceed.");
@@ -158,7 +158,7 @@ namespace VR.Tool.WpfApp.ViewModels
                 return;
             }
 
-            // Uses the first device in the list, which need not be the PDK1 device that passed the
+            // Uses the first device in the list, which need not be the XtalClipon device that passed the
             // check above.
             _device = _lighthouseAPIWrapper.DeviceInfos[0];
             Guard.IsNotNullInContext(_device.SerialNumber, "_device.SerialNumber");

@@ -9,7 +9,10 @@ using VR.Tool.WpfApp.Models;
 namespace VR.Tool.WpfApp.ViewModels;
 
 public record LocalizedEnum<TEnum>(TEnum Key, string Localization) : LocalizedEnumBase(Localization)
-    where TEnum : struct, Enum;
+    where TEnum : struct, Enum
+{
+    public override LocalizedEnumBase GetOrigin() => this;
+}
 
 public class AdvancedSettingsViewModel : ViewModelBase
 {

@@ -132,7 +132,7 @@ namespace VR.Tool.WpfApp.ViewModels
             if (applicationSettings.IsOnlinelMode || applicationSettings.IsFullMode)
             {
                 var toolUpdatePopupProvider = _serviceProvider.GetRequiredService<IToolUpdatePopupProvider>();
-                await toolUpdatePopupProvider.ShowUpdatePopupIfNewerVersionIsAvailableAsync(displayOnlyIfNewerVersionIsAvailable: false);
+                await toolUpdatePopupProvider.ShowUpdatePopupIfNewerVersionIsAvailableAsync(showUpToDateConfirmation: true);
             }
 
             // The update popup is shown before the device is initialized, so the app update check
@@ -171,11 +171,11 @@ namespace VR.Tool.WpfApp.ViewModels
             // nothing.
             switch (_applicationSettings.HeadsetType)
             {
-                case HeadsetType.VR1_Pro:
+                case HeadsetType.Elletor:
                     _wizardService.ShowWizardPopup();
                     break;
                 
-                case HeadsetType.VR1:
+                case HeadsetType.Dorranix:
                     // This sets the welcome page flag rather than opening a popup; IsFullScreen
                     // changes only through the WelcomePageShown event.
                     _dorranixWelcomePageService.IsWelcomePageShown = true;
@@ -204,7 +204,7 @@ namespace VR.Tool.WpfApp.ViewModels
             _dispatcherContext.BeginInvoke(() =>
             {
                 _popupWindowProvider.ShowErrorAndWaitForClose(
-                    _translationProvider.GetTranslation("OpenDeviceFailed_Message"), PopupButtonType.OK);
+                    _translationProvider.GetTranslation("OpenDeviceFailed_Message"), PopupButtonType.Ok);
             });
         }
 
@@ -256,7 +256,7 @@ namespace VR.Tool.WpfApp.ViewModels
             _dispatcherContext.BeginInvoke(() =>
             {
                 _popupWindowProvider.ShowErrorAndWaitForClose(
-                    _translationProvider.GetTranslation("DeviceDisconnected_DeviceDisconnectedReturningToHomeScreen"), PopupButtonType.OK);
+                    _translationProvider.GetTranslation("DeviceDisconnected_DeviceDisconnectedReturningToHomeScreen"), PopupButtonType.Ok);
                 _navigationService.Navigate(NavigationKeys.Home);
             });
         }
@@ -272,7 +272,7 @@ namespace VR.Tool.WpfApp.ViewModels
             // on whatever thread raises the event.
             _popupWindowProvider.ShowInformationAndWaitForClose(e.Message, 
                 TranslationManager.Instance.Translate("RuntimeNotification"), 
-                PopupButtonType.OK);
+                PopupButtonType.Ok);
         }
     }
 }

@@ -89,7 +89,7 @@ namespace VR.Tool.WpfApp.ViewModels
             // that popup open.
             _mrFirmwareService.ValidateFirmware(filePath);
 
-            _ = _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
+            _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
             // The device update is blocking work and runs off the UI thread so the waiting popup
             // stays responsive.
             await Task.Run(() => _deviceCommunicationService.UpdateMrFirmware(filePath));

@@ -148,7 +148,7 @@ namespace VR.Tool.WpfApp.ViewModels
                         // hardware and version.
                         if (firmwareInfo.Version is null)
                         {
-                            _popupWindowProvider.ShowInformationAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_Online_NoNewFirmwareAvailable"), _translationProvider.GetTranslation("FirmwareSettings_Online_NoNewFirmwareAvailable_Title"), PopupButtonType.OK);
+                            _popupWindowProvider.ShowInformationAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_Online_NoNewFirmwareAvailable"), _translationProvider.GetTranslation("FirmwareSettings_Online_NoNewFirmwareAvailable_Title"), PopupButtonType.Ok);
                             return;
                         }
 
@@ -162,7 +162,7 @@ namespace VR.Tool.WpfApp.ViewModels
 
                         // Here the waiting popup opens before validation, so a validation
                         // exception leaves it open without reaching CloseWaitingAsync.
-                        _ = _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
+                        _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
                         _mrFirmwareService.ValidateFirmware(filePath);
                         await Task.Run(() => _device.UpdateMrFirmware(filePath));
                         await _popupWindowProvider.CloseWaitingAsync();
@@ -177,7 +177,7 @@ namespace VR.Tool.WpfApp.ViewModels
                         if (!SelectFirmwareFile(out var filePath))
                             return;
 
-                        _ = _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
+                        _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
                         _mrFirmwareService.ValidateFirmware(filePath);
                         await Task.Run(() => _device.UpdateMrFirmware(filePath));
                         await _popupWindowProvider.CloseWaitingAsync();
@@ -219,7 +219,7 @@ namespace VR.Tool.WpfApp.ViewModels
         /// </summary>
         public async void OnRestoreFirmwareAsync()
         {
-            var result = _popupWindowProvider.ShowDecisionAndGetResult(_translationProvider.GetTranslation("FirmwareSettings_RestoreFirmwareConfirmation"), PopupButtonType.OK, PopupButtonType.No);
+            var result = _popupWindowProvider.ShowDecisionAndGetResult(_translationProvider.GetTranslation("FirmwareSettings_RestoreFirmwareConfirmation"), PopupButtonType.Ok, PopupButtonType.No);
             if (!result)
                 return;
 
@@ -228,11 +228,11 @@ namespace VR.Tool.WpfApp.ViewModels
             // changed while the dialog was open.
             if (!_device.MrMasterModuleInfo.Value.OldFirmwareAvailable)
             {
-                _popupWindowProvider.ShowInformationAndWaitForClose(_translationProvider.GetTranslation("MixedRealityFirmwareSettings_OldFirmwareNotAvailable"), _translationProvider.GetTranslation("MixedRealityFirmwareSettings_OldFirmwareNotAvailable_Title"), PopupButtonType.OK);
+                _popupWindowProvider.ShowInformationAndWaitForClose(_translationProvider.GetTranslation("MixedRealityFirmwareSettings_OldFirmwareNotAvailable"), _translationProvider.GetTranslation("MixedRealityFirmwareSettings_OldFirmwareNotAvailable_Title"), PopupButtonType.Ok);
                 return;
             }
 
-            _ = _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_RestoringFirmware"), true);
+            _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_RestoringFirmware"), true);
             await Task.Run(() => _device.RestoreMrFirmware(_device.MrMasterModuleInfo.Value.DevInst));
             await _popupWindowProvider.CloseWaitingAsync();
         }

@@ -16,7 +16,6 @@ using VR.Tool.Core.Models.Registers;
 using VR.Tool.Core.Services;
 using VR.Tool.Device.Enums;
 using VR.Tool.Device.Models;
-using VR.Tool.WpfApp.EventArgs;
 using VR.Tool.WpfApp.Extensions;
 using VR.Tool.WpfApp.Factories;
 using VR.Tool.WpfApp.PopupWindows;
@@ -149,7 +148,7 @@ public class MixedRealityGeneralSettingsViewModel : ViewModelBase
     /// Sharpness has no effect when upscaling is bypassed, so the view hides it; Algorithm_Changed
     /// raises the change for this derived value.
     /// </summary>
-    public bool IsSharpnessVisible => _algorithm.Value != MixedRealityUpscalingAlgorithmType.Bypass;
+    public bool IsSharpnessVisible => _algorithm.Value != MixedRealityUpscalingAlgorithmType.Disabled;
 
     private async Task OnTestConnectionAsync()
     {
@@ -162,7 +161,7 @@ public class MixedRealityGeneralSettingsViewModel : ViewModelBase
         // shown at once.
         await _popupWindowProvider.CloseWaitingAsync();
 
-        var viewModel = _serviceProvider.GetRequiredService<MixedRealityConnectionTestResultViewModel>(result);
+        var viewModel = ActivatorUtilities.CreateInstance<MixedRealityConnectionTestResultViewModel>(_serviceProvider, result);
         var window = new MixedRealityConnectionTestResultWindow(viewModel)
         {
             Owner = Application.Current.MainWindow,
@@ -247,7 +246,7 @@ public class MixedRealityGeneralSettingsViewModel : ViewModelBase
             var index = i;
             var profile = mrProfiles[i];
             var text =
-                $"{profile.Width}x{profile.Height},{profile.Fps}FPS{(profile.Flags == CameraFlags.CameraFlag_FoveatedStreaming_ON ? "[foveated]" : string.Empty)}";
+                $"{profile.Width}x{profile.Height},{profile.Fps}FPS{(profile.Flags == CameraFlags.Foveated ? "[foveated]" : string.Empty)}";
             var vm = new TextValueViewModel<int>(text, index);
             profilesViewModel.Add(vm);
         }

@@ -2,7 +2,6 @@ using Selvelix.WPF.Utils.ViewModels;
 using VR.Tool.Core.Enums;
 using VR.Tool.Core.Interfaces;
 using VR.Tool.Device.EventArguments;
-using VR.Tool.WpfApp.ViewModels.Interfaces;
 
 namespace VR.Tool.WpfApp.ViewModels;
 

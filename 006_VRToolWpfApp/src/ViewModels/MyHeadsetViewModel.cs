@@ -14,8 +14,6 @@ using VR.Tool.Device.EventArguments;
 using VR.Tool.Device.Models;
 using VR.Tool.Installer.Interfaces;
 using VR.Tool.WpfApp.Factories;
-using VR.Tool.WpfApp.ViewModels.Interfaces;
-using VR.Tool.WpfApp.ViewModels.Pages;
 
 namespace VR.Tool.WpfApp.ViewModels;
 
@@ -90,10 +88,10 @@ public class MyHeadsetViewModel : ViewModelBase
         set => SetProperty(ref _isOpenXrRuntimeEnabled, value);
     }
 
-    public string VrgRuntimeInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsVrgRuntimeInstalled, _installerService.RuntimeVersion);
+    public string VrgRuntimeInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsElletorRuntimeInstalled, _installerService.RuntimeVersion);
     public string SteamVrDriverInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsSteamVrDriverInstalled, _installerService.SteamDriverVersion);
-    public string OpenXrDriverInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsVrgOpenXrDriverInstalled, _installerService.OpenXrDriverVersion);
-    public string VrgServiceInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsVrgServiceInstalled, _installerService.VrgServiceVersion);
+    public string OpenXrDriverInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsElletorOpenXrDriverInstalled, _installerService.OpenXrDriverVersion);
+    public string VrgServiceInstallationStatusOrVersion => GetInstallationStatusOrVersion(_installerService.IsElletorServiceInstalled, _installerService.ElletorServiceVersion);
 
     public string VRToolVersion
     {
@@ -121,10 +119,10 @@ public class MyHeadsetViewModel : ViewModelBase
     {
         _device.OpenedStateChanged += OnHeadsetConnected;
 
-        _installerService.VrgRuntimeInfoRecieved += OnVrgRuntimeInfoRecieved;
+        _installerService.ElletorRuntimeInfoRecieved += OnVrgRuntimeInfoRecieved;
         _installerService.OpenXrInfoRecieved += OnOpenXrInfoRecieved;
         _installerService.SteamVrInfoRecieved += OnSteamVrInfoRecieved;
-        _installerService.VrgServiceInfoRecieved += OnVrgServiceInfoRecieved;
+        _installerService.ElletorServiceInfoRecieved += OnVrgServiceInfoRecieved;
 
         // Version comes from the assembly holding this view model.
         VRToolVersion = Assembly.GetExecutingAssembly().GetName().Version.ToString();
@@ -136,10 +134,10 @@ public class MyHeadsetViewModel : ViewModelBase
     {
         _device.OpenedStateChanged -= OnHeadsetConnected;
 
-        _installerService.VrgRuntimeInfoRecieved -= OnVrgRuntimeInfoRecieved;
+        _installerService.ElletorRuntimeInfoRecieved -= OnVrgRuntimeInfoRecieved;
         _installerService.OpenXrInfoRecieved -= OnOpenXrInfoRecieved;
         _installerService.SteamVrInfoRecieved -= OnSteamVrInfoRecieved;
-        _installerService.VrgServiceInfoRecieved -= OnVrgServiceInfoRecieved;
+        _installerService.ElletorServiceInfoRecieved -= OnVrgServiceInfoRecieved;
     }
 
     /// <summary>
@@ -186,17 +184,17 @@ public class MyHeadsetViewModel : ViewModelBase
     {
         // Each info event must come after the installer has set the matching installed flag; the
         // guard throws otherwise.
-        Guard.IsNotNullInContext(_installerService.IsVrgRuntimeInstalled, "_installerService.IsVrgRuntimeInstalled");
+        Guard.IsNotNullInContext(_installerService.IsElletorRuntimeInstalled, "_installerService.IsElletorRuntimeInstalled");
         OnPropertyChanged(nameof(VrgRuntimeInstallationStatusOrVersion));
     }
 
     private void OnOpenXrInfoRecieved(object? sender, System.EventArgs eventArgs)
     {
-        Guard.IsNotNullInContext(_installerService.IsVrgOpenXrDriverInstalled, "_installerService.IsVrgOpenXrDriverInstalled");
+        Guard.IsNotNullInContext(_installerService.IsElletorOpenXrDriverInstalled, "_installerService.IsElletorOpenXrDriverInstalled");
         OnPropertyChanged(nameof(OpenXrDriverInstallationStatusOrVersion));
         // The switch takes its state from the installer after each report, so it shows the real
         // state even if a switch call did not take effect.
-        IsOpenXrRuntimeEnabled = _installerService.IsVrgOpenXrDriverEnabled;
+        IsOpenXrRuntimeEnabled = _installerService.IsElletorOpenXrDriverEnabled;
     }
 
     private void OnSteamVrInfoRecieved(object? sender, System.EventArgs eventArgs)
@@ -208,7 +206,7 @@ public class MyHeadsetViewModel : ViewModelBase
 
     private void OnVrgServiceInfoRecieved(object? sender, System.EventArgs eventArgs)
     {
-        Guard.IsNotNullInContext(_installerService.IsVrgServiceInstalled, "_installerService.IsVrgServiceInstalled");
+        Guard.IsNotNullInContext(_installerService.IsElletorServiceInstalled, "_installerService.IsElletorServiceInstalled");
         OnPropertyChanged(nameof(VrgServiceInstallationStatusOrVersion));
     }
 

@@ -1,5 +1,3 @@
-using VR.Tool.WpfApp.ViewModels.Pages;
-
 namespace VR.Tool.WpfApp.ViewModels
 {
     /// <summary>

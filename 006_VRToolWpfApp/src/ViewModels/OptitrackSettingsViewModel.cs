@@ -2,7 +2,6 @@ using Selvelix.WPF.Utils.Localization;
 using Selvelix.WPF.Utils.ViewModels;
 using System.Collections.ObjectModel;
 using VR.Tool.Core.Models.Registers;
-using VR.Tool.WpfApp.ViewModels.Factories;
 
 namespace VR.Tool.WpfApp.ViewModels
 {

@@ -3,6 +3,7 @@ using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.Localization;
 using Selvelix.WPF.Utils.ViewModels;
 using System.Windows;
+using System.Windows.Input;
 using VR.Tool.Core.Enums;
 using VR.Tool.Core.Helpers;
 using VR.Tool.Core.Interfaces;
@@ -12,8 +13,6 @@ using VR.Tool.WpfApp.Enums;
 using VR.Tool.WpfApp.Factories;
 using VR.Tool.WpfApp.Helpers;
 using VR.Tool.WpfApp.Services;
-using VR.Tool.WpfApp.ViewModels.Extensions;
-using VR.Tool.WpfApp.ViewModels.Factories;
 
 namespace VR.Tool.WpfApp.ViewModels
 {

@@ -1,3 +1,4 @@
+using System.Windows.Input;
 using Selvelix.WPF.Utils.ViewModels;
 using VR.Tool.Core.Models.Registers;
 

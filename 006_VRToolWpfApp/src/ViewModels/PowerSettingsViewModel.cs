@@ -1,5 +1,6 @@
 using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.ViewModels;
+using System.Windows.Input;
 using VR.Tool.Core.Interfaces;
 
 namespace VR.Tool.WpfApp.ViewModels

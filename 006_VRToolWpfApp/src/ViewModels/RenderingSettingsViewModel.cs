@@ -106,9 +106,9 @@ namespace VR.Tool.WpfApp.ViewModels
         public IDoubleRegister HorizontalSize => _horizontalSize;
 
         /// <summary>
-        /// Quality options are hidden when the upscaling algorithm is RENDERING_NONE.
+        /// Quality options are hidden when the upscaling algorithm is Disabled.
         /// </summary>
-        public bool IsQualityVisible => Algorithm.Value.Key != RenderingUpscalingAlgorithmType.RENDERING_NONE;
+        public bool IsQualityVisible => Algorithm.Value.Key != RenderingUpscalingAlgorithmType.Disabled;
 
         public IDoubleRegister Sharpness => _sharpness;
         /// <summary>

@@ -184,7 +184,7 @@ namespace VR.Tool.WpfApp.ViewModels
         private async void OnStartPlayingSoundAsync()
         {
             _playingSoundCancellationTokenSource = new();
-            var progress = new Progress<int>(step => SoundPlayingProgressPercentage = step);
+            IProgress<int> progress = new Progress<int>(step => SoundPlayingProgressPercentage = step);
             // Disables the play button so a second run cannot start and swap the token source
             // while this one is still playing.
             IsEnabledToPlaySound = false;
@@ -198,7 +198,7 @@ namespace VR.Tool.WpfApp.ViewModels
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Error while playing wave file");
-                _popupWindowProvider.ShowErrorAndWaitForClose("Error while playing wave file", dontShowCheckBoxVisible: true);
+                _popupWindowProvider.ShowErrorAndWaitForClose("Error while playing wave file");
             }
             finally
             {
@@ -221,7 +221,7 @@ namespace VR.Tool.WpfApp.ViewModels
             _playingRecordedSoundCancellationTokenSource = new();
             // One progress object serves both phases, so the bar restarts from the playback
             // position once recording ends.
-            var progress = new Progress<int>(step => SoundRecordingProgressPercentage = step);
+            IProgress<int> progress = new Progress<int>(step => SoundRecordingProgressPercentage = step);
             AudioInputActionType = AudioInputActionType.RecordingSound;
             try
             {
@@ -251,14 +251,14 @@ namespace VR.Tool.WpfApp.ViewModels
                         catch (Exception playingRecordedSoundException)
                         {
                             _logger.LogError(playingRecordedSoundException, "Error while playing recorded sound");
-                            _popupWindowProvider.ShowErrorAndWaitForClose("Error while playing recorded sound", dontShowCheckBoxVisible: true);
+                            _popupWindowProvider.ShowErrorAndWaitForClose("Error while playing recorded sound");
                         }
                     }
                 }
                 catch (Exception ex)
                 {
                     _logger.LogError(ex, "Error while testing audio input");
-                    _popupWindowProvider.ShowErrorAndWaitForClose("Error while testing audio input", dontShowCheckBoxVisible: true);
+                    _popupWindowProvider.ShowErrorAndWaitForClose("Error while testing audio input");
                 }
             }
             finally

@@ -78,13 +78,12 @@ namespace VR.Tool.WpfApp.ViewModels
         {
             if (ShowVirtualDesktop)
             {
-                // The results are discarded; the toggle is corrected only when the service raises
-                // its running status event.
-                _ = await _systemService.StartVirtualDesktopAsync();
+                // The toggle is corrected only when the service raises its running status event.
+                await _systemService.StartVirtualDesktopAsync();
             }
             else
             {
-                _ = await _systemService.StopVirtualDesktopAsync();
+                await _systemService.StopVirtualDesktopAsync();
             }
         }
 

@@ -104,7 +104,7 @@ public class VrViewSettingsViewModel : ViewModelBase
 		OverlayIpd = Overlays.GetFlag(OverlayFlags.Ipd);
 		OverlayHeatmap = Overlays.GetFlag(OverlayFlags.Heatmap);
 		OverlayEyeTracking = Overlays.GetFlag(OverlayFlags.EyeTracking);
-		OverlayMixedReality = Overlays.GetFlag(OverlayFlags.MR);
+		OverlayMixedReality = Overlays.GetFlag(OverlayFlags.MixedReality);
 		OverlayHmdPose = Overlays.GetFlag(OverlayFlags.HmdPose);
 		OverlaySettings = Overlays.GetFlag(OverlayFlags.Settings);
 		OverlayHandTracking = Overlays.GetFlag(OverlayFlags.HandTracking);
@@ -193,12 +193,12 @@ public class VrViewSettingsViewModel : ViewModelBase
 	{
 		if (IsCapturingVideo)
 		{
-			_systemService.GraphicsVrViewRecordVideo(enabled: false);
+			_systemService.GraphicsVrViewRecordVideo(record: false);
 			IsCapturingVideo = false;
 		}
 		else
 		{
-			_systemService.GraphicsVrViewRecordVideo(enabled: true);
+			_systemService.GraphicsVrViewRecordVideo(record: true);
 			IsCapturingVideo = true;
 		}
 	}

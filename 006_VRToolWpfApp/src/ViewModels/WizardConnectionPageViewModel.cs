@@ -228,7 +228,7 @@ public class WizardConnectionPageViewModel : WizardPageViewModelBase
 						displaysStatus = _displayDetector.GetDisplaysStatus();
 						// DisplayPort counts as connected whether the detector reports the headset
 						// display or the MR display.
-						IsDisplayPortConnected = (displaysStatus == DisplaysStatus.HmdConnected || displaysStatus == DisplaysStatus.MrConnected);
+						IsDisplayPortConnected = (displaysStatus == DisplaysStatus.Detected || displaysStatus == DisplaysStatus.TiledMode);
 					}
 					catch (Exception exception)
 					{

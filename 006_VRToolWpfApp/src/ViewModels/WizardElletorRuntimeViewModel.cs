@@ -100,7 +100,7 @@ public class WizardElletorRuntimeViewModel : WizardInstallationPageViewModelBase
         else
         {
             IsEnabledToGoNext = _installerService.IsElletorRuntimeInstalled.Value;
-            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.Completed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.AlreadyInstalled : Enums.WizardPageResult.NotInstalled;
             // This reads IsEnabledToGoNext, which is assigned just above, so it is always the
             // inverse of the installed flag.
             IsEnabledToStartInstallation = !IsEnabledToGoNext;
@@ -128,14 +128,14 @@ public class WizardElletorRuntimeViewModel : WizardInstallationPageViewModelBase
             false => Enums.InstallationStatus.NotInstalled,
         };
         // A value reported during this visit's install counts as Installed. Otherwise a present
-        // runtime counts as Completed.
+        // runtime counts as AlreadyInstalled.
         if (IsCurrentlyInstalling)
         {
-            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotInstalled;
         }
         else
         {
-            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.Completed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsElletorRuntimeInstalled.Value ? Enums.WizardPageResult.AlreadyInstalled : Enums.WizardPageResult.NotInstalled;
         }
     }
 }

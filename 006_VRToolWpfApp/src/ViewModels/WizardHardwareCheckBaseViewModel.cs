@@ -305,7 +305,7 @@ namespace VR.Tool.WpfApp.ViewModels
             GraphicsCardDescription = GraphicsCard?.Type switch
             {
                 GraphicCardType.Supported => null,
-                GraphicCardType.NotSupported => TranslationManager.Instance.Translate("WizardHardwareCheck_NotSupported"),
+                GraphicCardType.Unsupported => TranslationManager.Instance.Translate("WizardHardwareCheck_NotSupported"),
                 GraphicCardType.NotRecognized => TranslationManager.Instance.Translate("WizardHardwareCheck_NotRecognized"),
                 _ => throw new InvalidOperationException("Unknown GraphicCardType value")
             };
@@ -329,10 +329,10 @@ namespace VR.Tool.WpfApp.ViewModels
                 // argument.
                 GraphicsDriverDescription = GraphicDriverState switch
                 {
-                    GraphicDriverState.Supported => string.Empty,
-                    GraphicDriverState.Unsupported => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotRecommended", OptimalGraphicDriverVersion),
-                    GraphicDriverState.NotVerified => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotVerified", OptimalGraphicDriverVersion),
-                    GraphicDriverState.NotSupported => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotSupported", OptimalGraphicDriverVersion),
+                    Core.Enums.GraphicDriverState.OK => string.Empty,
+                    Core.Enums.GraphicDriverState.NotRecommended => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotRecommended", OptimalGraphicDriverVersion),
+                    Core.Enums.GraphicDriverState.NotVerified => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotVerified", OptimalGraphicDriverVersion),
+                    Core.Enums.GraphicDriverState.NotSupported => TranslationManager.Instance.Translate("WizardHardwareCheck_DriverNotSupported", OptimalGraphicDriverVersion),
                     _ => throw new InvalidOperationException($"Unknown value of type {nameof(GraphicDriverState)}.")
                 };
             }
@@ -357,7 +357,7 @@ namespace VR.Tool.WpfApp.ViewModels
         /// </summary>
         private void GetCpuInfo()
         {
-            CPU = _computerComponentInformationService.GetCpuInfo().Join(", ");
+            CPU = string.Join(", ", _computerComponentInformationService.GetCpuInfo());
             CPUIsCorrect = true;
         }
 

@@ -53,7 +53,7 @@ namespace VR.Tool.WpfApp.ViewModels
             IsEnabledToSkip = false;
             InstallationStatus = InstallationStatus.InProgress;
             // The flag is set before awaiting so that an info event raised during the install is
-            // classified as InstalledWithSuccess.
+            // classified as Installed.
             IsCurrentlyInstalling = true;
 
             try
@@ -68,7 +68,7 @@ namespace VR.Tool.WpfApp.ViewModels
             }
             finally
             {
-                // Cleared even on failure, so later events are classified as InstalledBefore or
+                // Cleared even on failure, so later events are classified as AlreadyInstalled or
                 // NotInstalled.
                 IsCurrentlyInstalling = false;
             }
@@ -98,7 +98,7 @@ namespace VR.Tool.WpfApp.ViewModels
             {
                 IsEnabledToGoNext = _installerService.IsElletorOpenXrDriverInstalled.Value;
                 WizardPageResult = _installerService.IsElletorOpenXrDriverInstalled.Value
-                    ? VR.Tool.WpfApp.Enums.WizardPageResult.InstalledBefore
+                    ? VR.Tool.WpfApp.Enums.WizardPageResult.AlreadyInstalled
                     : VR.Tool.WpfApp.Enums.WizardPageResult.NotInstalled;
 
                 IsEnabledToStartInstallation = !_installerService.IsElletorOpenXrDriverInstalled.Value;
@@ -149,13 +149,13 @@ namespace VR.Tool.WpfApp.ViewModels
             if (IsCurrentlyInstalling)
             {
                 WizardPageResult = _installerService.IsElletorOpenXrDriverInstalled.Value
-                    ? VR.Tool.WpfApp.Enums.WizardPageResult.InstalledWithSuccess
+                    ? VR.Tool.WpfApp.Enums.WizardPageResult.Installed
                     : VR.Tool.WpfApp.Enums.WizardPageResult.NotInstalled;
             }
             else
             {
                 WizardPageResult = _installerService.IsElletorOpenXrDriverInstalled.Value
-                    ? VR.Tool.WpfApp.Enums.WizardPageResult.InstalledBefore
+                    ? VR.Tool.WpfApp.Enums.WizardPageResult.AlreadyInstalled
                     : VR.Tool.WpfApp.Enums.WizardPageResult.NotInstalled;
             }
 

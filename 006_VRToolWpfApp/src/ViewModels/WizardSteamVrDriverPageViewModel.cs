@@ -78,10 +78,10 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
             // Known statuses get a specific hint. Any other status is reported with its raw value.
             switch (ex.InstallationStatus)
             {
-                case Installer.Enums.ElletorInstallationStatus.DriverPathNotFoundError:
+                case Installer.Enums.ElletorInstallationStatus.SteamVrNotPresent:
                     PopupWindowProvider.ShowErrorAndWaitForClose("Please install SteamVR driver.", PopupButtonType.Ok, true);
                     break;
-                case Installer.Enums.ElletorInstallationStatus.SteamNotFoundError:
+                case Installer.Enums.ElletorInstallationStatus.SteamNotPresent:
                     PopupWindowProvider.ShowErrorAndWaitForClose("Please install Steam.", PopupButtonType.Ok, true);
                     break;
                 default:
@@ -116,7 +116,7 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
         finally
         {
             // Cleared after the await, so an info event raised during the install call reports
-            // Installed rather than Completed.
+            // Installed rather than AlreadyInstalled.
             IsCurrentlyInstalling = false;
         }
     }
@@ -142,9 +142,9 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
         else
         {
             IsEnabledToGoNext = _installerService.IsSteamVrDriverInstalled.Value;
-            // Completed means the driver was found already present. Installed is reserved for an
+            // AlreadyInstalled means the driver was found already present. Installed is reserved for an
             // install made during this visit.
-            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.Completed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.AlreadyInstalled : Enums.WizardPageResult.NotInstalled;
             IsEnabledToStartInstallation = !_installerService.IsSteamVrDriverInstalled.Value;
             InstallationStatus = _installerService.IsSteamVrDriverInstalled.Value
                 ? VR.Tool.WpfApp.Enums.InstallationStatus.Installed
@@ -171,11 +171,11 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
         IsEnabledToStartInstallation = !_installerService.IsSteamVrDriverInstalled.Value;
         if (IsCurrentlyInstalling)
         {
-            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotInstalled;
         }
         else
         {
-            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.Completed : Enums.WizardPageResult.NotCompleted;
+            WizardPageResult = _installerService.IsSteamVrDriverInstalled.Value ? Enums.WizardPageResult.AlreadyInstalled : Enums.WizardPageResult.NotInstalled;
         }
         // The switch has no null arm. The guard above ensures a null value does not reach it.
         InstallationStatus = _installerService.IsSteamVrDriverInstalled switch

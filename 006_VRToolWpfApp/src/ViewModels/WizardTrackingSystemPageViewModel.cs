@@ -83,7 +83,7 @@ public class WizardTrackingSystemPageViewModel : WizardPageViewModelBase
         await base.DoEndActionAsync();
         // The result depends on whether any tracking system is installed, not on the selection
         // made on this page.
-        WizardPageResult = _installerService.IsAnyTrackingSystemInstalled() ? Enums.WizardPageResult.Completed : Enums.WizardPageResult.NotCompleted;
+        WizardPageResult = _installerService.IsAnyTrackingSystemInstalled() ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotInstalled;
         if (WizardPageResult == Enums.WizardPageResult.NotInstalled)
         {
             WizardPageResult = Enums.WizardPageResult.Skipped;
@@ -99,9 +99,9 @@ public class WizardTrackingSystemPageViewModel : WizardPageViewModelBase
         {
             TrackingSystemType.Vicon => "https://portal.headsetvendor.example/tracking/vicon/",
             TrackingSystemType.Art => "https://portal.headsetvendor.example/tracking/art/",
-            TrackingSystemType.OptiTrack => "https://portal.headsetvendor.example/tracking/optitrack/",
+            TrackingSystemType.Optitrack => "https://portal.headsetvendor.example/tracking/optitrack/",
             TrackingSystemType.Polhemus => "https://portal.headsetvendor.example/tracking/polhemus/",
-            TrackingSystemType.Lighthouse => "https://portal.headsetvendor.example/tracking/lighthouse/",
+            TrackingSystemType.SteamVR => "https://portal.headsetvendor.example/tracking/lighthouse/",
             _ => throw new NotImplementedException($"TrackingSystem {SelectedTrackingSystemType} is invalid"),
         };
         OpenSetupGuide(url);

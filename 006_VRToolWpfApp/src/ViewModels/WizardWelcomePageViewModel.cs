@@ -5,7 +5,6 @@ using VR.Tool.Common.Providers;
 using VR.Tool.Core.Enums;
 using VR.Tool.Core.Exceptions;
 using VR.Tool.Core.Interfaces;
-using VR.Tool.Core.Utilities;
 using VR.Tool.Device.EventArguments;
 using VR.Tool.WpfApp.Contexts;
 
@@ -110,12 +109,12 @@ namespace VR.Tool.WpfApp.ViewModels
             catch (UnknownDeviceTypeException e)
             {
                 _logger.LogError(e, $"Unknown device type with hwId: {e.HardwareId}.");
-                _popupWindowProvider.ShowInformationAndWaitForClose("Cannot recognize connected device.");
+                _popupWindowProvider.ShowInformationAndWaitForClose("Cannot recognize connected device.", string.Empty);
             }
             catch (Exception e)
             {
                 _logger.LogError(e, "Unexpected error in recognizing device type.");
-                _popupWindowProvider.ShowInformationAndWaitForClose("Unexpected error in recognizing device type.");
+                _popupWindowProvider.ShowInformationAndWaitForClose("Unexpected error in recognizing device type.", string.Empty);
             }
         }
 

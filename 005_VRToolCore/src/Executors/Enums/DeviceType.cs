@@ -5,5 +5,6 @@ namespace VR.Tool.Core.Executors.Enums;
 /// </summary>
 public enum DeviceType
 {
-    Ipdcam
+    Ipdcam,
+    Hmd
 }

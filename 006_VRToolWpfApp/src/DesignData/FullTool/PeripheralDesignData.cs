@@ -11,37 +11,37 @@ public static class PeripheralDesignData
     {
         ViewModel = new PeripheralViewModel();
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral1",
-            breakControl: true,
-            controllerChangeEvent: false,
-            startAndActive: true,
-            usbEnabled: true));
+            isEnabled: true,
+            powerSave: false,
+            state: true,
+            available: true));
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral2",
-            breakControl: false,
-            controllerChangeEvent: true,
-            startAndActive: true,
-            usbEnabled: true));
+            isEnabled: false,
+            powerSave: true,
+            state: true,
+            available: true));
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral3",
-            breakControl: true,
-            controllerChangeEvent: false,
-            startAndActive: true,
-            usbEnabled: true));
+            isEnabled: true,
+            powerSave: false,
+            state: true,
+            available: true));
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral4",
-            breakControl: false,
-            controllerChangeEvent: false,
-            startAndActive: true,
-            usbEnabled: true));
-        // Only entry with startAndActive off, so the preview shows that state.
+            isEnabled: false,
+            powerSave: false,
+            state: true,
+            available: true));
+        // Only entry with state off, so the preview shows that state.
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral5",
-            breakControl: true,
-            controllerChangeEvent: true,
-            startAndActive: false,
-            usbEnabled: true));
-        // Only entry with USB disabled, so the preview shows that state.
+            isEnabled: true,
+            powerSave: true,
+            state: false,
+            available: true));
+        // Only entry not available, so the preview shows that state.
         ViewModel.Peripherals.Add(new UsbPeripheral("Peripheral6",
-            breakControl: true,
-            controllerChangeEvent: false,
-            startAndActive: true,
-            usbEnabled: false));
+            isEnabled: true,
+            powerSave: false,
+            state: true,
+            available: false));
     }
 
     public static PeripheralViewModel ViewModel { get; }

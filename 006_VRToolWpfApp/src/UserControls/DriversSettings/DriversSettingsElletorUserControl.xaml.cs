@@ -4,15 +4,15 @@ using VR.Tool.WpfApp.ViewModels.Vrg;
 namespace VR.Tool.WpfApp.UserControls.DriversSettings;
 
 /// <summary>
-///     Interaction logic for DriversSettingsVrgUserControl.xaml
+///     Interaction logic for DriversSettingsElletorUserControl.xaml
 /// </summary>
-public partial class DriversSettingsVrgUserControl : UserControl
+public partial class DriversSettingsElletorUserControl : UserControl
 {
     /// <summary>
     /// DataContext is set before InitializeComponent so bindings created during load resolve
     /// against the view model.
     /// </summary>
-    public DriversSettingsVrgUserControl(DriversSettingsVrgViewModel viewModel)
+    public DriversSettingsElletorUserControl(DriversSettingsVrgViewModel viewModel)
     {
         DataContext = viewModel;
         InitializeComponent();

@@ -20,24 +20,24 @@ namespace VR.Tool.WpfApp.ValueConverters.Vrg
                         $"but was of type {value.GetType()}");
             }
 
-            // XTAL_N has no diagram of its own and reuses the XTAL_8K_5K image. A new model must
+            // XtalN has no diagram of its own and reuses the XTAL_8K_5K image. A new model must
             // get an arm here or it falls into the default throw.
             BitmapImage image = actualValue switch
             {
-                DeviceType.XTAL_3_MR => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_MR.png", UriKind.Absolute)),
-                DeviceType.XTAL_3_VR => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_VR.png", UriKind.Absolute)),
-                DeviceType.XTAL_8K_5K => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
-                DeviceType.XTAL_N => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
+                DeviceType.Xtal3Mr => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_MR.png", UriKind.Absolute)),
+                DeviceType.Xtal3Vr => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_VR.png", UriKind.Absolute)),
+                DeviceType.Xtal8k or DeviceType.Xtal5k => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
+                DeviceType.XtalN => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
 
-                DeviceType.XTALN_33D =>             throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_CLASSIC =>   throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_STRIKER =>   throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_VISIONARY => throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_TITAN =>     throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_SPECTER =>   throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_ULTIMATE =>  throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_TRANSLUCENT =>  throw new ArgumentException("This converter is defined only for VRG device types"),
-                DeviceType.DORRANIX_VR1_MILITARY =>  throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.XtalN33D =>             throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Classic =>   throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Striker =>   throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Visionary => throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Titan =>     throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Specter =>   throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Ultimate =>  throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Translucent =>  throw new ArgumentException("This converter is defined only for VRG device types"),
+                DeviceType.DorranixVR1Military =>  throw new ArgumentException("This converter is defined only for VRG device types"),
                 DeviceType.Unknown =>               throw new ArgumentException($"unknown DeviceType: {actualValue}"),
                 _ => throw new ArgumentException($"DeviceType: {actualValue} is not defined in {typeof(DeviceType)}"),
             };

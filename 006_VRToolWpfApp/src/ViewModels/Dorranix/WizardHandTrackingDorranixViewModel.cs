@@ -39,7 +39,7 @@ namespace VR.Tool.WpfApp.ViewModels.Dorranix
             _ultraleapInstallationService = ultraleapInstallationService;
 
 
-            Install = new RelayCommand(_ => OnInstallAsync(), _ => true);
+            Install = new RelayCommand(_ => OnInstallAsync(), () => true);
             // Skipping is allowed from the start and is only disabled while an install is running.
             IsEnabledToSkip = true;
         }

@@ -33,7 +33,7 @@ namespace VR.Tool.WpfApp.ViewModels.Dorranix
             _homePageinfoCarouselViewModel = homePageInfoCarouselViewModel;
             _dorranixWelcomePageInfoCarouselViewModel = dorranixWelcomePageInfoCarouselViewModel;
 
-            ShowWizardCommand = new RelayCommand(_ => OnShowWizard(navigationService), _ => true);
+            ShowWizardCommand = new RelayCommand(_ => OnShowWizard(navigationService), () => true);
 
             // Subscribes before reading IsOpened so a state change between the two is not missed;
             // the handler also rewrites the flag from the current state.

@@ -17,7 +17,7 @@ public sealed class ConnectedHeadsetViewModelFaker : BaseBogusFaker<ConnectedHea
     {
         // Register names are random strings with a starting value of 0.
         Bogus
-            .RuleFor(m => m.DeviceType, f => new DeviceValueFaker<DeviceType>(DeviceType.DORRANIX_ARDOR))
+            .RuleFor(m => m.DeviceType, f => new DeviceValueFaker<DeviceType>(DeviceType.DorranixArdor))
             .RuleFor(m => m.IsHeadsetConnected, f => true)
             .RuleFor(m => m.LeftIpd, f => new(new DoubleRegister(f.Random.String(), 0, new Mock<IRegisterCommunicationService>().Object)))
             .RuleFor(m => m.RightIpd, f => new(new DoubleRegister(f.Random.String(), 0, new Mock<IRegisterCommunicationService>().Object)))

@@ -29,13 +29,13 @@ public sealed class MyHeadsetViewModelFaker : BaseBogusFaker<MyHeadsetViewModel>
         // once and shared by every generated instance.
         Bogus.RuleFor(m => m.IsSoundEnabled, CreateDeviceParameterFaker(true));
 
-        Bogus.RuleFor(m => m.ElletorRuntimeInstallationStatusOrVersion, f => f.System.Version().ToString());
+        Bogus.RuleFor(m => m.VrgRuntimeInstallationStatusOrVersion, f => f.System.Version().ToString());
 
         Bogus.RuleFor(m => m.SteamVrDriverInstallationStatusOrVersion, f => f.System.Version().ToString());
 
                 Bogus.RuleFor(m => m.OpenXrDriverInstallationStatusOrVersion, f => f.System.Version().ToString());
 
-        Bogus.RuleFor(m => m.ElletorServiceInstallationStatusOrVersion, f => f.System.Version().ToString());
+        Bogus.RuleFor(m => m.VrgServiceInstallationStatusOrVersion, f => f.System.Version().ToString());
 
         Bogus.RuleFor(m => m.VRToolVersion, f => f.System.Version().ToString());
 

@@ -2,7 +2,6 @@ using Moq;
 using Selvelix.Common.Fakers;
 using VR.Tool.Core.Enums;
 using VR.Tool.Core.Interfaces;
-using VR.Tool.Core.Models.SimpleParameters;
 
 namespace VR.Tool.WpfApp.ViewModels.Fakers;
 

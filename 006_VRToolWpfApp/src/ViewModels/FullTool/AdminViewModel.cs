@@ -137,9 +137,9 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
             this.SetProductIdCommand = new RelayCommand(async _ => await this.OnSetProductIdAsync(), () => this.IsProductIdSupported);
 
             this.RescanDisplayPortCommand = new RelayCommand(async _ => await this.OnRescanDisplayPortAsync());
-            // Locking is offered only while the status is exactly Unlocked. A null status, either
+            // Locking is offered only while the status is exactly UnsafeCanLock. A null status, either
             // unknown or while the device is closed, disables the command.
-            this.LockFirmwareCommand = new RelayCommand(async _ => await this.OnLockFirmwareAsync(), () => this.FirmwareLockStatus == Device.Enums.FirmwareLockStatus.Unlocked);
+            this.LockFirmwareCommand = new RelayCommand(async _ => await this.OnLockFirmwareAsync(), () => this.FirmwareLockStatus == Device.Enums.FirmwareLockStatus.UnsafeCanLock);
             this.UpdateIpdCommand = new RelayCommand(x => this.OnUpdateIpd());
 
             // The command parameter, often a XAML string, is converted to int. A non-numeric
@@ -164,7 +164,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 
             this.ResetPowerSettingsCommand = new RelayCommand(async _ => await this._device.ResetScreensaverAsync());
             this.ForceScreenOffCommand = new RelayCommand(async _ => await this._device.ForceScreensaverStateAsync(ScreensaverStateType.ScreenOff));
-            this.ForceSleepCommand = new RelayCommand(async _ => await this._device.ForceScreensaverStateAsync(ScreensaverStateType.Sleeping));
+            this.ForceSleepCommand = new RelayCommand(async _ => await this._device.ForceScreensaverStateAsync(ScreensaverStateType.Sleep));
             this.ForceHibernateCommand = new RelayCommand(async _ => await this._device.ForceScreensaverStateAsync(ScreensaverStateType.Hibernate));
 
             this.CreateDiagosticDumpCommand = new RelayCommand(async _ => await this.OnCreateDiagosticDumpAsync());
@@ -553,6 +553,14 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
             await this._waitForReconnectDialogProvider.WaitForReconnectAsync(() => this._device.ResetHeadsetAsync());
         }
 
+        /// <summary>
+        /// The headset restores its stored settings and restarts, so the reconnect is awaited as for a reset.
+        /// </summary>
+        private async Task OnFactoryResetAsync()
+        {
+            await this._waitForReconnectDialogProvider.WaitForReconnectAsync(() => this._device.FactoryResetAsync());
+        }
+
         private async Task OnAdjustPwmAsync()
         {
             await this._lcdBacklightPwmSettingsViewModel.PopulateChartsAsync();
@@ -668,12 +676,12 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
                     // were from the previous read.
                     switch (status)
                     {
-                        case DirectModeCapability.Unsupported:
+                        case DirectModeCapability.NotSupported:
                             this.IsDisplayDirectModeSupported = false;
                             this.IsDisplayDirectModeEnabled = false;
                             break;
 
-                        case DirectModeCapability.Disabled:
+                        case DirectModeCapability.Capable:
                             this.IsDisplayDirectModeSupported = true;
                             this.IsDisplayDirectModeEnabled = false;
                             break;
@@ -730,7 +738,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
         {
             var result = this._popupWindowProvider.ShowDecisionAndGetResult(TranslationManager.Instance.Translate("FullTool_Admin_FirmwareLockConfirmation"), PopupButtonType.Yes, PopupButtonType.No);
             // Only an explicit Yes proceeds. The lock status is read back after locking so the
-            // Lock command's can-execute, which needs Unlocked, disables itself.
+            // Lock command's can-execute, which needs UnsafeCanLock, disables itself.
             if (result == false)
             {
                 return;
@@ -1064,7 +1072,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
         private void OnExtractEdidFromDisplay()
         {
             var displayEdidNames = this._displayDetector.GetDisplaysEdidNameBinaryDataPairs();
-            var result = this._popupWindowProvider.ShowSelectionAndGetResult(
+            (bool IsPositiveResult, EdidNameBinaryDataPair? SelectedItem) result = this._popupWindowProvider.ShowSelectionAndGetResult(
                 TranslationManager.Instance.Translate("FullTool_Admin_Edid_SelectDisplay"),
                 displayEdidNames.ToArray(),
                 PopupButtonType.OkCancel,

@@ -421,8 +421,8 @@ public partial class DebugViewModel : ViewModelBase
             }
             catch (Exception ex)
             {
-                MessageBox.Show(TranslationManager.Instance.Translate(
-                    Localization.Resources.FullToolDebug_UnableToLoadSettings) + " \n " + ex.Message);
+                System.Windows.MessageBox.Show(TranslationManager.Instance.Translate(
+                    nameof(Localization.Resources.FullToolDebug_UnableToLoadSettings)) + " \n " + ex.Message);
             }
         }
     }
@@ -483,6 +483,29 @@ public partial class DebugViewModel : ViewModelBase
         }
         
         _debugSettings[e.SerialNumber] = CreateDebugSettings();
+    }
+
+    /// <summary>
+    /// Takes saved settings into the bound values. Modules are matched by name, and a module the
+    /// settings do not name keeps its state. DebugSeverity is assigned last, so the send it makes
+    /// carries everything else.
+    /// </summary>
+    private void ApplySettings(DebugSettings settings)
+    {
+        for (var i = 0; i < Modules.Count; i++)
+        {
+            var savedModule = settings.Modules.FirstOrDefault(m => m.Name == Modules[i].Name);
+            if (savedModule != null)
+            {
+                // Replaced rather than changed, because DebugModule raises no change notification.
+                Modules[i] = new DebugModule { Name = savedModule.Name, Enabled = savedModule.Enabled };
+            }
+        }
+
+        OnPropertyChanged(nameof(ModulesEnableState));
+        UsbMessagesEnabled = settings.UsbMessagesEnabled;
+        ConsoleMessagesEnabled = settings.ConsoleMessagesEnabled;
+        DebugSeverity = settings.DebugSeverity;
     }
 
     private DebugRequest CreateRequest()

@@ -15,7 +15,6 @@ using Selvelix.WPF.Utils.ViewModels;
 using VR.Tool.Common.Enums;
 using VR.Tool.Common.Providers;
 using VR.Tool.Core.Executors;
-using VR.Tool.Core.Executors.Adb;
 using VR.Tool.Core.Interfaces;
 using VR.Tool.Core.Models.Registers;
 using VR.Tool.Core.Validators;
@@ -161,7 +160,7 @@ public partial class TestingViewModel : ViewModelBase
         // !!! ATTENTION !!!
         // This seems redundant, but is not.
         // We need the combobox to not update the item in the list, but the value it is bound to
-        if (serviceProvider.GetHeadsetType() == HeadsetType.Oled)
+        if (serviceProvider.GetHeadsetType() == HeadsetType.Dorranix)
         {
             DisplayTestResolutionValues.Add("2160x3840@75(6bit)");
             DisplayTestResolutionValues.Add("1440x2560@70");
@@ -432,7 +431,7 @@ public partial class TestingViewModel : ViewModelBase
             // confirmed.
             var viewModel = new SensorTestResponseViewModel(result);
 
-            var window = new PopupWindow()
+            var window = new PopupWindows.PopupWindow()
             {
                 SizeToContent = SizeToContent.WidthAndHeight,
                 Owner = Application.Current.MainWindow,
@@ -468,7 +467,7 @@ public partial class TestingViewModel : ViewModelBase
         var viewModel = new TestSensorStep12ResultViewModel(result);
         viewModel.TestName = _translationProvider.GetTranslation("FullTool_Testing_StepSensorTest_Step1_Caption");
 
-        var window = new PopupWindow()
+        var window = new PopupWindows.PopupWindow()
         {
             SizeToContent = SizeToContent.WidthAndHeight,
             Owner = Application.Current.MainWindow,
@@ -507,7 +506,7 @@ public partial class TestingViewModel : ViewModelBase
         viewModel = new TestSensorStep12ResultViewModel(result);
         viewModel.TestName = _translationProvider.GetTranslation("FullTool_Testing_StepSensorTest_Step2_Caption");
 
-        window = new PopupWindow()
+        window = new PopupWindows.PopupWindow()
         {
             SizeToContent = SizeToContent.WidthAndHeight,
             Owner = Application.Current.MainWindow,
@@ -533,7 +532,7 @@ public partial class TestingViewModel : ViewModelBase
         var temperatureViewModel = new TestTemperatureResultViewModel(temperatureResult);
         temperatureViewModel.TestName = _translationProvider.GetTranslation("FullTool_Testing_StepSensorTest_Step3_Caption");
 
-        window = new PopupWindow()
+        window = new PopupWindows.PopupWindow()
         {
             SizeToContent = SizeToContent.WidthAndHeight,
             Owner = Application.Current.MainWindow,
@@ -559,7 +558,7 @@ public partial class TestingViewModel : ViewModelBase
 
             var testingWindow = _serviceProvider.GetRequiredService<DisplayQualityTestingWindow>();
             var wizardViewModel = testingWindow.ViewModel;
-            var wizardWindow = new PopupWindow()
+            var wizardWindow = new PopupWindows.PopupWindow()
             {
                 SizeToContent = SizeToContent.WidthAndHeight,
                 Owner = Application.Current.MainWindow,
@@ -692,6 +691,47 @@ public partial class TestingViewModel : ViewModelBase
         _leapCamsExecutor?.Stop();
         _leapCamsExecutor = null;
         IsPerformanceTestRunning = false;
+    }
+
+    /// <summary>
+    /// Stops the performance test's motor run and puts back each setting the performance test saved,
+    /// then forgets it, so a call with nothing saved changes nothing.
+    /// </summary>
+    private async Task RestoreAsync()
+    {
+        _performanceTestMotorTestTaskCancellationTokenSource.Cancel();
+        await _performanceTestMotorTestTask;
+
+        if (_backupIpd != null)
+        {
+            _device.SetIpdValues(_backupIpd.LeftPanel.Ipd, _backupIpd.RightPanel.Ipd);
+            _backupIpd = null;
+        }
+
+        if (_backupIrBrightness != null)
+        {
+            _device.IrBrightnessLeftRight.Value = _backupIrBrightness;
+            _backupIrBrightness = null;
+        }
+
+        if (_backupLedLogo is { } ledLogo)
+        {
+            _device.LedLogoColor.Value = ledLogo.Color;
+            _device.IsLedLogoEnabled.Value = ledLogo.IsEnabled;
+            _backupLedLogo = null;
+        }
+
+        if (_backupLcdBrightness is { } lcdBrightness)
+        {
+            _device.LcdBrightness.Value = lcdBrightness;
+            _backupLcdBrightness = null;
+        }
+
+        if (_backupIsImuEnabled is { } isImuEnabled)
+        {
+            _device.IsImuEnabled.Value = isImuEnabled;
+            _backupIsImuEnabled = null;
+        }
     }
 
     private void StartPerformanceTestMotorTest()

@@ -5,6 +5,7 @@ using Microsoft.Extensions.Logging;
 using Selvelix.Common;
 using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.Localization;
+using VR.Tool.Common.Enums;
 using VR.Tool.Common.Providers;
 using VR.Tool.Installer.Interfaces;
 using VR.Tool.WpfApp.Enums;
@@ -35,7 +36,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
 
             // The installed state is null until the installer service has finished checking; until
             // then the buttons stay disabled and the status shows Checking.
-            if (!InstallerService.IsVrgRuntimeInstalled.HasValue)
+            if (!InstallerService.IsElletorRuntimeInstalled.HasValue)
             {
                 IsEnabledToInstallOrUinstallVrgRuntime = false;
                 VrgRuntimeInstallationStatus = InstallationStatus.Checking;
@@ -43,7 +44,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
             else
             {
                 IsEnabledToInstallOrUinstallVrgRuntime = true;
-                VrgRuntimeInstallationStatus = InstallerService.IsVrgRuntimeInstalled.Value ? InstallationStatus.Installed : InstallationStatus.NotInstalled;
+                VrgRuntimeInstallationStatus = InstallerService.IsElletorRuntimeInstalled.Value ? InstallationStatus.Installed : InstallationStatus.NotInstalled;
             }
 
             VrgRuntimeInstallOrUninstall = new RelayCommand(p => OnVrgRuntimeInstallOrUninstallAsync());
@@ -52,7 +53,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
             // A weak handler lets this view model be collected even though the installer service
             // may outlive it.
             WeakEventManager<IInstallerService, EventArgs>
-                .AddHandler(InstallerService, nameof(InstallerService.VrgRuntimeInfoRecieved), OnVrgRuntimeInfoRecieved);
+                .AddHandler(InstallerService, nameof(InstallerService.ElletorRuntimeInfoRecieved), OnVrgRuntimeInfoRecieved);
         }
 
         public ICommand VrgRuntimeInstallOrUninstall
@@ -96,11 +97,11 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
             IsEnabledToInstallOrUinstallVrgRuntime = false;
             // An unknown installed state (null) is handled as not installed and goes to the
             // install branch.
-            if (InstallerService.IsVrgRuntimeInstalled.HasValue && InstallerService.IsVrgRuntimeInstalled.Value)
+            if (InstallerService.IsElletorRuntimeInstalled.HasValue && InstallerService.IsElletorRuntimeInstalled.Value)
             {
-                var driverName = TranslationManager.Instance.Translate("WizardVrgRuntime_Caption");
+                var driverName = TranslationManager.Instance.Translate("WizardElletorRuntime_Caption");
                 var message = TranslationManager.Instance.Translate("Installer_DoYouReallyWantToUninstall", driverName);
-                var result = PopupWindowProvider.ShowDecisionAndGetResult(message);
+                var result = PopupWindowProvider.ShowDecisionAndGetResult(message, PopupButtonType.Yes, PopupButtonType.No);
 
                 // Declining the prompt skips straight to re-enabling the button with no change.
                 if (result)
@@ -109,7 +110,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
                     {
                         PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("VrgRuntimeInstaller_Uninstall"), true);
                         VrgRuntimeInstallationStatus = InstallationStatus.InProgress;
-                        await InstallerService.UninstallVrgRuntimeAsync();
+                        await InstallerService.UninstallElletorRuntimeAsync();
                         // On success the status is left InProgress here; the final value comes
                         // from OnVrgRuntimeInfoRecieved.
                         await PopupWindowProvider.CloseWaitingAsync();
@@ -133,7 +134,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
                 {
                     PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("VrgRuntimeInstaller_Install"), true);
                     VrgRuntimeInstallationStatus = InstallationStatus.InProgress;
-                    await InstallerService.InstallVrgRuntimeAsync();
+                    await InstallerService.InstallElletorRuntimeAsync();
                     await PopupWindowProvider.CloseWaitingAsync();
                 }
                 catch (Exception exc)
@@ -156,7 +157,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
         {
             IsEnabledToInstallOrUinstallVrgRuntime = false;
             PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("VrgRuntimeInstaller_Repare"), true);
-            await InstallerService.CheckVrgRuntimeStatusAsync();
+            await InstallerService.CheckElletorRuntimeStatusAsync();
             await PopupWindowProvider.CloseWaitingAsync();
             IsEnabledToInstallOrUinstallVrgRuntime = true;
         }
@@ -168,9 +169,9 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
         private void OnVrgRuntimeInfoRecieved(object sender, EventArgs eventArgs)
         {
             IsEnabledToInstallOrUinstallVrgRuntime = true;
-            Guard.IsNotNullInContext(InstallerService.IsVrgRuntimeInstalled, "InstallerService.IsVrgRuntimeInstalled");
+            Guard.IsNotNullInContext(InstallerService.IsElletorRuntimeInstalled, "InstallerService.IsElletorRuntimeInstalled");
 
-            VrgRuntimeInstallationStatus = InstallerService.IsVrgRuntimeInstalled switch
+            VrgRuntimeInstallationStatus = InstallerService.IsElletorRuntimeInstalled switch
             {
                 true => InstallationStatus.Installed,
                 false => InstallationStatus.NotInstalled,

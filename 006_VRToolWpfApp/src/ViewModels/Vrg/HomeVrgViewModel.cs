@@ -36,7 +36,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
             _device = device;
             _myHeadsetViewModel = myHeadsetViewModel;
             _homePageinfoCarouselViewModel = homePageInfoCarouselViewModel;
-            ShowWizardCommand = new RelayCommand(_ => this.OnShowWizard(navigationService), _ => true);
+            ShowWizardCommand = new RelayCommand(_ => this.OnShowWizard(navigationService), () => true);
 
             // Subscribed for the lifetime of the device object and never removed, so the device
             // keeps this view model alive.

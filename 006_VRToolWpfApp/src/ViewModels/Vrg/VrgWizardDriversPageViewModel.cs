@@ -25,7 +25,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
         }
 
         public VrgWizardDriversPageViewModel(
-            WizardVrgRuntimeViewModel vrgRuntimeViewModel,
+            WizardElletorRuntimeViewModel vrgRuntimeViewModel,
             WizardOpenXrDriverPageViewModel openXrDriverPageViewModel,
             WizardHandTrackingVrgViewModel trackingSystemPageViewModel,
             WizardSteamVrDriverPageViewModel steamVrDriverPageViewModel)

@@ -41,7 +41,7 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
 
             // Always enabled; whether install can start is only shown through
             // IsEnabledToStartInstallation.
-            this.Install = new RelayCommand(_ => this.OnInstall(), _ => true);
+            this.Install = new RelayCommand(_ => this.OnInstall(), () => true);
 
             IsEnabledToSkip = true;
             BackgroundImageSource = "/Images/ultraleap.png";

@@ -2,7 +2,6 @@ using Microsoft.Extensions.Logging;
 using Selvelix.Common;
 using Selvelix.Common.Bindable;
 using Selvelix.Common.Extensions;
-using Selvelix.Common.Extensions.Threading.Tasks;
 using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.Localization;
 using System;
@@ -10,6 +9,7 @@ using System.Text;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Input;
+using VR.Tool.Common.Enums;
 using VR.Tool.Common.Providers;
 using VR.Tool.Core.Enums.Display;
 using VR.Tool.Core.Interfaces;
@@ -77,9 +77,9 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
 
             CopyCommand = new RelayCommand(_ => CopyToClipboard());
 
-            // Locking is only offered while the status reads Unlocked; a null status (device
+            // Locking is only offered while the status reads UnsafeCanLock; a null status (device
             // closed or query failed) keeps the command disabled.
-            LockFirmwareCommand = new RelayCommand(async _ => await OnLockFirmwareAsync(), () => FirmwareLockStatus == VR.Tool.Device.Enums.FirmwareLockStatus.Unlocked);
+            LockFirmwareCommand = new RelayCommand(async _ => await OnLockFirmwareAsync(), () => FirmwareLockStatus == VR.Tool.Device.Enums.FirmwareLockStatus.UnsafeCanLock);
 
             FactoryResetCommand = new RelayCommand(async _ => await OnFactoryResetAsync());
 
@@ -167,12 +167,20 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
         }
 
         /// <summary>
+        /// The headset restores its stored settings and restarts, so the reconnect is awaited as for a reset.
+        /// </summary>
+        private async Task OnFactoryResetAsync()
+        {
+            await _waitForReconnectDialogProvider.WaitForReconnectAsync(() => _device.FactoryResetAsync());
+        }
+
+        /// <summary>
         /// Nothing is sent to the device unless the user confirms; after locking, the status is
         /// re-read from the device rather than assumed Locked.
         /// </summary>
         private async Task OnLockFirmwareAsync()
         {
-            var result = _popupWindowProvider.ShowDecisionAndGetResult(TranslationManager.Instance.Translate("FullTool_Admin_FirmwareLockConfirmation"));
+            var result = _popupWindowProvider.ShowDecisionAndGetResult(TranslationManager.Instance.Translate("FullTool_Admin_FirmwareLockConfirmation"), PopupButtonType.Yes, PopupButtonType.No);
             if (!result)
             {
                 return;
@@ -326,11 +334,11 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
                 // their previous values.
                 switch (capability)
                 {
-                    case DirectModeCapability.NotApplied:
+                    case DirectModeCapability.NotSupported:
                         IsDisplayDirectModeSupported = false;
                         IsDisplayDirectModeEnabled = false;
                         break;
-                    case DirectModeCapability.Supported:
+                    case DirectModeCapability.Capable:
                         IsDisplayDirectModeSupported = true;
                         IsDisplayDirectModeEnabled = false;
                         break;

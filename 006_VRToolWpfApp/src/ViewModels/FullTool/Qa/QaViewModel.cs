@@ -7,7 +7,6 @@ using Microsoft.Extensions.Logging;
 using Selvelix.WPF.Utils;
 using Selvelix.WPF.Utils.Commands;
 using Selvelix.WPF.Utils.Localization;
-using Selvelix.WPF.Utils.Services.Navigation;
 using Selvelix.WPF.Utils.ViewModels;
 using VR.Tool.Common.Enums;
 using VR.Tool.Common.Providers;

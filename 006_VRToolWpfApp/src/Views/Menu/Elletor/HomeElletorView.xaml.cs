@@ -1,6 +1,6 @@
 using System.Windows.Controls;
 using VR.Tool.WpfApp.Localization; 
-using VR.Tool.WpfApp.ViewModels.Elletor; 
+using VR.Tool.WpfApp.ViewModels.Vrg; 
 
 namespace VR.Tool.WpfApp.Views.Menu.Elletor
 {
@@ -22,7 +22,7 @@ namespace VR.Tool.WpfApp.Views.Menu.Elletor
         /// DataContext is set before InitializeComponent so XAML bindings resolve against the view
         /// model from the start.
         /// </summary>
-        public HomeElletorView(HomeElletorViewModel viewModel)
+        public HomeElletorView(HomeVrgViewModel viewModel)
         {
             DataContext = viewModel;
             InitializeComponent();

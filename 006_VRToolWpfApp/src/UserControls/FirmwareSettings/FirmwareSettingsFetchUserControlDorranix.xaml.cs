@@ -1,0 +1,18 @@
+using System.Windows.Controls;
+
+namespace VR.Tool.WpfApp.UserControls.FirmwareSettings;
+
+/// <summary>
+///     Interaction logic for FirmwareSettingsFetchUserControlDorranix.xaml
+/// </summary>
+public partial class FirmwareSettingsFetchUserControlDorranix : UserControl
+{
+    /// <summary>
+    /// Fetch panel for firmware settings. It takes no view model, so its bindings rely on a
+    /// DataContext inherited from a parent.
+    /// </summary>
+    public FirmwareSettingsFetchUserControlDorranix()
+    {
+        InitializeComponent();
+    }
+}
