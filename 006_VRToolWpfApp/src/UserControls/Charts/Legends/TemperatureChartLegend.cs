@@ -15,13 +15,13 @@ using VR.Tool.Device.Models;
 
 namespace VR.Tool.WpfApp.UserControls.Charts.Legends;
 
-public class TemperatureChartLegend : IChartLegend<SkiaSharpDrawingContext>
+public class TemperatureChartLegend : IChartLegend
 {
     private static readonly int _szIndex = 10050;
     private readonly StackPanel<RoundedRectangleGeometry, SkiaSharpDrawingContext> _stackPanel;
     private readonly SolidColorPaint _fontPaint;
 
-    public void Draw(Chart<SkiaSharpDrawingContext> chart)
+    public void Draw(Chart chart)
     {
         var location = chart.GetLegendPosition();
 
@@ -32,10 +32,15 @@ public class TemperatureChartLegend : IChartLegend<SkiaSharpDrawingContext>
 
         // The panel is added on every draw, then taken out again when the legend is hidden.
         if (chart.LegendPosition == LegendPosition.Hidden)
-            _ = chart.RemoveVisual(_stackPanel);
+            chart.RemoveVisual(_stackPanel);
     }
 
-    public LvcSize Measure(Chart<SkiaSharpDrawingContext> chart)
+    public void Hide(Chart chart)
+    {
+        chart.RemoveVisual(_stackPanel);
+    }
+
+    public LvcSize Measure(Chart chart)
     {
         _stackPanel.Orientation = ContainerOrientation.Horizontal;
         _stackPanel.MaxWidth = double.MaxValue;
@@ -47,10 +52,10 @@ public class TemperatureChartLegend : IChartLegend<SkiaSharpDrawingContext>
         foreach (var child in _stackPanel.Children.ToArray())
         {
             _ = _stackPanel.Children.Remove(child);
-            _ = chart.RemoveVisual(child);
+            chart.RemoveVisual(child);
         }
 
-        Theme<SkiaSharpDrawingContext> theme = LiveChartsCore.LiveCharts.DefaultSettings.GetTheme<SkiaSharpDrawingContext>();
+        Theme theme = LiveChartsCore.LiveCharts.DefaultSettings.GetTheme();
 
         foreach (var series in chart.Series
             .Where(x => x.IsVisibleAtLegend))
@@ -99,7 +104,7 @@ public class TemperatureChartLegend : IChartLegend<SkiaSharpDrawingContext>
         return _stackPanel.Measure(chart);
     }
 
-    private static VisualElementHandler<SkiaSharpDrawingContext> GetPointerDownHandler(IChartSeries<SkiaSharpDrawingContext> series)
+    private static VisualElementHandler GetPointerDownHandler(ISeries series)
     {
         return (visual, args) =>
         {

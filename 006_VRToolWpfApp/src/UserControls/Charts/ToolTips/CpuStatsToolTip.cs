@@ -19,13 +19,13 @@ namespace VR.Tool.WpfApp.UserControls.Charts.ToolTips;
 /// Tooltip for pie series whose Tag holds a RecalculatedCpuThread. It shows one thread's figures in
 /// a single panel that is reused.
 /// </summary>
-public class CpuStatsToolTip : IChartTooltip<SkiaSharpDrawingContext>
+public class CpuStatsToolTip : IChartTooltip
 {
     private readonly SolidColorPaint _backgroundPaint;
     private readonly SolidColorPaint _fontPaint;
     private StackPanel<RoundedRectangleGeometry, SkiaSharpDrawingContext>? _stackPanel;
 
-    public void Show(IEnumerable<ChartPoint> foundPoints, Chart<SkiaSharpDrawingContext> chart)
+    public void Show(IEnumerable<ChartPoint> foundPoints, Chart chart)
     {
         // Created on the first Show and kept afterwards. Hide only detaches it, so later calls
         // refill the same panel.
@@ -117,7 +117,7 @@ public class CpuStatsToolTip : IChartTooltip<SkiaSharpDrawingContext>
         chart.AddVisual(_stackPanel);
     }
 
-    public void Hide(Chart<SkiaSharpDrawingContext>? chart)
+    public void Hide(Chart? chart)
     {
         if (chart == null || _stackPanel == null) return;
         chart.RemoveVisual(_stackPanel);
