@@ -7,8 +7,7 @@ namespace AudioEndPointControllerWrapper;
 public enum Role
 {
     Console = 1,
-    Multimedia = 2,
-    Communications = 4
+    Multimedia = 2
 }
 
 public class AudioDeviceWrapper

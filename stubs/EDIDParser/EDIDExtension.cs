@@ -1,6 +1,4 @@
 // Stands in for EDIDParser (EDIDExtension): an EDID extension block, named by its tag byte.
-using EDIDParser.Enums;
-
 namespace EDIDParser;
 
 public class EDIDExtension
@@ -12,7 +10,5 @@ public class EDIDExtension
         _block = block;
     }
 
-    public EDIDExtensionType Type => (EDIDExtensionType)_block[0];
-
-    public override string ToString() => $"{nameof(EDIDExtension)}({Type})";
+    public override string ToString() => $"{nameof(EDIDExtension)}(0x{_block[0]:X2})";
 }

@@ -67,13 +67,15 @@ namespace elletor.rr.client
 
         internal static void Remove(int source, string key)
         {
-            List<string> removed;
+            bool removed;
             lock (sync)
             {
-                removed = values[source].Keys.Where(k => k == key || k.StartsWith(key + "/", StringComparison.Ordinal)).ToList();
-                removed.ForEach(k => values[source].Remove(k));
+                removed = values[source].Remove(key);
             }
-            removed.ForEach(k => Notify(source, 1, k, ""));
+            if (removed)
+            {
+                Notify(source, 1, key, "");
+            }
         }
 
         /// <summary>

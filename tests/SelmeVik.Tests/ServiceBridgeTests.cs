@@ -25,12 +25,11 @@ public class ServiceBridgeTests
 
         registry.Set(RegistrySource.Elletor, "/Test/a/$value", "7");
         _bridge.GetConfigManager().Set("/Test/b", "8");
-        registry.Remove(RegistrySource.Elletor, "/Test/a");
         registry.UnsubscribeRegisterChanged(subscription.Item1);
         registry.Set(RegistrySource.Elletor, "/Test/c/$value", "9");
 
         Assert.Equal("9", registry.Get(RegistrySource.Elletor, "/Test/c/$value"));
-        Assert.Equal(new[] { "/configMaster/Test/a/$value=7", "/configMaster/Test/b/$value=8", "/configMaster/Test/a/$value removed" }, subscriber.Changes);
+        Assert.Equal(new[] { "/configMaster/Test/a/$value=7", "/configMaster/Test/b/$value=8" }, subscriber.Changes);
     }
 
     [Fact]

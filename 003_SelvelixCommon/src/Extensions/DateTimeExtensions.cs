@@ -3,11 +3,11 @@ namespace Selvelix.Common.Extensions;
 public static class DateTimeExtensions
 {
     /// <summary>
-    /// The start is in the range, the end is not.
+    /// Both the start and the end are in the range.
     /// </summary>
     public static bool IsBetween(this DateTimeOffset value, DateTimeOffset start, DateTimeOffset end)
     {
-        return start <= value && value < end;
+        return start <= value && value <= end;
     }
 
     public static bool IsWorkweekDay(this DateTime value)

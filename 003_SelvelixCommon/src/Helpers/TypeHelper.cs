@@ -1,18 +1,16 @@
+using Selvelix.Common.Extensions;
+
 namespace Selvelix.Common.Helpers;
 
 public static class TypeHelper
 {
-    /// <summary>
-    /// Throws InvalidOperationException when the property or its attribute is missing.
-    /// </summary>
     public static TAttribute GetCustomAttributeForProperty<TType, TAttribute>(string propertyName, bool inherit)
         where TAttribute : Attribute
     {
-        var property = typeof(TType).GetProperty(propertyName)
-            ?? throw new InvalidOperationException($"'{typeof(TType).Name}' has no property '{propertyName}'.");
+        var propertyInfo = typeof(TType).GetProperty(propertyName);
+        Guard.IsNotNull(propertyInfo);
 
-        return property.GetCustomAttribute<TAttribute>(inherit)
-            ?? throw new InvalidOperationException($"'{typeof(TType).Name}.{propertyName}' has no {typeof(TAttribute).Name}.");
+        return propertyInfo.GetCustomAttributes<TAttribute>(inherit).Single();
     }
 
     /// <summary>
@@ -25,8 +23,6 @@ public static class TypeHelper
 
     public static bool IsTaskCompletionSource(object value)
     {
-        var type = value.GetType();
-        return type == typeof(TaskCompletionSource)
-            || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(TaskCompletionSource<>);
+        return value.GetType().IsSubclassOfRawGeneric(typeof(TaskCompletionSource<>));
     }
 }

@@ -17,12 +17,6 @@ namespace VR.Tool.WpfApp.PopupWindows
             DataContext = viewModel;
 
             InitializeComponent();
-
-            // The view model asks to close by turning IsShown off.
-            viewModel.PropertyChanged += (_, e) =>
-            {
-                if (e.PropertyName == nameof(viewModel.IsShown) && !viewModel.IsShown) Close();
-            };
         }
     }
 }

@@ -33,6 +33,11 @@ public class PopupButtonTypeToStringConverter : IValueConverter
                 PopupButtonType.Update => TranslationManager.Instance.Translate("PopupText_Update"),
                 PopupButtonType.Extract => TranslationManager.Instance.Translate("PopupText_Extract"),
                 PopupButtonType.Start => TranslationManager.Instance.Translate("PopupText_Start"),
+                // The buttons with no caption of their own confirm or close with the common texts.
+                PopupButtonType.Confirm or PopupButtonType.Primary or PopupButtonType.Info or PopupButtonType.Submit
+                    or PopupButtonType.OkCancel or PopupButtonType.AcceptLicense => TranslationManager.Instance.Translate("PopupText_OK"),
+                PopupButtonType.Close => TranslationManager.Instance.Translate("PopupText_Cancel"),
+                PopupButtonType.None => string.Empty,
                 _ => throw new InvalidOperationException($"Unknown {nameof(PopupButtonType)} value: {value}")
             };
         }

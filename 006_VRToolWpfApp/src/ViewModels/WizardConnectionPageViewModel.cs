@@ -226,8 +226,8 @@ public class WizardConnectionPageViewModel : WizardPageViewModelBase
 					try
 					{
 						displaysStatus = _displayDetector.GetDisplaysStatus();
-						// DisplayPort counts as connected whether the detector reports the headset
-						// display or the MR display.
+						// DisplayPort counts as connected whether the detector finds both panels as
+						// separate displays or as one tiled display.
 						IsDisplayPortConnected = (displaysStatus == DisplaysStatus.Detected || displaysStatus == DisplaysStatus.TiledMode);
 					}
 					catch (Exception exception)

@@ -83,7 +83,7 @@ public class WizardTrackingSystemPageViewModel : WizardPageViewModelBase
         await base.DoEndActionAsync();
         // The result depends on whether any tracking system is installed, not on the selection
         // made on this page.
-        WizardPageResult = _installerService.IsAnyTrackingSystemInstalled() ? Enums.WizardPageResult.Installed : Enums.WizardPageResult.NotInstalled;
+        WizardPageResult = _installerService.IsAnyTrackingSystemInstalled() ? Enums.WizardPageResult.AlreadyInstalled : Enums.WizardPageResult.NotInstalled;
         if (WizardPageResult == Enums.WizardPageResult.NotInstalled)
         {
             WizardPageResult = Enums.WizardPageResult.Skipped;

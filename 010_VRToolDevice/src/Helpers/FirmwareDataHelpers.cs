@@ -6,8 +6,8 @@ namespace VR.Tool.Device.Helpers
     public static class FirmwareDataHelpers
     {
         /// <summary>
-        /// Reads the first four bytes in the machine's byte order and checks them against the magic
-        /// of each parser. Data shorter than four bytes throws.
+        /// Reads the first four bytes in the machine's byte order and checks them against known
+        /// signatures. Data shorter than four bytes throws.
         /// </summary>
         public static FirmwareType GetFirmwareType(byte[] data)
         {

@@ -9,8 +9,8 @@ using Selvelix.WPF.Utils.Localization;
 namespace VR.Tool.WpfApp.ValueConverters.Dorranix
 {
     /// <summary>
-    /// Gives the translated subtitle for Dorranix headsets. XTAL models throw, while Unknown and
-    /// XTALN_33D return an empty string, so no subtitle is shown.
+    /// Gives the translated subtitle for Dorranix headsets. XTAL models throw, while Unknown,
+    /// XTALN_33D and the models without a subtitle text return an empty string, so no subtitle is shown.
     /// </summary>
     public class DeviceTypeToSubtitleConverter : IValueConverter
     {
@@ -33,7 +33,9 @@ namespace VR.Tool.WpfApp.ValueConverters.Dorranix
             // default arm and throws at binding time.
             string subtitle = deviceType switch
             {
-                DeviceType.Unknown => string.Empty,
+                DeviceType.Unknown or DeviceType.DorranixOne or DeviceType.DorranixExpress or DeviceType.DorranixExpressPro
+                    or DeviceType.DorranixExpressProWifi or DeviceType.DorranixHero or DeviceType.DorranixStrata
+                    or DeviceType.DorranixExpressCastellan or DeviceType.DorranixStrataPlus or DeviceType.DorranixStrataPlusCastellan => string.Empty,
                 DeviceType.Xtal3Mr => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
                 DeviceType.Xtal3Vr => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),
                 DeviceType.Xtal8k or DeviceType.Xtal5k => throw new InvalidOperationException($"{nameof(DeviceTypeToSubtitleConverter)} is defined only for dorranix headsets"),

@@ -241,8 +241,7 @@ namespace SelmeVik.DevCom
         public virtual bool WaitForDeviceConnection(int timeout, DeviceComms.FlashCallbackDelegate progressCallback)
         {
             System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
-            while (!ReadDeviceInfo() && watch.ElapsedMilliseconds < timeout)
-            {
+            while (!ReadDeviceInfo() && watch.ElapsedMilliseconds < timeout) {
                 progressCallback?.Invoke((int)(watch.ElapsedMilliseconds * 100 / timeout));
                 System.Threading.Thread.Sleep(100);
             }
@@ -255,8 +254,7 @@ namespace SelmeVik.DevCom
         /// </summary>
         public virtual string UpdateFirmware(string filepath, MrBringupOptions options, DeviceComms.FlashCallbackDelegate progressCallback)
         {
-            if (_masterModule == null)
-            {
+            if (_masterModule == null) {
                 return "No MR camera connected.";
             }
             foreach (DeviceComms.MRModuleInfo module in new[] { _masterModule, _slaveModule }) {
