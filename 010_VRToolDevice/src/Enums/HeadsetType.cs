@@ -7,5 +7,7 @@ public enum HeadsetType
 {
     Elletor,
 
-    Dorranix
+    Dorranix,
+
+    Oled
 }

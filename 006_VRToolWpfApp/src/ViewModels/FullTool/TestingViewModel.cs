@@ -160,7 +160,7 @@ public partial class TestingViewModel : ViewModelBase
         // !!! ATTENTION !!!
         // This seems redundant, but is not.
         // We need the combobox to not update the item in the list, but the value it is bound to
-        if (serviceProvider.GetHeadsetType() == HeadsetType.Dorranix)
+        if (serviceProvider.GetHeadsetType() == HeadsetType.Oled)
         {
             DisplayTestResolutionValues.Add("2160x3840@75(6bit)");
             DisplayTestResolutionValues.Add("1440x2560@70");
