@@ -3,7 +3,6 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Selvelix.WPF.Utils.Localization;
 using VR.Tool.Core.Settings;
-using VR.Tool.Device.Enums;
 using VR.Tool.WpfApp.Helpers;
 using VR.Tool.WpfApp.Services;
 using VR.Tool.WpfApp.Startups;
@@ -46,13 +45,6 @@ public partial class App : Application
 
         // Registered only when the simulated headset is asked for.
         services.GetService<SimulationControlWindow>()?.Show();
-
-        // Runs after the main window is shown, because its popups take that window as owner; it
-        // shuts the app down when the Elletor service cannot be made to run.
-        if (applicationSettings.HeadsetType == HeadsetType.Elletor)
-        {
-            await services.GetRequiredService<ICheckSelmeVikervice>().CheckAsync();
-        }
     }
 
     protected override void OnExit(ExitEventArgs e)

@@ -1,4 +1,6 @@
 using System.Windows;
+using VR.Tool.Core.Settings;
+using VR.Tool.Device.Enums;
 using VR.Tool.WpfApp.Services;
 using VR.Tool.WpfApp.ViewModels;
 
@@ -10,7 +12,8 @@ namespace VR.Tool.WpfApp;
 /// </summary>
 public partial class MainWindow : Window
 {
-    public MainWindow(MainWindowViewModel viewModel, ISearchService searchService, INavigationService navigationService)
+    public MainWindow(MainWindowViewModel viewModel, ISearchService searchService, INavigationService navigationService,
+        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice)
     {
         DataContext = viewModel;
         InitializeComponent();
@@ -30,6 +33,17 @@ public partial class MainWindow : Window
             }
         };
 
-        Loaded += async (_, _) => await viewModel.OnWindowLoadedAsync();
+        // The Elletor service check runs to its end before the load work starts, since both run
+        // RenbeDex, which answers on one pipe at a time. Its popups take this shown window as owner,
+        // and it shuts the app down when the service cannot be made to run.
+        Loaded += async (_, _) =>
+        {
+            if (applicationSettings.HeadsetType == HeadsetType.Elletor)
+            {
+                await checkSelmeVikervice.CheckAsync();
+            }
+
+            await viewModel.OnWindowLoadedAsync();
+        };
     }
 }

@@ -622,7 +622,8 @@ namespace RenbeDex
                     else
                     {
                         byte[] checkSum = Utils.ReadMem(ms);
-                        if (Utils.CheckFileNeedsUpdate(lighthouseOldVerPath + @"\sdk\" + name, checkSum))
+                        string sdkFile = name.Contains(".schema.") ? (name.Contains(".som.") ? @"config\config.schema.json" : @"config\" + name) : name;
+                        if (Utils.CheckFileNeedsUpdate(lighthouseOldVerPath + @"\sdk\" + sdkFile, checkSum))
                         {
                             ms.Close();
                             return true;
@@ -1202,7 +1203,7 @@ namespace RenbeDex
                 }
                 else
                 {
-                    JObject newD = new JObject("enable", enable);
+                    JObject newD = new JObject(new JProperty("enable", enable));
                     contents.Add("driver_elletor", newD);
                 }
 

@@ -83,8 +83,8 @@ public sealed class DownloadServer : IDisposable
         object? answer = segments[at] switch
         {
             "newerTool" => Newest(Releases("tool"), args[1]),
-            "newerFirmware" => Newest(Releases("firmware").Where(r => r.BuiltForHardware.Contains(args[0])), args[1]),
-            "newerMrModuleFirmware" => Newest(Releases("mr-firmware").Where(r => r.BuiltForHardware.Contains(args[0])), args[1]),
+            "newerFirmware" => Newest(Releases("firmware").Where(r => Asked(r, args)), args[1]),
+            "newerMrModuleFirmware" => Newest(Releases("mr-firmware").Where(r => Asked(r, args)), args[1]),
             "all-firmware" => Releases("firmware").GroupBy(r => r.Branch!).ToDictionary(g => g.Key, g => g.ToArray()),
             "allMrModuleFirmware" => Releases("mr-firmware").GroupBy(r => r.Branch!).ToDictionary(g => g.Key, g => g.ToArray()),
             _ => null
@@ -105,6 +105,12 @@ public sealed class DownloadServer : IDisposable
 
         Write(response, "application/octet-stream", File.ReadAllBytes(release.Path));
     }
+
+    /// <summary>
+    /// Whether a firmware release is of the hardware and branch that "{hardware id}/{version}/{branch}-{type}" asks for.
+    /// </summary>
+    private static bool Asked(Release release, string[] args) =>
+        release.BuiltForHardware.Contains(args[0]) && release.Branch == args[2].Split('-')[0];
 
     /// <summary>
     /// The newest release above the asked version, or an empty object when there is none.

@@ -106,6 +106,7 @@ public sealed class UpdateServerTests : IDisposable
         AddRelease("firmware/stable/AB/1.0.0.5.bin", CreateFirmwareV1(5));
         AddRelease("firmware/stable/AB/1.0.0.7.bin", CreateFirmwareV1(7));
         AddRelease("firmware/stable/CD/1.0.0.9.bin", CreateFirmwareV1(9));
+        AddRelease("firmware/devel/AB/1.0.0.8.bin", CreateFirmwareV1(8));
         var firmwareService = Build(Start()).GetRequiredService<IFirmwareService>();
         var current = new FirmwareVersion("1.0.0.5", "", "stable", null);
         var fileName = Path.GetTempFileName();

@@ -51,7 +51,7 @@ public class WizardService : IWizardService
 
     private void ShowPopupInternal()
     {
-        var showWizardPopupResult = _popupWindowProvider.ShowDecisionAndGetResult(TranslationManager.Instance.Translate("WizardPoipupWindow_LetsBeginWithSetup"), PopupButtonType.No, PopupButtonType.Yes, TranslationManager.Instance.Translate("WizardPoipupWindow_SetupWizard"));
+        var showWizardPopupResult = _popupWindowProvider.ShowDecisionAndGetResult(TranslationManager.Instance.Translate("WizardPoipupWindow_LetsBeginWithSetup"), PopupButtonType.Yes, PopupButtonType.No, TranslationManager.Instance.Translate("WizardPoipupWindow_SetupWizard"));
         if (showWizardPopupResult)
         {
             _navigationService.Navigate(NavigationKeys.Wizard);

@@ -205,8 +205,7 @@ namespace SelmeVik.DevCom
         private unsafe void ReleaseNative()
         {
             Module1.DestroyNativeHmdHandle((NativeHmdHandle*)instance);
-
-            throw new HmdException("TODO");
+            this.instance = (HmdInstance*)(IntPtr)0;
         }
 
         /// <summary>
