@@ -1,53 +1,26 @@
-// Stands in for Microsoft.Xaml.Behaviors.Wpf (Behavior, Behavior<T>): a behaviour attaches to one element at a time.
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf, written from what the app's behaviours use: a behaviour is attached
+// to the element whose Interaction.Behaviors holds it.
 using System.Windows;
 using System.Windows.Markup;
-using System.Windows.Media.Animation;
 
 [assembly: XmlnsDefinition("http://schemas.microsoft.com/xaml/behaviors", "Microsoft.Xaml.Behaviors")]
 
 namespace Microsoft.Xaml.Behaviors;
 
-internal interface IAttachedObject
+public abstract class Behavior : Freezable, IAttachable
 {
-    void Attach(DependencyObject dependencyObject);
+    protected DependencyObject? AssociatedObject { get; private set; }
 
-    void Detach();
-}
-
-public abstract class Behavior : Animatable, IAttachedObject
-{
-    private readonly Type _associatedType;
-    private DependencyObject? _associatedObject;
-
-    internal Behavior(Type associatedType)
+    void IAttachable.Attach(DependencyObject element)
     {
-        _associatedType = associatedType;
-    }
-
-    protected DependencyObject? AssociatedObject => _associatedObject;
-
-    public void Attach(DependencyObject dependencyObject)
-    {
-        if (ReferenceEquals(dependencyObject, _associatedObject)) return;
-        if (_associatedObject != null)
-            throw new InvalidOperationException("A behavior can be attached to one element only.");
-        if (!_associatedType.IsInstanceOfType(dependencyObject))
-            throw new InvalidOperationException($"{GetType().Name} can only be attached to a {_associatedType.Name}.");
-
-        WritePreamble();
-        _associatedObject = dependencyObject;
-        WritePostscript();
+        AssociatedObject = element;
         OnAttached();
     }
 
-    public void Detach()
+    void IAttachable.Detach()
     {
-        if (_associatedObject == null) return;
-
         OnDetaching();
-        WritePreamble();
-        _associatedObject = null;
-        WritePostscript();
+        AssociatedObject = null;
     }
 
     protected virtual void OnAttached()
@@ -63,9 +36,5 @@ public abstract class Behavior : Animatable, IAttachedObject
 
 public abstract class Behavior<T> : Behavior where T : DependencyObject
 {
-    protected Behavior() : base(typeof(T))
-    {
-    }
-
     protected new T AssociatedObject => (T)base.AssociatedObject!;
 }

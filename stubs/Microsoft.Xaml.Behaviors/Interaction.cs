@@ -1,32 +1,64 @@
-// Stands in for Microsoft.Xaml.Behaviors.Wpf (Interaction): the attached Behaviors and Triggers of an element.
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf, written from what the app's XAML uses: the behaviours and triggers
+// of an element.
+using System.Collections.Specialized;
 using System.Windows;
 
 namespace Microsoft.Xaml.Behaviors;
 
+internal interface IAttachable
+{
+    void Attach(DependencyObject element);
+
+    void Detach();
+}
+
 public static class Interaction
 {
-    private static readonly DependencyProperty BehaviorsProperty = DependencyProperty.RegisterAttached("ShadowBehaviors",
-        typeof(BehaviorCollection), typeof(Interaction), new FrameworkPropertyMetadata(OnCollectionChanged));
+    // Named apart from "Behaviors" and "Triggers", so XAML fills the collections through GetBehaviors and
+    // GetTriggers. Being property values of the element, the collections hand its DataContext to their items.
+    private static readonly DependencyProperty BehaviorCollectionProperty = DependencyProperty.RegisterAttached(
+        "BehaviorCollection", typeof(AttachedCollection<Behavior>), typeof(Interaction));
 
-    private static readonly DependencyProperty TriggersProperty = DependencyProperty.RegisterAttached("ShadowTriggers",
-        typeof(TriggerCollection), typeof(Interaction), new FrameworkPropertyMetadata(OnCollectionChanged));
+    private static readonly DependencyProperty TriggerCollectionProperty = DependencyProperty.RegisterAttached(
+        "TriggerCollection", typeof(AttachedCollection<EventTrigger>), typeof(Interaction));
 
-    public static BehaviorCollection GetBehaviors(DependencyObject obj) => GetOrCreate<BehaviorCollection>(obj, BehaviorsProperty);
+    public static AttachedCollection<Behavior> GetBehaviors(DependencyObject element) =>
+        GetCollection<Behavior>(element, BehaviorCollectionProperty);
 
-    public static TriggerCollection GetTriggers(DependencyObject obj) => GetOrCreate<TriggerCollection>(obj, TriggersProperty);
+    public static AttachedCollection<EventTrigger> GetTriggers(DependencyObject element) =>
+        GetCollection<EventTrigger>(element, TriggerCollectionProperty);
 
-    private static T GetOrCreate<T>(DependencyObject obj, DependencyProperty property) where T : Freezable, new()
+    private static AttachedCollection<T> GetCollection<T>(DependencyObject element, DependencyProperty property)
+        where T : DependencyObject
     {
-        if (obj.GetValue(property) is T collection) return collection;
+        if (element.GetValue(property) is not AttachedCollection<T> collection)
+        {
+            collection = new AttachedCollection<T>(element);
+            element.SetValue(property, collection);
+        }
 
-        collection = new T();
-        obj.SetValue(property, collection);
         return collection;
     }
+}
 
-    private static void OnCollectionChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e)
+/// <summary>
+/// Attaches each item to the element when it is added, and detaches it when it is removed.
+/// </summary>
+public sealed class AttachedCollection<T> : FreezableCollection<T> where T : DependencyObject
+{
+    internal AttachedCollection(DependencyObject element)
     {
-        (e.OldValue as IAttachedObject)?.Detach();
-        (e.NewValue as IAttachedObject)?.Attach(obj);
+        ((INotifyCollectionChanged)this).CollectionChanged += (_, e) =>
+        {
+            foreach (IAttachable item in e.OldItems ?? Array.Empty<T>())
+            {
+                item.Detach();
+            }
+
+            foreach (IAttachable item in e.NewItems ?? Array.Empty<T>())
+            {
+                item.Attach(element);
+            }
+        };
     }
 }

@@ -1,107 +1,46 @@
-// Stands in for Microsoft.Xaml.Behaviors.Wpf (TriggerBase, EventTrigger, TriggerAction, InvokeCommandAction):
-// a trigger runs its actions when the named event of its element is raised.
+// Stand-in for Microsoft.Xaml.Behaviors.Wpf, written from what the app's XAML uses: a trigger runs its command
+// actions when the named event of its element is raised.
 using System.Reflection;
 using System.Windows;
 using System.Windows.Input;
-using System.Windows.Markup;
-using System.Windows.Media.Animation;
 
 namespace Microsoft.Xaml.Behaviors;
 
-[ContentProperty(nameof(Actions))]
-public abstract class TriggerBase : Animatable, IAttachedObject
-{
-    private static readonly DependencyPropertyKey ActionsPropertyKey = DependencyProperty.RegisterReadOnly(nameof(Actions),
-        typeof(TriggerActionCollection), typeof(TriggerBase), new FrameworkPropertyMetadata());
-
-    internal TriggerBase()
-    {
-        SetValue(ActionsPropertyKey, new TriggerActionCollection());
-    }
-
-    public TriggerActionCollection Actions => (TriggerActionCollection)GetValue(ActionsPropertyKey.DependencyProperty);
-
-    protected DependencyObject? AssociatedObject { get; private set; }
-
-    public void Attach(DependencyObject dependencyObject)
-    {
-        if (ReferenceEquals(dependencyObject, AssociatedObject)) return;
-
-        AssociatedObject = dependencyObject;
-        Actions.Attach(dependencyObject);
-        OnAttached();
-    }
-
-    public void Detach()
-    {
-        if (AssociatedObject == null) return;
-
-        OnDetaching();
-        Actions.Detach();
-        AssociatedObject = null;
-    }
-
-    protected virtual void OnAttached()
-    {
-    }
-
-    protected virtual void OnDetaching()
-    {
-    }
-
-    protected void InvokeActions(object? parameter)
-    {
-        foreach (var action in Actions) action.Invoke(parameter);
-    }
-}
-
-public class EventTrigger : TriggerBase
+public sealed class EventTrigger : FreezableCollection<InvokeCommandAction>, IAttachable
 {
     private static readonly MethodInfo OnEventMethod =
         typeof(EventTrigger).GetMethod(nameof(OnEvent), BindingFlags.NonPublic | BindingFlags.Instance)!;
 
+    private DependencyObject? _element;
     private EventInfo? _event;
     private Delegate? _handler;
 
-    public string EventName { get; set; } = "Loaded";
+    public string EventName { get; set; } = "";
 
-    protected override void OnAttached()
+    void IAttachable.Attach(DependencyObject element)
     {
-        _event = AssociatedObject!.GetType().GetEvent(EventName)
-                 ?? throw new ArgumentException($"{AssociatedObject.GetType().Name} has no event {EventName}.");
+        _element = element;
+        _event = element.GetType().GetEvent(EventName)!;
         _handler = Delegate.CreateDelegate(_event.EventHandlerType!, this, OnEventMethod);
-        _event.AddEventHandler(AssociatedObject, _handler);
+        _event.AddEventHandler(element, _handler);
     }
 
-    protected override void OnDetaching()
+    void IAttachable.Detach()
     {
-        _event?.RemoveEventHandler(AssociatedObject, _handler);
-        _event = null;
-        _handler = null;
+        _event!.RemoveEventHandler(_element, _handler);
+        _element = null;
     }
 
-    protected override Freezable CreateInstanceCore() => new EventTrigger();
-
-    private void OnEvent(object sender, EventArgs eventArgs) => InvokeActions(eventArgs);
+    private void OnEvent(object sender, EventArgs eventArgs)
+    {
+        foreach (var action in this)
+        {
+            action.Invoke();
+        }
+    }
 }
 
-public abstract class TriggerAction : Animatable, IAttachedObject
-{
-    protected DependencyObject? AssociatedObject { get; private set; }
-
-    public void Attach(DependencyObject dependencyObject) => AssociatedObject = dependencyObject;
-
-    public void Detach() => AssociatedObject = null;
-
-    internal void Invoke(object? parameter)
-    {
-        if (AssociatedObject != null) InvokeCore(parameter);
-    }
-
-    protected abstract void InvokeCore(object? parameter);
-}
-
-public sealed class InvokeCommandAction : TriggerAction
+public sealed class InvokeCommandAction : Freezable
 {
     public static readonly DependencyProperty CommandProperty = DependencyProperty.Register(nameof(Command),
         typeof(ICommand), typeof(InvokeCommandAction));
@@ -121,9 +60,12 @@ public sealed class InvokeCommandAction : TriggerAction
         set => SetValue(CommandParameterProperty, value);
     }
 
-    protected override void InvokeCore(object? parameter)
+    internal void Invoke()
     {
-        if (Command?.CanExecute(CommandParameter) == true) Command.Execute(CommandParameter);
+        if (Command?.CanExecute(CommandParameter) == true)
+        {
+            Command.Execute(CommandParameter);
+        }
     }
 
     protected override Freezable CreateInstanceCore() => new InvokeCommandAction();

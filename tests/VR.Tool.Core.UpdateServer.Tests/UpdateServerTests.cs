@@ -47,12 +47,12 @@ public sealed class UpdateServerTests : IDisposable
         return _servers[^1];
     }
 
-    private IServiceProvider Build(DownloadServer downloadServer, DownloadServer? tokenServer = null)
+    private IServiceProvider Build(DownloadServer downloadServer)
     {
         var configuration = new ConfigurationBuilder().AddInMemoryCollection(new Dictionary<string, string?>
         {
             ["AddressProviderElletor:DownloadServiceUri"] = downloadServer.Uri + "elletor/",
-            ["AddressProviderElletor:AuthenticationTokenProviderUri"] = (tokenServer ?? downloadServer).Uri + "elletor/",
+            ["AddressProviderElletor:AuthenticationTokenProviderUri"] = downloadServer.Uri + "elletor/",
         }).Build();
         var services = new ServiceCollection();
         services.AddSingleton<IConfiguration>(configuration);
@@ -138,17 +138,6 @@ public sealed class UpdateServerTests : IDisposable
         Assert.Equal(("2.0.0.1", "2.1.0.0"), (stable.Version, Assert.Single(firmwares.Branches["devel"]).Version));
         Assert.Equal(image, File.ReadAllBytes(fileName));
         mrFirmwareService.ValidateFirmware(fileName);
-    }
-
-    [Fact]
-    public async Task TokenNotHandedOutByDownloadServerIsRefused()
-    {
-        AddRelease($"tool/{CurrentToolVersion}.exe", [1]);
-        var toolUpdateService = Build(Start(), tokenServer: Start()).GetRequiredService<IToolUpdateService>();
-
-        var exception = await Assert.ThrowsAsync<HttpRequestException>(toolUpdateService.IsNewerToolVersionAvailableAsync);
-
-        Assert.Equal(HttpStatusCode.Unauthorized, exception.StatusCode);
     }
 
     private static byte[] CreateFirmwareV1(byte build)

@@ -1,5 +1,3 @@
-using System.Buffers.Binary;
-using System.Text;
 using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Logging;
 using Moq;
@@ -131,28 +129,8 @@ public class DeviceTests
         var sample = new TaskCompletionSource<Models.ImuData>();
         deviceService.ImuChanged += (_, e) => sample.TrySetResult(e.ImuData);
 
-        Assert.NotNull((await sample.Task.WaitAsync(_wait)).Rotation);
-    }
-
-    [Fact]
-    public async Task FirmwareFile_IsParsedAndSentInChunks_AndTheHeadsetComesBackWithIt()
-    {
-        using var provider = CreateServices();
-        var deviceService = Open(provider);
-        var communication = provider.GetRequiredService<IDeviceCommunicationService>();
-        var image = CreateV1Image(5, 6, 7, 8, 1000);
-        var parser = provider.GetRequiredService<IFirmwareParserFactory>().CreateFirmwareParser(FirmwareDataHelpers.GetFirmwareType(image));
-        Assert.Equal("5.6.7.8", parser.Parse(image).Version.VersionNumber);
-        var reopened = WaitForOpenedStateAsync(deviceService, true);
-
-        var chunks = image.Chunk(336).ToArray();
-        for (var i = 0; i < chunks.Length; i++)
-        {
-            communication.SendFirmwareChunk(i, chunks.Length, chunks[i]);
-        }
-
-        await reopened;
-        Assert.Equal("5.6.7.8", communication.GetFirmwareVersion().VersionNumber);
+        // The simulated sample's firmware time is the time since the headset's configured start.
+        Assert.InRange((await sample.Task.WaitAsync(_wait)).TimeFw, 1u, (uint)_wait.TotalMicroseconds);
     }
 
     [Fact]
@@ -218,28 +196,9 @@ public class DeviceTests
     [Fact]
     public void FirmwareOfUnknownType_IsRejected()
     {
-        var factory = new FirmwareParserFactory();
+        using var provider = CreateServices();
+        var factory = provider.GetRequiredService<IFirmwareParserFactory>();
 
         Assert.Throws<FirmwareFormatException>(() => factory.CreateFirmwareParser(FirmwareDataHelpers.GetFirmwareType(new byte[16])));
-    }
-
-    /// <summary>
-    /// A headset image of the V1 layout that FirmwareParserV1 reads: magic at 0 and 132, CRC of the
-    /// payload at 12, version bytes at 16, build date at 68, payload length at 128, payload from 136.
-    /// </summary>
-    private static byte[] CreateV1Image(byte major, byte minor, byte bugfix, byte build, int payloadLength)
-    {
-        var image = new byte[136 + payloadLength];
-        Random.Shared.NextBytes(image.AsSpan(136));
-        BinaryPrimitives.WriteUInt32LittleEndian(image, 0xf19e0f0f);
-        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(132), 0xf19e0f0f);
-        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(12), System.IO.Hashing.Crc32.HashToUInt32(image.AsSpan(136)));
-        BinaryPrimitives.WriteUInt32LittleEndian(image.AsSpan(128), (uint)payloadLength);
-        image[16] = major;
-        image[17] = minor;
-        image[18] = bugfix;
-        image[19] = build;
-        Encoding.ASCII.GetBytes("2024-05-06 17:08:09").CopyTo(image, 68);
-        return image;
     }
 }

@@ -27,7 +27,6 @@ namespace VR.Tool.Installer.Enums
         CantCreateFolders = 18,
         CantWriteFiles = 19,
         UninstallFailure = 20,
-        UnspecifiedError = 21,
-        ServiceNotRunning = 22
+        UnspecifiedError = 21
     }
 }

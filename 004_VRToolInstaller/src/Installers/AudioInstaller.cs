@@ -1,7 +1,6 @@
 using Microsoft.Extensions.Logging;
 using System;
 using System.Threading.Tasks;
-using VR.Tool.Installer.Enums;
 using VR.Tool.Installer.Interfaces;
 using VR.Tool.Installer.Models;
 using DrariVia;
@@ -32,8 +31,7 @@ namespace VR.Tool.Installer.Installers
 
         public override InstalledStatus Uninstall()
         {
-            var state = RunInstaller("/delete true ", true);
-            return new InstalledStatus(state.Status != ElletorInstallationStatus.Success, state.Version);
+            throw new NotSupportedException("Uninstalling the audio driver is not supported.");
         }
 
         /// <summary>
