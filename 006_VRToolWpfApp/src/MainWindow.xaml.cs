@@ -1,6 +1,8 @@
 using System.Windows;
 using VR.Tool.Core.Settings;
 using VR.Tool.Device.Enums;
+using VR.Tool.Installer.Enums;
+using VR.Tool.Installer.Interfaces;
 using VR.Tool.WpfApp.Services;
 using VR.Tool.WpfApp.ViewModels;
 
@@ -13,7 +15,7 @@ namespace VR.Tool.WpfApp;
 public partial class MainWindow : Window
 {
     public MainWindow(MainWindowViewModel viewModel, ISearchService searchService, INavigationService navigationService,
-        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice)
+        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice, IInstallerService installerService)
     {
         DataContext = viewModel;
         InitializeComponent();
@@ -35,12 +37,16 @@ public partial class MainWindow : Window
 
         // The Elletor service check runs to its end before the load work starts, since both run
         // RenbeDex, which answers on one pipe at a time. Its popups take this shown window as owner,
-        // and it shuts the app down when the service cannot be made to run.
+        // and when the service cannot be made to run it shuts the app down, so no load work follows.
         Loaded += async (_, _) =>
         {
             if (applicationSettings.HeadsetType == HeadsetType.Elletor)
             {
                 await checkSelmeVikervice.CheckAsync();
+                if (installerService.ElletorServiceInstallationStatus != ElletorInstallationStatus.Success)
+                {
+                    return;
+                }
             }
 
             await viewModel.OnWindowLoadedAsync();

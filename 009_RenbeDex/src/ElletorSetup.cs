@@ -1189,7 +1189,7 @@ namespace RenbeDex
             {
                 Dictionary<string, object> contents = JsonConvert.DeserializeObject<Dictionary<string, object>>(fileContents);
 
-                JObject vrgdriver = (JObject)contents["driver_elletor"];
+                JObject vrgdriver = contents.TryGetValue("driver_elletor", out object section) ? (JObject)section : null;
                 if (vrgdriver != null)
                 {
                     if (vrgdriver["enable"] != null)

@@ -113,7 +113,7 @@ internal unsafe partial class Module1
     internal static void AdoptContainer(void* self, void* container) { }
     internal static std.NativeCharBuffer* AssignCharsToString(std.NativeCharBuffer* self, sbyte* chars, ulong count) => self;
     internal static ulong ConvertLength(ulong length) => length;
-    internal static ulong StringLength(sbyte* str) => (ulong)new string(str).Length;
+    internal static ulong StringLength(sbyte* str) => (ulong)MemoryMarshal.CreateReadOnlySpanFromNullTerminated((byte*)str).Length;
     internal static void NoOpAssign(void* self, void* other) { }
     internal static void ReleaseStringHolderBase(void* self) { }
     internal static void AssignStringValue(void* self, void* value) { }

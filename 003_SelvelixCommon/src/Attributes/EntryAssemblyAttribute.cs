@@ -16,6 +16,6 @@ public sealed class EntryAssemblyAttribute : Attribute
         var markedAssembly = AppDomain.CurrentDomain.GetAssemblies()
             .FirstOrDefault(assembly => assembly.IsDefined(typeof(EntryAssemblyAttribute), false));
 
-        return markedAssembly ?? Assembly.GetEntryAssembly() ?? Assembly.GetCallingAssembly();
+        return markedAssembly ?? Assembly.GetEntryAssembly()!;
     }
 }

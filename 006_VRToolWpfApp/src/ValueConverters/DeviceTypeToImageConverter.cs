@@ -27,12 +27,8 @@ public class DeviceTypeToImageConverter : IValueConverter
 			DeviceType.Xtal3Mr         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_NEO-MR.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Xtal3Vr         => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL_3_VR.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Xtal8k     => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.Xtal5k or DeviceType.VrCmd1 or DeviceType.VrAio1 or DeviceType.VrRfh1 or DeviceType.VrRbh1
-				=> new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
-			DeviceType.DorranixVR1 or DeviceType.DorranixOne or DeviceType.DorranixExpress or DeviceType.DorranixExpressPro
-				or DeviceType.DorranixExpressProWifi or DeviceType.DorranixHero or DeviceType.DorranixStrata
-				or DeviceType.DorranixExpressCastellan or DeviceType.DorranixStrataPlus or DeviceType.DorranixStrataPlusCastellan
-				=> new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.Xtal5k       => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/XTAL8K.png", UriKind.RelativeOrAbsolute)),
+			DeviceType.DorranixVR1           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_03.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.Unknown => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/NotConnectedHeadset.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.GhostX             => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_01.png", UriKind.RelativeOrAbsolute)),
 			DeviceType.PhantomX           => new BitmapImage(new Uri("pack://application:,,,/Images/HeadsetImages/VR1_Model_02.png", UriKind.RelativeOrAbsolute)),

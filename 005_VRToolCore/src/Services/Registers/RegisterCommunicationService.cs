@@ -160,32 +160,7 @@ public class RegisterCommunicationService : IRegisterCommunicationService
     /// </summary>
     public void SetValue<T>(string key, T value)
     {
-        var registryType = _config.GetProperty(key, ConfigProperty.Type);
-        object clrValue = value!;
-
-        var stringValue = registryType switch
-        {
-            _ when _boolBooleanConverter.RegistryType == registryType && _boolBooleanConverter.ClrType == typeof(T)
-                => _boolBooleanConverter.GetRegistryValue((bool)clrValue),
-            _ when _numberDoubleConverter.RegistryType == registryType && _numberDoubleConverter.ClrType == typeof(T)
-                => _numberDoubleConverter.GetRegistryValue((double)clrValue),
-            _ when _numberIntConverter.RegistryType == registryType && _numberIntConverter.ClrType == typeof(T)
-                => _numberIntConverter.GetRegistryValue((int)clrValue),
-            _ when _integerIntConverter.RegistryType == registryType && _integerIntConverter.ClrType == typeof(T)
-                => _integerIntConverter.GetRegistryValue((int)clrValue),
-            _ when _integerEnumConverter.RegistryType == registryType && typeof(T).IsEnum
-                => _integerEnumConverter.GetRegistryValue((Enum)clrValue),
-            _ when _stringStringConverter.RegistryType == registryType && _stringStringConverter.ClrType == typeof(T)
-                => _stringStringConverter.GetRegistryValue((string)clrValue),
-            _ when _arrayStringConverter.RegistryType == registryType && typeof(T) == _arrayStringConverter.ClrType
-                => _arrayStringConverter.GetRegistryValue((string[])clrValue),
-            _ when _arrayEnumConverter.RegistryType == registryType && typeof(T).IsSZArray && typeof(T).GetElementType()!.IsEnum
-                => _arrayEnumConverter.GetRegistryValue<T>((Array)clrValue),
-            _ => throw new NotSupportedException(
-                $"Not supported converter for registry type {registryType} and CLR type {typeof(T)}!")
-        };
-
-        _config.Set(key, stringValue);
+        _config.Set(key, ConvertToString(key, value));
     }
 
     public T GetDefaultValue<T>(string key)
@@ -293,6 +268,67 @@ public class RegisterCommunicationService : IRegisterCommunicationService
             return (T) (object) _arrayEnumConverter.GetClrValue<T>(stringValue);
         }
         
+        throw new NotSupportedException(
+            $"Not supported converter for registry type {registryType} and CLR type {typeof(T)}!");
+    }
+
+    /// <summary>
+    /// The reverse of ConvertFromString, picking the converter by the same checks in the same order.
+    /// </summary>
+    private string ConvertToString<T>(string key, T value)
+    {
+        var registryType = _config.GetProperty(key, ConfigProperty.Type);
+        object clrValue = value!;
+
+        if (_boolBooleanConverter.RegistryType == registryType
+            && _boolBooleanConverter.ClrType == typeof(T))
+        {
+            return _boolBooleanConverter.GetRegistryValue((bool)clrValue);
+        }
+
+        if (_numberDoubleConverter.RegistryType == registryType
+            && _numberDoubleConverter.ClrType == typeof(T))
+        {
+            return _numberDoubleConverter.GetRegistryValue((double)clrValue);
+        }
+
+        if (_numberIntConverter.RegistryType == registryType
+            && _numberIntConverter.ClrType == typeof(T))
+        {
+            return _numberIntConverter.GetRegistryValue((int)clrValue);
+        }
+
+        if (_integerIntConverter.RegistryType == registryType
+            && _integerIntConverter.ClrType == typeof(T))
+        {
+            return _integerIntConverter.GetRegistryValue((int)clrValue);
+        }
+
+        if (_integerEnumConverter.RegistryType == registryType
+            && typeof(T).IsEnum)
+        {
+            return _integerEnumConverter.GetRegistryValue((Enum)clrValue);
+        }
+
+        if (_stringStringConverter.RegistryType == registryType
+            && _stringStringConverter.ClrType == typeof(T))
+        {
+            return _stringStringConverter.GetRegistryValue((string)clrValue);
+        }
+
+        if (_arrayStringConverter.RegistryType == registryType
+            && typeof(T) == _arrayStringConverter.ClrType)
+        {
+            return _arrayStringConverter.GetRegistryValue((string[])clrValue);
+        }
+
+        if (_arrayEnumConverter.RegistryType == registryType
+            && typeof(T).IsSZArray
+            && typeof(T).GetElementType()!.IsEnum)
+        {
+            return _arrayEnumConverter.GetRegistryValue<T>((Array)clrValue);
+        }
+
         throw new NotSupportedException(
             $"Not supported converter for registry type {registryType} and CLR type {typeof(T)}!");
     }

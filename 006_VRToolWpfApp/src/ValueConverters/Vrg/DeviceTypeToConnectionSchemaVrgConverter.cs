@@ -20,14 +20,14 @@ namespace VR.Tool.WpfApp.ValueConverters.Vrg
                         $"but was of type {value.GetType()}");
             }
 
-            // XtalN and the Vr models have no diagram of their own and reuse the XTAL_8K_5K image. A
-            // new model must get an arm here or it falls into the default throw.
+            // XTAL_N has no diagram of its own and reuses the XTAL_8K_5K image. A new model must
+            // get an arm here or it falls into the default throw.
             BitmapImage image = actualValue switch
             {
                 DeviceType.Xtal3Mr => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_MR.png", UriKind.Absolute)),
                 DeviceType.Xtal3Vr => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_3_VR.png", UriKind.Absolute)),
                 DeviceType.Xtal8k or DeviceType.Xtal5k => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
-                DeviceType.XtalN or DeviceType.VrCmd1 or DeviceType.VrAio1 or DeviceType.VrRfh1 or DeviceType.VrRbh1 => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
+                DeviceType.XtalN => new BitmapImage(new Uri("pack://application:,,,/Images/Vrg/ConnectionSchema/XTAL_8K_5K.png", UriKind.Absolute)),
 
                 DeviceType.XtalN33D =>             throw new ArgumentException("This converter is defined only for VRG device types"),
                 DeviceType.DorranixVR1Classic =>   throw new ArgumentException("This converter is defined only for VRG device types"),
