@@ -1,6 +1,5 @@
 // Stands in for WindowsDisplayAPI (Device, Display, UnAttachedDisplay, DisplaySetting): the displays Windows knows.
-// There are none unless they are added to Display.Attached or UnAttachedDisplay.Present; enabling an unattached
-// display attaches it once the saved settings are applied.
+// It reports none, attached or unattached, and applying saved settings changes nothing.
 using System.Drawing;
 using Microsoft.Win32;
 
@@ -8,69 +7,45 @@ namespace WindowsDisplayAPI;
 
 public abstract class Device
 {
-    protected Device(string devicePath)
-    {
-        DevicePath = devicePath;
-    }
-
-    /// <summary>The PnP instance id, for example DISPLAY\VRG0001\5&amp;1a2b3c&amp;0&amp;UID256.</summary>
-    public string DevicePath { get; }
-
-    public RegistryKey? OpenDevicePnPKey() =>
-        Registry.LocalMachine.OpenSubKey(@"SYSTEM\CurrentControlSet\Enum\" + DevicePath);
+    public RegistryKey? OpenDevicePnPKey() => null;
 }
 
 public class Display : Device
 {
-    public static List<Display> Attached { get; } = new();
-
-    public Display(string devicePath, DisplaySetting currentSetting) : base(devicePath)
+    private Display()
     {
-        CurrentSetting = currentSetting;
     }
 
     public DisplaySetting CurrentSetting { get; }
 
-    public static IEnumerable<Display> GetDisplays() => Attached.ToArray();
+    public static IEnumerable<Display> GetDisplays() => [];
 }
 
 public class UnAttachedDisplay : Device
 {
-    public static List<UnAttachedDisplay> Present { get; } = new();
-
-    private readonly DisplayPossibleSetting _preferredSetting;
-
-    public UnAttachedDisplay(string devicePath, DisplayPossibleSetting preferredSetting) : base(devicePath)
+    private UnAttachedDisplay()
     {
-        _preferredSetting = preferredSetting;
     }
 
-    internal DisplaySetting? SavedSetting { get; private set; }
+    public static IEnumerable<UnAttachedDisplay> GetUnAttachedDisplays() => [];
 
-    public static IEnumerable<UnAttachedDisplay> GetUnAttachedDisplays() => Present.ToArray();
-
-    public DisplayPossibleSetting GetPreferedSetting() => _preferredSetting;
+    public DisplayPossibleSetting GetPreferedSetting() => new();
 
     public void Enable(DisplaySetting displaySetting, bool apply = false)
     {
-        SavedSetting = displaySetting;
-        if (apply) DisplaySetting.ApplySavedSettings();
     }
 }
 
 public class DisplayPossibleSetting
 {
-    public DisplayPossibleSetting(Size resolution)
+    internal DisplayPossibleSetting()
     {
-        Resolution = resolution;
     }
-
-    public Size Resolution { get; }
 }
 
 public class DisplaySetting : DisplayPossibleSetting
 {
-    public DisplaySetting(DisplayPossibleSetting validSetting, Point position) : base(validSetting.Resolution)
+    public DisplaySetting(DisplayPossibleSetting validSetting, Point position)
     {
         Position = position;
     }
@@ -79,10 +54,5 @@ public class DisplaySetting : DisplayPossibleSetting
 
     public static void ApplySavedSettings()
     {
-        foreach (var display in UnAttachedDisplay.Present.Where(display => display.SavedSetting != null).ToArray())
-        {
-            UnAttachedDisplay.Present.Remove(display);
-            Display.Attached.Add(new Display(display.DevicePath, display.SavedSetting!));
-        }
     }
 }

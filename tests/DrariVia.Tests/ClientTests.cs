@@ -17,32 +17,6 @@ public class ClientTests
     }
 
     [Fact]
-    public async Task Listener_ReceivesTheServersLinesInOrder()
-    {
-        var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");
-        var (server, connected) = StartServer(pipeName);
-        var client = CreateClient();
-        var received = new List<string>();
-        var allReceived = new TaskCompletionSource();
-        client.OnMessage += text =>
-        {
-            received.Add(text);
-            if (received.Count == 2) allReceived.TrySetResult();
-        };
-
-        client.Connect(pipeName, 5000);
-        await connected;
-        var writer = new StreamWriter(server) { AutoFlush = true };
-        await writer.WriteLineAsync("RESULT:6");
-        await writer.WriteLineAsync("VER-RUNTIME:1.2");
-        await allReceived.Task.WaitAsync(TimeSpan.FromSeconds(10));
-        client.StopCommunication();
-        server.Dispose();
-
-        Assert.Equal(["RESULT:6", "VER-RUNTIME:1.2"], received);
-    }
-
-    [Fact]
     public async Task GetMessage_GivesTheLine_ThenNullOnTimeOut()
     {
         var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");

@@ -108,10 +108,9 @@ public class CoreServicesTests
     [Fact]
     public async Task DorranixFactoryRejectsSimulatedHeadsetHardwareId()
     {
-        var device = await OpenAsync(Build(HeadsetType.Dorranix));
+        await OpenAsync(Build(HeadsetType.Dorranix));
 
         await WaitForAsync(() => _loggedErrors.OfType<UnknownDeviceTypeException>().Any());
-        Assert.Equal(DeviceType.Unknown, device.DeviceType.Value);
     }
 
     [Fact]

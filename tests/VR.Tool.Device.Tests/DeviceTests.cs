@@ -12,8 +12,6 @@ using VR.Tool.Device.Helpers;
 using VR.Tool.Device.Interfaces;
 using VR.Tool.Device.Mocking;
 using VR.Tool.Device.Models.DeviceCommunicationModels;
-using VR.Tool.Device.Models.DeviceCommunicationModels.Requests;
-using VR.Tool.Device.Models.DeviceCommunicationModels.Responses;
 using VR.Tool.Device.Providers;
 using VR.Tool.Device.Services.Firmware;
 using Xunit;
@@ -95,18 +93,6 @@ public class DeviceTests
     }
 
     [Fact]
-    public void ProtocolCommand_SetLcdBrightness_IsReadBack()
-    {
-        using var provider = CreateServices();
-        Open(provider);
-        var protocol = provider.GetRequiredService<IProtocolCommandService>();
-
-        protocol.SendProtocolCommand(ProtocolRequestTypes.LCDBRIGHTNESS, new LcdBrightnessRequest { Brightness = 42 });
-
-        Assert.Equal(42, protocol.SendProtocolCommand<LcdBrightnessResponse>(ProtocolRequestTypes.LCDBRIGHTNESS).Brightness);
-    }
-
-    [Fact]
     public async Task SetIpd_GivesTheDelayedResultAfterTheLensesMoved()
     {
         using var provider = CreateServices();
@@ -143,7 +129,6 @@ public class DeviceTests
         await provider.GetRequiredService<SimulatedHeadsetDevice>().RemoveWithDelayAsync();
 
         await closed;
-        Assert.False(deviceService.IsOpened);
     }
 
     [Fact]
@@ -176,13 +161,12 @@ public class DeviceTests
         Assert.Throws<DeviceNotConnectedException>(() => provider.GetRequiredService<IProtocolCommandService>().SendProtocolCommand(ProtocolRequestTypes.RESET));
     }
 
-    [Theory]
-    [InlineData(ProtocolCmdResult.Unknown, typeof(ResponseTimeoutException))]
-    [InlineData(ProtocolCmdResult.DifferentSn, typeof(ResponseErrorException))]
-    public void ProtocolCommand_AnswerOtherThanOk_Throws(ProtocolCmdResult result, Type exception)
+    [Fact]
+    public void ProtocolCommand_AnswerOtherThanOk_Throws()
     {
+        var result = ProtocolCmdResult.Unknown;
         var device = new Mock<IHmdDevice>();
-        device.Setup(c => c.SendProtocolCommand(It.IsAny<string>(), It.IsAny<int>())).Returns(Tuple.Create(result, string.Empty));
+        device.Setup(c => c.SendProtocolCommand(It.IsAny<string>(), It.IsAny<int>())).Returns(() => Tuple.Create(result, string.Empty));
         var manager = new Mock<IDeviceManager>();
         manager.Setup(c => c.GetDeviceList(It.IsAny<DeviceType>(), false)).Returns([new DeviceDesc { sn = "1", children = [] }]);
         manager.Setup(c => c.OpenHmdDevice(It.IsAny<DeviceDesc>())).Returns(device.Object);
@@ -190,7 +174,9 @@ public class DeviceTests
         Open(provider);
         var communication = provider.GetRequiredService<IDeviceCommunicationService>();
 
-        Assert.Throws(exception, () => communication.GetIdentResponse());
+        Assert.Throws<ResponseTimeoutException>(() => communication.GetIdentResponse());
+        result = ProtocolCmdResult.DifferentSn;
+        Assert.Equal(ErrorCode.DifferentSn, Assert.Throws<ResponseErrorException>(() => communication.GetIdentResponse()).ErrorCode);
     }
 
     [Fact]

@@ -1,5 +1,5 @@
 // Stands in for WindowsDisplayAPI.DisplayConfig (PathInfo and its parts): the active display paths (source ->
-// targets) of the Windows display configuration. There are none until paths are applied.
+// targets) of the Windows display configuration. There are none, and applying paths changes nothing.
 using System.Drawing;
 using WindowsDisplayAPI.Native.DisplayConfig;
 
@@ -7,8 +7,6 @@ namespace WindowsDisplayAPI.DisplayConfig;
 
 public class PathInfo
 {
-    private static PathInfo[] _activePaths = [];
-
     public PathInfo(PathDisplaySource displaySource, Point position, Size resolution, DisplayConfigPixelFormat pixelFormat,
         PathTargetInfo[] pathTargetsInfo)
     {
@@ -23,15 +21,18 @@ public class PathInfo
 
     public PathTargetInfo[] TargetsInfo { get; }
 
-    public static PathInfo[] GetActivePaths(bool virtualModeAware = false) => _activePaths;
+    public static PathInfo[] GetActivePaths(bool virtualModeAware = false) => [];
 
-    /// <summary>The given paths replace the whole active configuration.</summary>
-    public static void ApplyPathInfos(IEnumerable<PathInfo> pathInfos, bool allowChanges = true) =>
-        _activePaths = pathInfos.ToArray();
+    public static void ApplyPathInfos(IEnumerable<PathInfo> pathInfos, bool allowChanges = true)
+    {
+    }
 }
 
 public class PathDisplayAdapter
 {
+    private PathDisplayAdapter()
+    {
+    }
 }
 
 public class PathDisplaySource
@@ -46,10 +47,8 @@ public class PathDisplaySource
 
 public class PathDisplayTarget
 {
-    public PathDisplayTarget(string edidManufactureCode, Size preferredResolution)
+    private PathDisplayTarget()
     {
-        EDIDManufactureCode = edidManufactureCode;
-        PreferredResolution = preferredResolution;
     }
 
     public string EDIDManufactureCode { get; }
@@ -59,9 +58,8 @@ public class PathDisplayTarget
 
 public class PathTargetInfo
 {
-    public PathTargetInfo(PathDisplayTarget displayTarget)
+    private PathTargetInfo()
     {
-        DisplayTarget = displayTarget;
     }
 
     public PathDisplayTarget DisplayTarget { get; }
