@@ -24,6 +24,8 @@ public class WebBrowserHelper
 
     private static void OnHtmlChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
     {
-        ((WebBrowser)d).NavigateToString((string)e.NewValue ?? string.Empty);
+        // NavigateToString refuses empty text, so empty text shows an empty page.
+        var html = (string)e.NewValue;
+        ((WebBrowser)d).NavigateToString(string.IsNullOrEmpty(html) ? "<html></html>" : html);
     }
 }
