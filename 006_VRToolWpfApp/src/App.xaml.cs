@@ -47,10 +47,13 @@ public partial class App : Application
         services.GetService<SimulationControlWindow>()?.Show();
     }
 
+    /// <summary>
+    /// Exit is raised first, so the services that its handlers end still run on a live host.
+    /// </summary>
     protected override void OnExit(ExitEventArgs e)
     {
+        base.OnExit(e);
         _host.StopAsync().GetAwaiter().GetResult();
         _host.Dispose();
-        base.OnExit(e);
     }
 }

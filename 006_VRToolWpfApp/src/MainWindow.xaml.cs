@@ -1,6 +1,8 @@
 using System.Windows;
+using VR.Tool.Core.Services.Registers;
 using VR.Tool.Core.Settings;
 using VR.Tool.Device.Enums;
+using VR.Tool.Device.Interfaces;
 using VR.Tool.Installer.Enums;
 using VR.Tool.Installer.Interfaces;
 using VR.Tool.WpfApp.Services;
@@ -15,7 +17,8 @@ namespace VR.Tool.WpfApp;
 public partial class MainWindow : Window
 {
     public MainWindow(MainWindowViewModel viewModel, ISearchService searchService, INavigationService navigationService,
-        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice, IInstallerService installerService)
+        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice, IInstallerService installerService,
+        IDeviceService deviceService, IRegisterCommunicationService registerCommunicationService)
     {
         DataContext = viewModel;
         InitializeComponent();
@@ -50,6 +53,15 @@ public partial class MainWindow : Window
             }
 
             await viewModel.OnWindowLoadedAsync();
+
+            // The load work has initialized the device, so from now on the tool ends it when it
+            // exits. Off the dispatcher thread, since their awaits would wait for the blocked UI
+            // thread.
+            Application.Current.Exit += (_, _) => Task.Run(async () =>
+            {
+                await deviceService.TerminateAsync();
+                await registerCommunicationService.TerminateAsync();
+            }).GetAwaiter().GetResult();
         };
     }
 }

@@ -1,3 +1,4 @@
+using System.Net;
 using System.Text;
 
 namespace VR.Tool.Common.Helpers;
@@ -6,7 +7,8 @@ public static class HexDumpHelper
 {
     /// <summary>
     /// One line per bytesPerLine bytes: the offset as eight hex digits, the bytes in hex (the last
-    /// line padded) and the bytes as text, with '.' for anything not printable ASCII.
+    /// line padded) and the bytes as text, with '.' for anything not printable ASCII. The dump view
+    /// shows HTML, so the text is encoded inside a pre element, which keeps its lines and columns.
     /// </summary>
     public static string Dump(byte[] data, int bytesPerLine)
     {
@@ -29,6 +31,6 @@ public static class HexDumpHelper
             builder.AppendLine();
         }
 
-        return builder.ToString();
+        return $"<pre>{WebUtility.HtmlEncode(builder.ToString())}</pre>";
     }
 }
