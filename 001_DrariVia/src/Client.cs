@@ -17,6 +17,7 @@ namespace DrariVia
         #region Variables not for Debugging
         private static StreamReader reader = null;
         private static NamedPipeClientStream client = null;
+        private static Task<string> pendingRead = null;
         private static bool running = true;
         #endregion
 
@@ -49,6 +50,7 @@ namespace DrariVia
             // The reader exists only after a successful connect; GetMessage and StopCommunication
             // rely on it.
             reader = new StreamReader(client);
+            pendingRead = null;
 
             if (startCommunication)
             {
@@ -83,6 +85,10 @@ namespace DrariVia
                     }
                     // Throws if no handler is attached, since the event is invoked directly.
                     OnMessage(task.Result);
+                    if (task.Result == null)
+                    {
+                        return;
+                    }
                     // Holding the reader lock keeps Close in StopCommunication from running while
                     // the next read is being started.
                     lock (reader)
@@ -105,16 +111,22 @@ namespace DrariVia
         {
             try
             {
-                Task<string> task = Task.Run(() => {
-                    return reader.ReadLine();
-                });
+                if (pendingRead == null)
+                {
+                    pendingRead = Task.Run(() => {
+                        return reader.ReadLine();
+                    });
+                }
+                Task<string> task = pendingRead;
                 if (task.Wait(TimeSpan.FromSeconds(timeout)))
                 {
+                    pendingRead = null;
                     return task.Result;
                 }
             }
             catch (Exception e)
             {
+                pendingRead = null;
                 Console.WriteLine(e.Message);
                 return null;
             }

@@ -9,6 +9,7 @@ public class Client : IClient
     private readonly ILogger<Client> _logger;
     private StreamReader? _reader;
     private NamedPipeClientStream? _client;
+    private System.Threading.Tasks.Task<string?>? _pendingRead;
     private bool _running = true;
 
     public Client(ILogger<Client> logger)
@@ -46,6 +47,7 @@ public class Client : IClient
         // Created only after connecting; GetMessage, StopCommunication and the listener guard
         // against a null reader before this point.
         _reader = new StreamReader(_client);
+        _pendingRead = null;
         if (startCommunication)
         {
             StartCommunication();
@@ -58,19 +60,23 @@ public class Client : IClient
             "Getting message from client via namedpipes.");
         try
         {
-            var task = System.Threading.Tasks.Task.Run(() => {
+            _pendingRead ??= System.Threading.Tasks.Task.Run(() => {
                 Guard.IsNotNullInContext(_reader);
                 return _reader.ReadLine();
             });
+            var task = _pendingRead;
             // Timeout here is in seconds, unlike Connect, which takes milliseconds. On expiry the
-            // read keeps running in the background and null is returned.
+            // read keeps running in the background, null is returned and the next call takes its
+            // line.
             if (task.Wait(TimeSpan.FromSeconds(timeout)))
             {
+                _pendingRead = null;
                 return task.Result;
             }
         }
         catch (Exception ex)
         {
+            _pendingRead = null;
             _logger.LogError(ex, string.Empty);
             return null;
         }
