@@ -15,6 +15,7 @@ namespace DrariVia
         private static StreamWriter writer;
         private static NamedPipeServerStream server;
         private static Queue<string> messageQueue;
+        private static Task sender;
 
         #region Create Method
         /// <summary>
@@ -67,7 +68,7 @@ namespace DrariVia
         #region StartCommunication Method
         private static void StartCommunication()
         {
-            Task.Run(() => {
+            sender = Task.Run(() => {
                 // Keeps running after stop is requested until the queue is empty, so every queued
                 // line is sent.
                 while (running || messageQueue.Count > 0)
@@ -98,12 +99,15 @@ namespace DrariVia
             Console.WriteLine("Stopping communication on namedpipe server.");
 
             running = false;
-            // Spins until the sender has drained the queue, then closes the writer so no line is
+            // Waits until the sender has drained the queue and ended, then closes the writer so no line is
             // lost.
             if (writer != null) {
-                do
+                try
+                {
+                    sender.Wait();
+                }
+                catch (AggregateException)
                 { }
-                while (messageQueue.Count > 0);
                 lock (writer)
                 {
                     writer.Close();
