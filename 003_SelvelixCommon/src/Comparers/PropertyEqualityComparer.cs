@@ -36,6 +36,7 @@ public class PropertyEqualityComparer<TClass, TProperty> : IEqualityComparer<TCl
     public int GetHashCode(TClass obj)
     {
         // Hashes the same selected value that Equals compares, so equal objects get equal hashes.
-        return _getPropertyFunction(obj).GetHashCode();
+        var value = _getPropertyFunction(obj);
+        return value == null ? 0 : value.GetHashCode();
     }
 }
