@@ -10,16 +10,16 @@ public enum FailureActionType
     /// </summary>
     TakeNoAction,
     /// <summary>
-    /// Declaration order follows the SC_ACTION values, with no action at zero and run after
-    /// restart, so inserting a member shifts every later value.
+    /// Values are set explicitly to match the SC_ACTION codes, with no action at zero and run after
+    /// restart and reboot.
     /// </summary>
-    Run,
+    Run = 3,
     /// <summary>
     /// Restart the service.
     /// </summary>
-    Restart,
+    Restart = 1,
     /// <summary>
     /// Reboot the computer by broadcasting a WM_QUERYENDSESSION message to all applications and drivers. Applications and drivers can use this message to save files and stop execution.
     /// </summary>
-    Reboot
+    Reboot = 2
 }
