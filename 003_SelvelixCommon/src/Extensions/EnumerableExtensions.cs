@@ -203,7 +203,7 @@ public static class EnumerableExtensions
             else {
                 // Strict greater-than keeps the earliest element on ties, e.g. values 3,5,5 return
                 // the first 5.
-                if (selector(item).CompareTo(maxValue) == 1) {
+                if (selector(item).CompareTo(maxValue) > 0) {
                     result = item;
                     maxValue = selector(item);
                 }
@@ -229,7 +229,7 @@ public static class EnumerableExtensions
                 first = false;
             else {
                 // Strict less-than keeps the earliest element on ties.
-                if (selector(item).CompareTo(minValue) == -1) {
+                if (selector(item).CompareTo(minValue) < 0) {
                     result = item;
                     minValue = selector(item);
                 }
