@@ -20,9 +20,11 @@ public static class ProcessExtensions
         // complete.
         process.EnableRaisingEvents = true;
         // TrySet is used because exit and cancellation can race, and whichever comes second must
-        // not throw. A process that has already exited before the handler is attached may never
-        // complete this task.
+        // not throw. A process that has already exited before the handler is attached is
+        // detected by checking HasExited after attaching it.
         process.Exited += (_, _) => tcs.TrySetResult(null);
+        if (process.HasExited)
+            tcs.TrySetResult(null);
 
         // The registration is never disposed, so the callback stays attached to the token.
         if (cancellationToken.HasValue)
