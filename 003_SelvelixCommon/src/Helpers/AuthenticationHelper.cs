@@ -11,6 +11,6 @@ public static class AuthenticationHelper
         // "a:b", which encodes to "YTpi".
         var userNameWithpassword = username + ":" + password;
 
-        return Convert.ToBase64String(Encoding.ASCII.GetBytes(userNameWithpassword));
+        return Convert.ToBase64String(Encoding.UTF8.GetBytes(userNameWithpassword));
     }
 }
