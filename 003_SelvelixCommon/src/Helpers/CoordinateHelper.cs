@@ -35,9 +35,18 @@ public static class CoordinateHelper
         var min = Math.Floor(coordinate.Value);
         coordinate = (coordinate - min) * minutes;
 
-        // Seconds are rounded, not floored, so a remainder of 59.6 prints as 60 without carrying
-        // into the minutes.
+        // Seconds are rounded, not floored, so a remainder of 59.6 carries into the minutes.
         var sec = Math.Round(coordinate.Value);
+        if (sec >= minutes)
+        {
+            sec -= minutes;
+            min++;
+            if (min >= minutes)
+            {
+                min -= minutes;
+                deg++;
+            }
+        }
 
         const char padChar = '0';
         var degString = deg.ToString(CultureInfo.InvariantCulture);
