@@ -18,14 +18,21 @@ public static class DataTableHelper
     /// <param name="writer"></param>
     public static void Write(DataTable table, string rootName, Stream writer)
     {
-        // Disposing the DataSet does not remove the table, so the table stays attached to it
-        // afterwards. A table that already belongs to another DataSet makes Tables.Add throw.
+        // Disposing the DataSet does not remove the table, so the table is removed explicitly once
+        // written. A table that already belongs to another DataSet makes Tables.Add throw.
         using var dataset = new DataSet();
         dataset.DataSetName = rootName;
         dataset.Tables.Add(table);
         // WriteXml without a mode writes data only; the root element takes the DataSetName given
         // above.
-        dataset.WriteXml(writer);
+        try
+        {
+            dataset.WriteXml(writer);
+        }
+        finally
+        {
+            dataset.Tables.Remove(table);
+        }
     }
 
     /// <summary>
@@ -46,6 +53,13 @@ public static class DataTableHelper
         using var dataset = new DataSet();
         dataset.DataSetName = rootName;
         dataset.Tables.Add(table);
-        dataset.WriteXml(writer);
+        try
+        {
+            dataset.WriteXml(writer);
+        }
+        finally
+        {
+            dataset.Tables.Remove(table);
+        }
     }
 }
