@@ -72,7 +72,8 @@ public static class DiffHelper
             {
                 // Elements are compared by position and share the parent path, with no index added
                 // to it.
-                var diffs = CompareObjectsInternally(context, enumeratorA.Current, enumeratorB.Current);
+                var diffs = CompareObjectsInternally(context, enumeratorA.Current, enumeratorB.Current,
+                    ignoreDifferentTypes);
                 resultDiffs.AddRange(diffs);
                 hasA = enumeratorA.MoveNext();
                 hasB = enumeratorB.MoveNext();
@@ -113,7 +114,7 @@ public static class DiffHelper
             // The push and pop must stay paired, or later paths will carry stale segments.
             context.Visit(property.PropertyName);
             var diff = CompareObjectsInternally(context, property.ATypeProperty.GetValue(valueA),
-                property.BTypeProperty.GetValue(valueB));
+                property.BTypeProperty.GetValue(valueB), ignoreDifferentTypes);
             context.Leave();
 
             resultDifferences.AddRange(diff);
