@@ -3,6 +3,7 @@ using Microsoft.Extensions.DependencyInjection;
 using Microsoft.Extensions.Hosting;
 using Microsoft.Extensions.Logging;
 using System;
+using System.Collections.Generic;
 using System.Runtime.InteropServices;
 
 namespace Selvelix.Common.Logging;
@@ -27,6 +28,7 @@ internal class AppSchutdownLoggingProvider
 {
     private readonly AppSchutdownLoggingOptions _options;
     private readonly ILogger<AppSchutdownLoggingProvider> _logger;
+    private readonly List<PosixSignalRegistration> _signalRegistrations = new();
 
     public AppSchutdownLoggingProvider(AppSchutdownLoggingOptions options, ILogger<AppSchutdownLoggingProvider> logger)
     {
@@ -52,19 +54,19 @@ internal class AppSchutdownLoggingProvider
         // PosixSignalRegistration.Create throws PlatformNotSupportedException for them.
         if (RuntimeInformation.IsOSPlatform(OSPlatform.Linux))
         {
-            PosixSignalRegistration.Create(PosixSignal.SIGTSTP, context => LogPosixSignal(context.Signal));
-            PosixSignalRegistration.Create(PosixSignal.SIGTTOU, context => LogPosixSignal(context.Signal));
-            PosixSignalRegistration.Create(PosixSignal.SIGTTIN, context => LogPosixSignal(context.Signal));
-            PosixSignalRegistration.Create(PosixSignal.SIGWINCH, context => LogPosixSignal(context.Signal));
-            PosixSignalRegistration.Create(PosixSignal.SIGCONT, context => LogPosixSignal(context.Signal));
-            PosixSignalRegistration.Create(PosixSignal.SIGCHLD, context => LogPosixSignal(context.Signal));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGTSTP, context => LogPosixSignal(context.Signal)));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGTTOU, context => LogPosixSignal(context.Signal)));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGTTIN, context => LogPosixSignal(context.Signal)));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGWINCH, context => LogPosixSignal(context.Signal)));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGCONT, context => LogPosixSignal(context.Signal)));
+            _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGCHLD, context => LogPosixSignal(context.Signal)));
         }
 
         // These four are supported on every platform that .NET runs on.
-        PosixSignalRegistration.Create(PosixSignal.SIGTERM, context => LogPosixSignal(context.Signal));
-        PosixSignalRegistration.Create(PosixSignal.SIGQUIT, context => LogPosixSignal(context.Signal));
-        PosixSignalRegistration.Create(PosixSignal.SIGINT, context => LogPosixSignal(context.Signal));
-        PosixSignalRegistration.Create(PosixSignal.SIGHUP, context => LogPosixSignal(context.Signal));
+        _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGTERM, context => LogPosixSignal(context.Signal)));
+        _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGQUIT, context => LogPosixSignal(context.Signal)));
+        _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGINT, context => LogPosixSignal(context.Signal)));
+        _signalRegistrations.Add(PosixSignalRegistration.Create(PosixSignal.SIGHUP, context => LogPosixSignal(context.Signal)));
     }
 
     /// <summary>
