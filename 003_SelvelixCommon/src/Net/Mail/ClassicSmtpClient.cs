@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Mail;
@@ -46,12 +47,18 @@ public sealed class ClassicSmtpClient : ISmtpClient
     }
 
     /// <summary>
-    /// Starts one send per message and awaits them all. An empty array completes at once. If sends
-    /// fail, the await rethrows the first failure after every send has finished.
+    /// Sends the messages one after another and awaits them all. An empty array completes at once.
+    /// If sends fail, the await rethrows the first failure after every send has finished.
     /// </summary>
     public async Task SendAsync(params Message[] messages)
     {
-        await Task.WhenAll(messages.Select(m => SendAsync(m))).ConfigureAwait(false);
+        var sends = new List<Task>();
+        foreach (var m in messages)
+        {
+            sends.Add(SendAsync(m));
+            await Task.WhenAny(sends[^1]).ConfigureAwait(false);
+        }
+        await Task.WhenAll(sends).ConfigureAwait(false);
     }
 
     public void Dispose()
