@@ -56,13 +56,27 @@ namespace Selvelix.Common.Proxies
                     // The continuation runs on the scheduler current at call time.
                     task.ContinueWith((t) =>
                         {
+                            if (t.Status == TaskStatus.Canceled)
+                            {
+                                tcsw.SetException(new TaskCanceledException(t));
+                                return;
+                            }
+
                             if (t.Status == TaskStatus.RanToCompletion)
                             {
                                 var tw = new TaskWithResultWrapper(t);
                                 
                                 var result = tw.Result;
                                 
-                                ContinueWithAction(result);
+                                try
+                                {
+                                    ContinueWithAction(result);
+                                }
+                                catch (Exception ex)
+                                {
+                                    tcsw.SetException(new AggregateException(ex));
+                                    return;
+                                }
 
                                 tcsw.SetResult(result);
 
@@ -99,9 +113,32 @@ namespace Selvelix.Common.Proxies
 
                     task.ContinueWith((t) => {
 
+                        if (t.Status == TaskStatus.Canceled)
+                        {
+                            tcsw.SetException(new TaskCanceledException(t));
+                            return;
+                        }
+
+                        if (t.Status == TaskStatus.Faulted)
+                        {
+                            if (ExceptionHandlerFunction(t.Exception!).Handled)
+                                tcsw.SetResult(null);
+                            else
+                                tcsw.SetException(t.Exception!);
+                            return;
+                        }
+
                         object? result = null;
 
-                        ContinueWithAction(result);
+                        try
+                        {
+                            ContinueWithAction(result);
+                        }
+                        catch (Exception ex)
+                        {
+                            tcsw.SetException(new AggregateException(ex));
+                            return;
+                        }
 
                         tcsw.SetResult(result);
 
