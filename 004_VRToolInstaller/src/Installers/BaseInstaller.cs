@@ -74,6 +74,10 @@ public abstract class BaseInstaller
         try
         {
             process.Start();
+            if (!asAdmin)
+            {
+                process.BeginOutputReadLine();
+            }
         }
         catch (Exception e)
         {
@@ -175,6 +179,10 @@ public abstract class BaseInstaller
         try
         {
             process.Start();
+            if (!asAdmin)
+            {
+                process.BeginOutputReadLine();
+            }
         }
         catch
         {
