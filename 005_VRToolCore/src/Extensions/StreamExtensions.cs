@@ -26,7 +26,7 @@ internal static class StreamExtensions
                 await destination.WriteAsync(buffer.AsMemory(0, bytesRead), cancellationToken).ConfigureAwait(false);
                 // Progress reports the chunk size, not a running total, so listeners must add the
                 // values up themselves.
-                downloadProgress!.Report(bytesRead);
+                downloadProgress?.Report(bytesRead);
             }
         }
         finally
