@@ -18,19 +18,19 @@ namespace VR.Tool.Core.Interop
             /// The library path is relative, so it is resolved against the process's DLL search
             /// path.
             /// </summary>
-            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhInit", CallingConvention = CallingConvention.Cdecl)]
+            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhInit", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
             internal static extern int VRGlhInit();
 
-            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhGetDeviceInfo", CallingConvention = CallingConvention.Cdecl)]
+            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhGetDeviceInfo", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
             internal static extern int VRGlhGetDeviceInfo(IntPtr cnt, IntPtr sn, IntPtr devtype);
 
-            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhGetConnectedSensors", CallingConvention = CallingConvention.Cdecl)]
+            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhGetConnectedSensors", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
             internal static extern int VRGlhGetConnectedSensors(int id, IntPtr sensors);
 
-            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhPollSensors", CallingConvention = CallingConvention.Cdecl)]
+            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhPollSensors", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
             internal static extern int VRGlhPollSensors(int id, IntPtr data);
 
-            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhFree", CallingConvention = CallingConvention.Cdecl)]
+            [DllImport(@"Installer\vrglh.dll", EntryPoint = "vrglhFree", CallingConvention = CallingConvention.Cdecl, SetLastError = true)]
             internal static extern void VRGlhFree();
         }
 
