@@ -152,6 +152,8 @@ public sealed class PowerSettingsModel(IDevice device, ILogger<PowerSettingsMode
         base.AssignPowerSettings(powerSettings);
 
         // Each reported value must appear exactly once in its list, or Single throws.
+        _sleepTime = null;
+        _hibernateTime = null;
         ScreenOffTime = ScreenOffSupportedValues.Single(value => value == powerSettings.ScreenOff);
         SleepTime = SleepSupportedValues.Single(value => value == powerSettings.Sleep);
         HibernateTime = HibernateSupportedValues.Single(value => value == powerSettings.Hibernate);
