@@ -120,10 +120,10 @@ public class ComputerComponentInformationService : IComputerComponentInformation
             {
                 Match match = pattern.Match(nameObject.ToString());
 
-                if (match.Success)
+                if (match.Success && Version.TryParse(match.Groups[2].Value, out var version))
                 {
-                    // new Version needs a dot part; a bare "USB 3" match makes this throw.
-                    result.Add(new UsbController(nameObject.ToString(), match.Groups[1].Value, new Version(match.Groups[2].Value)));
+                    // Version needs a dot part; a bare "USB 3" match is skipped.
+                    result.Add(new UsbController(nameObject.ToString(), match.Groups[1].Value, version));
                 }
             }
         }
