@@ -30,6 +30,7 @@ public class DownloadService : IDownloadService
         // ResponseHeadersRead lets the body stream without buffering it in memory. This call takes
         // no cancellation token.
         using var response = await _httpClient.GetAsync(downloadUrl, HttpCompletionOption.ResponseHeadersRead);
+        response.EnsureSuccessStatusCode();
 
         // A missing Content-Length is reported as 0, so callers must not divide by it for
         // percentages.
@@ -37,9 +38,9 @@ public class DownloadService : IDownloadService
         downloadSizeCallback(totalBytesToDownload);
 
         using var contentStream = await response.Content.ReadAsStreamAsync();
-        // OpenWrite does not truncate, so a shorter download over an existing larger file leaves
+        // Create truncates, so a shorter download over an existing larger file leaves none of
         // its old trailing bytes.
-        using var fileStream = File.OpenWrite(filePath);
+        using var fileStream = File.Create(filePath);
         await contentStream.CopyStreamAsync(fileStream, downloadProgress, cancellationToken);
     }
     /// <summary>
