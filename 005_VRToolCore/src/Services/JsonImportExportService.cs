@@ -13,7 +13,7 @@ public class JsonImportExportService : IImportExportService
 		// For a bare file name the directory can be empty or null, and Directory.CreateDirectory
 		// rejects that.
 		var directory = Path.GetDirectoryName(path);
-		if (!Directory.Exists(directory))
+		if (!string.IsNullOrEmpty(directory) && !Directory.Exists(directory))
 		{
 			Directory.CreateDirectory(directory);
 		}
