@@ -30,8 +30,8 @@ public class RegistryClrTypeArrayEnumConverter
         // Strips the surrounding brackets; input shorter than two characters throws.
         registryValue = registryValue[1..^1];
 
-        // An empty list "[]" gives one empty element, which int.Parse rejects.
-        var stringValues = registryValue.Split(',');
+        // An empty list "[]" gives no elements.
+        var stringValues = registryValue.Length == 0 ? Array.Empty<string>() : registryValue.Split(',');
 
         var clrValue = Array.CreateInstance(enumType, stringValues.Length);
 
