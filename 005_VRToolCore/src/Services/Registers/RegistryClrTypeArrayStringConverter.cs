@@ -24,6 +24,11 @@ public class RegistryClrTypeArrayStringConverter
     {
         registryValue = registryValue[1..^1];
 
+        if (registryValue.Length == 0)
+        {
+            return Array.Empty<string>();
+        }
+
         // Splits on every comma, so elements that contain commas are split apart.
         var stringValues = registryValue.Split(',');
 
