@@ -86,8 +86,10 @@ public class TextBoxHasChangesBehavior : Behavior<TextBox>
 
     private object? GetSourceValue()
     {
-        // Property lookup is cached after the first resolution for the resolved source.
-        if (_boundProperty == null)
+        // Property lookup is cached for the resolved source and redone when its type or path changes.
+        if (_boundProperty == null ||
+            _boundProperty.ReflectedType != _binding!.ResolvedSource?.GetType() ||
+            _boundProperty.Name != _binding.ResolvedSourcePropertyName)
         {
             ResolveBoundProperty();
         }
