@@ -192,7 +192,7 @@ public partial class SlidingBannerControl
     /// <param name="offset">Forward or backward transition by number of items</param>
     public void QueueTransitionOffset(int offset)
     {
-        if (_blockInput)
+        if (_blockInput || Items.Count == 0)
         {
             return;
         }
