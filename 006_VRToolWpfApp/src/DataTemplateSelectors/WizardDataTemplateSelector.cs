@@ -88,6 +88,7 @@ public class WizardDataTemplateSelector : DataTemplateSelector
                 _ => throw new NotImplementedException()
             },
             WizardHandTrackingDorranixViewModel => (DataTemplate)window.FindResource("WizardHandTrackingPageViewModelDorranix"),
+            null => null,
             _ => (DataTemplate)window.FindResource(new DataTemplateKey(item.GetType()))
         };
     }
