@@ -100,6 +100,11 @@ public class ToolUpdatePopupProvider : IToolUpdatePopupProvider
             await _popupWindowProvider.CloseWaitingAsync();
             return;
         }
+        catch (Exception)
+        {
+            await _popupWindowProvider.CloseWaitingAsync();
+            throw;
+        }
 
         var isRunUpdateRequested = _popupWindowProvider.ShowDecisionAndGetResult(
             _translationProvider.GetTranslation("CheckVrgToolPopup_RunUpdate"),
