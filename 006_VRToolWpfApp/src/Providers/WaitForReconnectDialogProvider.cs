@@ -54,10 +54,16 @@ namespace VR.Tool.WpfApp.Providers
                 // the action is still running is caught. Its 10 s timeout does not start counting
                 // until the event is set below.
                 var disconnectedTask = WaitToDisconnectAsync(_disconnectTimeout);
-                await actionTask();
-                // This releases the timeout thread for the disconnect wait. The 10 s is measured
-                // from here, not from the start of the action.
-                _startDisconnectTimeoutAutoResetEvent.Set();
+                try
+                {
+                    await actionTask();
+                }
+                finally
+                {
+                    // This releases the timeout thread for the disconnect wait. The 10 s is measured
+                    // from here, not from the start of the action.
+                    _startDisconnectTimeoutAutoResetEvent.Set();
+                }
 
                 // The popup is UI, so it is shown through the dispatcher context.
                 _dispatcherContext.Invoke(() =>
@@ -160,10 +166,10 @@ namespace VR.Tool.WpfApp.Providers
 
         private async Task<bool> WaitToDisconnectAsync(TimeSpan timeout)
         {
+            var awaiterTask = CreateAndRunAwaiter(out var awaiter);
+            _disconnectAwaiter = awaiter;
             try
             {
-                var awaiterTask = CreateAndRunAwaiter(out var awaiter);
-                _disconnectAwaiter = awaiter;
                 await WaitForAwaiterAsync(awaiterTask, timeout, _startDisconnectTimeoutAutoResetEvent);
                 // True only if the awaiter task finished, meaning the device event came in. False
                 // means the timeout won.
@@ -172,10 +178,13 @@ namespace VR.Tool.WpfApp.Providers
             finally
             {
                 // The field is cleared before disposing, so later state changes are no longer
-                // forwarded to a disposed awaiter.
-                var awaiter = _disconnectAwaiter;
-                _disconnectAwaiter = null;
-                awaiter?.Dispose();
+                // forwarded to a disposed awaiter. A wait left over from a failed action clears
+                // only its own awaiter, not the one of a newer call.
+                if (_disconnectAwaiter == awaiter)
+                {
+                    _disconnectAwaiter = null;
+                }
+                awaiter.Dispose();
             }
         }
 
