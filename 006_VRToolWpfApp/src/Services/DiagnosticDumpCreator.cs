@@ -87,6 +87,9 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
 
     public async Task<string> CreateAndGetSaveFilePathAsync(CancellationToken cancellationToken)
     {
+        // The debug response is read before any change so RestoreDebugModulesAsync can reapply the
+        // device's prior enabled flag, console flag, level and active modules.
+        var debugInfo = await _device.GetDebugResponseAsync();
         // Handlers are attached before the collectors run so IMU samples and debug messages
         // arriving during collection land in the buffers; the finally block detaches them.
         _device.ImuChanged += Device_ImuChanged;
@@ -98,17 +101,14 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
             _device.IsImuEnabled.Value = true;
         }
 
-        // The debug response is read before any change so RestoreDebugModulesAsync can reapply the
-        // device's prior enabled flag, console flag, level and active modules.
-        var debugInfo = await _device.GetDebugResponseAsync();
-        await EnableAllDebugModulesAsync(debugInfo);
-        // Subscribed only after all modules are switched on, so buffered debug data reflects the
-        // full module set.
-        _device.DebugMessageReceived += Device_DebugMessageReceived;
         // Everything after this point is undone in finally, including when the dump fails or is
         // cancelled.
         try
         {
+            await EnableAllDebugModulesAsync(debugInfo);
+            // Subscribed only after all modules are switched on, so buffered debug data reflects the
+            // full module set.
+            _device.DebugMessageReceived += Device_DebugMessageReceived;
             var operatingSystem = GetOperatingSystem();
             var libraries = GetLibrariesData();
             var sensorTestResponse = await GetSensorTestDataAsync();
@@ -398,8 +398,8 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
             throw new Exception("Error while archiving diagnostic dump.", ex);
         }
 
-        // The returned path has no ".zip" extension even though the file written on disk has one.
-        return archivePath;
+        // The returned path includes the ".zip" extension of the file written on disk.
+        return archivePath + ".zip";
     }
 
 
