@@ -470,7 +470,7 @@ namespace VR.Tool.WpfApp.Services
                     {
                         EDID edid = GetEdidFromRegistry(display);
 
-                        if (ParseSNFromDisplay(edid) == deviceSn)
+                        if (edid.ManufacturerCode == "VRG" && ParseSNFromDisplay(edid) == deviceSn)
                         {
                             needToApply = true;
                             display.Enable(new DisplaySetting(display.GetPreferedSetting(), new System.Drawing.Point()), false);
