@@ -37,7 +37,7 @@ public class WindowSizeToMinWidthConverter : IValueConverter
         }
 
         // With all three properties unset, every size gives 0.
-        return currentSize < WindowSizeThreshold ? BellowThresholdMinWidth : OverThresholdMinWidht;
+        return (double)(currentSize < WindowSizeThreshold ? BellowThresholdMinWidth : OverThresholdMinWidht);
     }
 
     public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
