@@ -14,13 +14,14 @@ public class DeferredDeviceParameterViewModel<T> : BindableBase
 {
     private readonly IDeviceParameter<T> _deviceParameter;
     /// <summary>
-    /// Not seeded from the parameter, so it keeps the type default until the first ValueChanged.
+    /// Seeded from the parameter on construction and refreshed on each ValueChanged.
     /// </summary>
     private T _value;
 
     public DeferredDeviceParameterViewModel(IDeviceParameter<T> deviceParameter)
     {
         _deviceParameter = deviceParameter;
+        _value = _deviceParameter.Value;
         // Weak subscription, so the device parameter does not keep this view model alive.
         _deviceParameter.RegisterValueChangedWeakEventHandler(DeviceParameter_ValueChanged);
         UpdateCommand = new RelayCommand(
