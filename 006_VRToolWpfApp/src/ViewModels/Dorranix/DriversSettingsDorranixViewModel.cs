@@ -113,19 +113,35 @@ namespace VR.Tool.WpfApp.ViewModels.Dorranix
             // loaded at least once before this command runs.
             Guard.IsNotNullInContext(_cancellationTokenSource, nameof(_cancellationTokenSource));
 
-            // Blocks until the poll loop releases the semaphore; a cancelled token throws here,
-            // before the status is touched.
-            await _ultraleapInstallationSemaphore.WaitAsync(_cancellationTokenSource.Token);
+            // Blocks until the poll loop releases the semaphore; a cancelled token ends the action
+            // here, before the status is touched.
+            try
+            {
+                await _ultraleapInstallationSemaphore.WaitAsync(_cancellationTokenSource.Token);
+            }
+            catch (OperationCanceledException)
+            {
+                return;
+            }
 
-            UltraleapInstallationStatus = HandTrackingInstallationStatus.InProgress;
+            try
+            {
+                UltraleapInstallationStatus = HandTrackingInstallationStatus.InProgress;
 
-            await _ultraleapInstallationService.InstallAsync();
+                await _ultraleapInstallationService.InstallAsync();
 
-            UpdateUltraleapStatus();
-
-            // Released only after InstallAsync and the status refresh complete; an exception
-            // before this line leaves the semaphore held and stalls the poll loop.
-            _ultraleapInstallationSemaphore.Release();
+                UpdateUltraleapStatus();
+            }
+            catch (Exception exception)
+            {
+                _logger.LogError(exception, "Ultraleap installation or status refresh failed.");
+                PopupWindowProvider.ShowErrorAndWaitForClose(exception.Message);
+            }
+            finally
+            {
+                // Released once InstallAsync and the status refresh complete or fail.
+                _ultraleapInstallationSemaphore.Release();
+            }
         }
 
         /// <summary>
