@@ -64,15 +64,24 @@ namespace VR.Tool.WpfApp.ViewModels.Dorranix
             // Waits for the poll loop to release, so installation never overlaps a status check.
             await _ultraleapInstallationSemaphore.WaitAsync();
 
-            IsEnabledToSkip = false;
-            InstallationStatus = InstallationStatus.InProgress;
-            await _ultraleapInstallationService.InstallAsync();
+            try
+            {
+                IsEnabledToSkip = false;
+                InstallationStatus = InstallationStatus.InProgress;
+                await _ultraleapInstallationService.InstallAsync();
 
-            UpdateUltraleapStatus();
-            IsEnabledToSkip = true;
-            // Released only after a normal finish; a thrown install leaves skipping disabled and
-            // the semaphore held.
-            _ultraleapInstallationSemaphore.Release();
+                UpdateUltraleapStatus();
+            }
+            catch (Exception exception)
+            {
+                PopupWindowProvider.ShowErrorAndWaitForClose(exception.Message);
+            }
+            finally
+            {
+                IsEnabledToSkip = true;
+                // Released after every finish, so skipping is re-enabled and status polling goes on.
+                _ultraleapInstallationSemaphore.Release();
+            }
         }
 
         private void UpdateUltraleapStatus()
