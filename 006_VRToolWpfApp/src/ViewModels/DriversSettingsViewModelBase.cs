@@ -623,19 +623,27 @@ public class DriversSettingsViewModelBase : ViewModelBase
 
 	/// <summary>
 	/// The binding has already written the new checkbox value into IsOpenXrEnabled, so the action
-	/// follows that value. Exceptions are not caught here; if one is thrown, the button stays
-	/// disabled and the checkbox may no longer match the driver.
+	/// follows that value. Exceptions are logged and shown; the button is re-enabled, and the
+	/// checkbox may no longer match the driver.
 	/// </summary>
 	private async Task OnToggleOpenXrAsync()
 	{
 		IsEnabledToInstallOrUinstallOpenXrDriver = false;
-		if (IsOpenXrEnabled)
+		try
 		{
-			await InstallerService.EnableOpenXrDriverAsync();
+			if (IsOpenXrEnabled)
+			{
+				await InstallerService.EnableOpenXrDriverAsync();
+			}
+			else
+			{
+				await InstallerService.DisableOpenXrDriverAsync();
+			}
 		}
-		else
+		catch (Exception ex)
 		{
-			await InstallerService.DisableOpenXrDriverAsync();
+			_logger.LogError(ex, "Error in toggling OpenXR driver");
+			PopupWindowProvider.ShowErrorAndWaitForClose("Error in toggling OpenXR driver - " + ex.Message);
 		}
 		IsEnabledToInstallOrUinstallOpenXrDriver = true;
 	}
