@@ -184,9 +184,8 @@ public class FirmwareSettingsViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// Unlike FirmwareUpdateAsync, nothing here catches exceptions. Cancellation, download and
-    /// guard failures all propagate to the caller, and the cancellation source is not reset
-    /// afterwards.
+    /// Like FirmwareUpdateAsync, cancellation, download and guard failures are logged and shown
+    /// as a popup here, and the cancellation source is reset afterwards.
     /// </summary>
     private async Task UpdateToSpecificVersionAsync(NewFirmwareInfo newFirmwareInfo)
     {
@@ -195,9 +194,29 @@ public class FirmwareSettingsViewModel : ViewModelBase
 
         var currentFirmwareVersion = _device.FirmwareVersion.Value;
         var hardwareId = _device.HardwareId.Value;
-        Guard.IsNotNullInContext(currentFirmwareVersion);
-        Guard.IsNotNullInContext(hardwareId);
-        await OnlineFirmwareUpdateAsync(newFirmwareInfo, currentFirmwareVersion, hardwareId, cancellationToken);
+        try
+        {
+            Guard.IsNotNullInContext(currentFirmwareVersion);
+            Guard.IsNotNullInContext(hardwareId);
+            await OnlineFirmwareUpdateAsync(newFirmwareInfo, currentFirmwareVersion, hardwareId, cancellationToken);
+        }
+        catch (OperationCanceledException ex)
+        {
+            _logger.LogError(ex, "Firmware update was canceled");
+            _popupWindowProvider.ShowErrorAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_FirmwareUpdateCancelled"), PopupButtonType.Ok, true);
+        }
+        catch (HttpRequestException ex)
+        {
+            _logger.LogError(ex, "Failed to download firmware.");
+            _popupWindowProvider.ShowErrorAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_FirmwareDownloadFailed"), PopupButtonType.Ok, true);
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Failed to update firmware.");
+            _popupWindowProvider.ShowErrorAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_FirmwareUpdateFailed"), PopupButtonType.Ok, true);
+        }
+
+        _cancellationTokenSource = null;
     }
 
     /// <summary>
@@ -428,7 +447,17 @@ public class FirmwareSettingsViewModel : ViewModelBase
     /// </summary>
     private async Task FetchFirmwareAsync()
     {
-        var allFirmware = await _firmwareService.GetReleasedFirmwareAsync();
+        AllMrFirmwaresResponse allFirmware;
+        try
+        {
+            allFirmware = await _firmwareService.GetReleasedFirmwareAsync();
+        }
+        catch (Exception ex)
+        {
+            _logger.LogError(ex, "Failed to fetch released firmware.");
+            _popupWindowProvider.ShowErrorAndWaitForClose(_translationProvider.GetTranslation("FirmwareSettings_FirmwareDownloadFailed"), PopupButtonType.Ok, true);
+            return;
+        }
         AllAvailableFirmware.Clear();
         foreach (var branch in allFirmware.Branches)
         {
