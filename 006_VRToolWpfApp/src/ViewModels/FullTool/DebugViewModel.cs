@@ -72,8 +72,8 @@ public partial class DebugViewModel : ViewModelBase
         BindingOperations.EnableCollectionSynchronization(Modules, _modulesLock);
         BindingOperations.EnableCollectionSynchronization(DebugMessages, _messagesLock);
 
-        // Modules are only filled here when the device reports it is opened; each open appends to
-        // Modules without clearing it first.
+        // Modules are only filled here when the device reports it is opened; each open replaces
+        // the previous contents of Modules.
         _device.OpenedStateChanged += Device_OpenedStateChangedAsync;
         _deviceConnectionService.DeviceClosed += DeviceConnectionService_DeviceClosed;
 
@@ -254,7 +254,11 @@ public partial class DebugViewModel : ViewModelBase
     /// </summary>
     private void Device_DebugMessageRecieved(object sender, DebugMessageReceivedEventArgs e)
     {
-        DebugMessages.Add(ParseDebugMessage(e.Data.Message));
+        var record = ParseDebugMessage(e.Data.Message);
+        lock (_messagesLock)
+        {
+            DebugMessages.Add(record);
+        }
     }
 
     [InfinitusTool("AsyncDebugResponse constructor")]
@@ -322,7 +326,13 @@ public partial class DebugViewModel : ViewModelBase
 
         // Writes in batches of 201 lines, appending to the file each time, so the whole log is
         // never held in a single string.
-        foreach (var message in DebugMessages)
+        List<DebugLogRecord> snapshot;
+        lock (_messagesLock)
+        {
+            snapshot = DebugMessages.ToList();
+        }
+
+        foreach (var message in snapshot)
         {
             stringBuilder.AppendLine(SerializeDebugMessage(message));
 
@@ -341,19 +351,29 @@ public partial class DebugViewModel : ViewModelBase
     }
 
     /// <summary>
-    /// async void: exceptions from the device call are not observed by callers, and callers never
-    /// wait for the update.
+    /// async void: a failed device call is shown as an error popup, and callers never wait for
+    /// the update.
     /// </summary>
     private async void UpdateDebugSettingsAsync()
     {
-        var request = CreateRequest();
+        try
+        {
+            var request = CreateRequest();
 
-        await _device.UpdateDebugSettingsAsync(request);
+            await _device.UpdateDebugSettingsAsync(request);
+        }
+        catch (Exception ex)
+        {
+            _popupProvider.ShowErrorAndWaitForClose(ex.Message);
+        }
     }
 
     private void ClearTable()
     {
-        DebugMessages.Clear();
+        lock (_messagesLock)
+        {
+            DebugMessages.Clear();
+        }
     }
 
     private string SerializeDebugMessage(DebugLogRecord record)
@@ -439,15 +459,19 @@ public partial class DebugViewModel : ViewModelBase
         // row.
         var debugResponse = await _device.GetDebugResponseAsync();
 
-        foreach (var module in debugResponse.Modules)
+        lock (_modulesLock)
         {
-            foreach (var kv in module)
+            Modules.Clear();
+            foreach (var module in debugResponse.Modules)
             {
-                Modules.Add(new()
+                foreach (var kv in module)
                 {
-                    Name = kv.Key,
-                    Enabled = kv.Value,
-                });
+                    Modules.Add(new()
+                    {
+                        Name = kv.Key,
+                        Enabled = kv.Value,
+                    });
+                }
             }
         }
 
