@@ -74,7 +74,7 @@ public class HubCheckerViewModel : ViewModelBase
             foreach (var pid in result)
             {
                 var hubsSpeedResult = string.Empty;
-                if (pid.Count != 1)
+                if (pid.Speed != pid.RequiredSpeed)
                 {
                     hubsSpeedResult = TranslationManager.Instance.Translate("FullTool_HubChecker_ShouldBe", pid.RequiredSpeed);
                     hubsSpeedOk = false;
