@@ -62,9 +62,9 @@ public class PeripheralViewModel : ViewModelBase
 
     private void StartPolling()
     {
-        // A second start while a loop is running is ignored, so only one loop writes to
-        // Peripherals.
-        if (_pollingTask.Status is TaskStatus.Running)
+        // A second start while a loop is running and not stopped is ignored, so only one loop
+        // writes to Peripherals; a start after a stop always begins a new loop.
+        if (!_pollingTask.IsCompleted && !_cancellationTokenSource.IsCancellationRequested)
             return;
 
         // create a new CancellationTokenSource for a new polling cycle
