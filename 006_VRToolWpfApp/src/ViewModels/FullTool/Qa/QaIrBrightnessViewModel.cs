@@ -39,9 +39,10 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
             _device = device;
             _popupWindowProvider = popupWindowProvider;
 
-            // Subscribed before anything else so support state tracks the device; until the first
-            // event IsIrBrightnessSupported stays false and the update command is disabled.
+            // Subscribed before anything else so support state tracks the device; the current
+            // value is read once here so an already loaded support state is picked up.
             _device.IrBrightness.ValueChanged += IrBrightness_ValueChanged;
+            IrBrightness_ValueChanged(_device.IrBrightness, EventArgs.Empty);
 
             IrBrightnessLeft = _device.IrBrightnessLeft;
             IrBrightnessRight = _device.IrBrightnessRight;
