@@ -157,10 +157,10 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
             Guard.IsNotNullInContext(ServoIpdMinimum);
             Guard.IsNotNullInContext(ServoIpdMaximum);
 
-            // The sum is cast to uint, so a result below zero wraps to a huge value and is then
-            // clamped to the maximum, not the minimum. Example: left 2, offset -5 gives
-            // 4294967293, which becomes the maximum.
-            uint newValue = (uint)(ServoIpdLeft.Value + offset);
+            // A sum below zero is raised to zero before the cast to uint, so it is then
+            // clamped to the minimum. Example: left 2, offset -5 gives 0, which becomes the
+            // minimum.
+            uint newValue = (uint)Math.Max(ServoIpdLeft.Value + offset, 0L);
 
             // Minimum is checked before maximum; with a valid range both bounds hold afterwards.
             // Example: min 58, max 70, left 69, offset +3 gives 72, clamped to 70.
@@ -181,7 +181,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
             Guard.IsNotNullInContext(ServoIpdMinimum);
             Guard.IsNotNullInContext(ServoIpdMaximum);
 
-            uint newValue = (uint)(ServoIpdRight.Value + offset);
+            uint newValue = (uint)Math.Max(ServoIpdRight.Value + offset, 0L);
 
             newValue = newValue < ServoIpdMinimum.Value ? ServoIpdMinimum.Value : newValue;
             newValue = newValue > ServoIpdMaximum.Value ? ServoIpdMaximum.Value : newValue;
