@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Input;
 using Selvelix.WPF.Utils;
@@ -20,6 +21,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
         private readonly IContext _context;
 
         private bool _updateStats;
+        private int _loopGeneration;
         private RecalculatedCpuThread _idleThread;
 
         //For XAML Designer
@@ -72,8 +74,9 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool.Qa
         private async Task GetCpuStatsAsync()
         {
             double previousCpuTotalTime = 0;
+            var generation = Interlocked.Increment(ref _loopGeneration);
 
-            while (_updateStats)
+            while (_updateStats && generation == Volatile.Read(ref _loopGeneration))
             {
                 // The first sample only sets the baseline, because a share needs a difference
                 // between two readings.
