@@ -333,10 +333,16 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 
 			ClearSeriesPushOut();
 
-			// First throws if no series matches the clicked row, which can happen while a newly
-			// added thread still has no series.
+			// No series may match the clicked row, which can happen while a newly added thread
+			// still has no series; nothing is pushed out then.
 			var matchSeries =
-				_cpuThreadsSeries.First(s => ((RecalculatedCpuThread) s.Tag).Id == thread.Id);
+				_cpuThreadsSeries.FirstOrDefault(s => ((RecalculatedCpuThread) s.Tag).Id == thread.Id);
+
+			if (matchSeries == null)
+			{
+				return;
+			}
+
 			// Only the series for the selected row is pushed out, because every other series was
 			// reset just above.
 			matchSeries.Pushout = 20;
