@@ -263,6 +263,10 @@ public class TemperatureViewModel : ViewModelBase
         {
             _logger!.LogDebug(ex, "Logging task was canceled.");
         }
+        catch (Exception ex)
+        {
+            _logger!.LogError(ex, "Logging task failed.");
+        }
     }
 
     /// <summary>
@@ -334,10 +338,13 @@ public class TemperatureViewModel : ViewModelBase
             foreach (var sample in multiSamples.Samples)
             {
                 Sample newSample = new(multiSamples.SampleTime, sample.Value);
-                // Indexing throws KeyNotFoundException for a sensor or fan key that did not come
-                // from the stored log, because keys are only created in PlotSeries.
-                _loggedValues[sample.Key].Add(newSample);
-                _plotValues[sample.Key].Add(newSample);
+                // A sensor or fan key that did not come from the stored log has no series, because
+                // keys are only created in PlotSeries, so its sample is skipped.
+                if (!_loggedValues.TryGetValue(sample.Key, out var logged) ||
+                    !_plotValues.TryGetValue(sample.Key, out var plotted))
+                    continue;
+                logged.Add(newSample);
+                plotted.Add(newSample);
             }
         });
     }
