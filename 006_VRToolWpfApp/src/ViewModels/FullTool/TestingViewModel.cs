@@ -146,7 +146,19 @@ public partial class TestingViewModel : ViewModelBase
         SoundSettingsViewModel = soundSettingsViewModel;
 
         TestSensorsCommand = new RelayCommand(async x => await TestSensorAsync(), () => true);
-        TestStepSensorsCommand = new RelayCommand(async x => await TestStepSensorsAsync(), () => true);
+        TestStepSensorsCommand = new RelayCommand(async x =>
+        {
+            try
+            {
+                await TestStepSensorsAsync();
+            }
+            catch (Exception e)
+            {
+                _logger.LogError(e, string.Empty);
+                await _popupWindowProvider.CloseWaitingAsync();
+                _popupWindowProvider.ShowErrorAndWaitForClose(_translationProvider.GetTranslation("FullTool_Testing_SensorTest_SensorTestNotAvailalbe"));
+            }
+        }, () => true);
         TestDisplaysCommand = new RelayCommand(async x => await TestDisplaysAsync(), () => true);
         // The performance test and the motor test both drive the lens motors, so neither can start
         // while the other runs.
@@ -460,8 +472,8 @@ public partial class TestingViewModel : ViewModelBase
         }
 
         _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FullTool_Testing_StepSensorTest_TestInProgress"));
-        // The wait popup is shown and closed around each device call; an exception here would
-        // leave it open since this method has no catch.
+        // The wait popup is shown and closed around each device call; an exception here is caught
+        // by the command handler, which closes it.
         var result = await _device.TestSensorAsync();
         await _popupWindowProvider.CloseWaitingAsync();
         var viewModel = new TestSensorStep12ResultViewModel(result);
