@@ -570,7 +570,17 @@ namespace VR.Tool.WpfApp.ViewModels
             if (result == System.Windows.Forms.DialogResult.OK)
             {
                 var file = dialog.FileName;
-                var color = await _importExportService.ImportAsync<ExportedColor>(file);
+                ExportedColor color;
+                try
+                {
+                    color = await _importExportService.ImportAsync<ExportedColor>(file);
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError(ex, "Failed to load colour from {File}", file);
+                    return;
+                }
+
                 Hue.Value = color.Hue;
                 Saturation.Value = color.Saturation;
                 Value.Value = color.Value;
