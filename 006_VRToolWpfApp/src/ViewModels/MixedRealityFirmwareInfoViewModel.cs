@@ -92,8 +92,14 @@ namespace VR.Tool.WpfApp.ViewModels
             _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
             // The device update is blocking work and runs off the UI thread so the waiting popup
             // stays responsive.
-            await Task.Run(() => _deviceCommunicationService.UpdateMrFirmware(filePath));
-            await _popupWindowProvider.CloseWaitingAsync();
+            try
+            {
+                await Task.Run(() => _deviceCommunicationService.UpdateMrFirmware(filePath));
+            }
+            finally
+            {
+                await _popupWindowProvider.CloseWaitingAsync();
+            }
         }
     }
 }

@@ -160,12 +160,18 @@ namespace VR.Tool.WpfApp.ViewModels
                         // null-forgiving operator hides that assumption.
                         await _mrFirmwareService.DownloadFirmwareAsync(firmwareInfo.FirmwareId!.Value, filePath, progress => { }, cancellationToken);
 
-                        // Here the waiting popup opens before validation, so a validation
-                        // exception leaves it open without reaching CloseWaitingAsync.
+                        // Here the waiting popup opens before validation; it is closed in
+                        // finally, so a failing validation or update does not leave it open.
                         _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
-                        _mrFirmwareService.ValidateFirmware(filePath);
-                        await Task.Run(() => _device.UpdateMrFirmware(filePath));
-                        await _popupWindowProvider.CloseWaitingAsync();
+                        try
+                        {
+                            _mrFirmwareService.ValidateFirmware(filePath);
+                            await Task.Run(() => _device.UpdateMrFirmware(filePath));
+                        }
+                        finally
+                        {
+                            await _popupWindowProvider.CloseWaitingAsync();
+                        }
 
                         break;
                     }
@@ -178,9 +184,15 @@ namespace VR.Tool.WpfApp.ViewModels
                             return;
 
                         _popupWindowProvider.ShowWaiting(_translationProvider.GetTranslation("FirmwareSettings_UpdatingFirmware"), true);
-                        _mrFirmwareService.ValidateFirmware(filePath);
-                        await Task.Run(() => _device.UpdateMrFirmware(filePath));
-                        await _popupWindowProvider.CloseWaitingAsync();
+                        try
+                        {
+                            _mrFirmwareService.ValidateFirmware(filePath);
+                            await Task.Run(() => _device.UpdateMrFirmware(filePath));
+                        }
+                        finally
+                        {
+                            await _popupWindowProvider.CloseWaitingAsync();
+                        }
 
                         break;
                     }
