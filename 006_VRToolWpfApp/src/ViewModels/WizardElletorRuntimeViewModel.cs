@@ -61,6 +61,7 @@ public class WizardElletorRuntimeViewModel : WizardInstallationPageViewModelBase
         catch (Exception ex)
         {
             InstallationStatus = InstallationStatus.NotInstalled;
+            IsEnabledToStartInstallation = true;
             _logger.LogError(ex, "Error in installing ELLETOR runtime.");
             PopupWindowProvider.ShowErrorAndWaitForClose("Error in installing ELLETOR runtime.", PopupButtonType.Ok, true);
         }

@@ -62,8 +62,8 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
     /// </summary>
     public async override void OnInstallAsync()
     {
-        // Disabled before any await so a second click cannot start a parallel install. It is not
-        // re-enabled on failure here; only the info event sets it again.
+        // Disabled before any await so a second click cannot start a parallel install. A failure
+        // that raises no info event re-enables it here.
         IsEnabledToStartInstallation = false;
         try
         {
@@ -74,6 +74,7 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
         catch (SteamVRInstallationException ex)
         {
             InstallationStatus = InstallationStatus.NotInstalled;
+            IsEnabledToStartInstallation = true;
             _logger.LogError(ex, $"Error in installing SteamVR - Installation status: {ex.InstallationStatus}.");
             // Known statuses get a specific hint. Any other status is reported with its raw value.
             switch (ex.InstallationStatus)
@@ -110,6 +111,7 @@ public class WizardSteamVrDriverPageViewModel : WizardInstallationPageViewModelB
         catch (Exception ex)
         {
             InstallationStatus = InstallationStatus.NotInstalled;
+            IsEnabledToStartInstallation = true;
             _logger.LogError(ex, "Unexpected error in installing SteamVR.");
             PopupWindowProvider.ShowErrorAndWaitForClose("Unexpected error in installing SteamVR.", PopupButtonType.Ok, true);
         }
