@@ -39,10 +39,10 @@ namespace VR.Tool.WpfApp.ViewModels
         private bool? _diskSpaceIsCorrect;
         private bool? _usbIsCorrect;
         private string _graphicsCardDescription;
-        private string _graphicsDriverDescription;
-        private string _ramDescription;
-        private string _diskSpaceDescription;
-        private string _usbDescription;
+        private string _graphicsDriverDescription = string.Empty;
+        private string _ramDescription = string.Empty;
+        private string _diskSpaceDescription = string.Empty;
+        private string _usbDescription = string.Empty;
         private readonly Version _supportedUsbVersion = new("3.0");
         /// <summary>
         /// 32 GiB: 32 * 1024^3 = 34,359,738,368 bytes. It is computed in double and cast, so the
@@ -300,11 +300,11 @@ namespace VR.Tool.WpfApp.ViewModels
 
             GraphicsCard = graphicsCards.FirstOrDefault();
 
-            // A null description for a supported card means there is nothing to explain.
+            // An empty description for a supported card means there is nothing to explain.
             // OnShowPopup rejects a null message.
             GraphicsCardDescription = GraphicsCard?.Type switch
             {
-                GraphicCardType.Supported => null,
+                GraphicCardType.Supported => string.Empty,
                 GraphicCardType.Unsupported => TranslationManager.Instance.Translate("WizardHardwareCheck_NotSupported"),
                 GraphicCardType.NotRecognized => TranslationManager.Instance.Translate("WizardHardwareCheck_NotRecognized"),
                 _ => throw new InvalidOperationException("Unknown GraphicCardType value")
@@ -433,8 +433,8 @@ namespace VR.Tool.WpfApp.ViewModels
         }
 
         /// <summary>
-        /// The message must be non-null. A supported card leaves its description null, so the
-        /// graphics card popup fails the guard in that case.
+        /// The message must be non-null. A supported card leaves its description empty, which
+        /// passes the guard.
         /// </summary>
         private void OnShowPopup(string caption, string message)
         {
