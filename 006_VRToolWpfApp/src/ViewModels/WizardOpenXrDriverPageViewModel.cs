@@ -63,6 +63,8 @@ namespace VR.Tool.WpfApp.ViewModels
             catch (Exception e)
             {
                 InstallationStatus = InstallationStatus.NotInstalled;
+                IsEnabledToStartInstallation = true;
+                IsEnabledToSkip = true;
                 _logger.LogError(e, "Error in installing ELLETOR runtime.");
                 PopupWindowProvider.ShowErrorAndWaitForClose($"Error in installing ELLETOR runtime.");
             }
