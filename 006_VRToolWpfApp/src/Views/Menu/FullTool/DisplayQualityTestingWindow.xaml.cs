@@ -79,7 +79,7 @@ namespace VR.Tool.WpfApp.Views.Menu.FullTool
             {
                 switch (e.Key)
                 {
-                    // Enter and Escape both close with DialogResult true; setting DialogResult
+                    // Enter closes with DialogResult true and Escape with false; setting DialogResult
                     // requires the window to be shown with ShowDialog.
                     case Key.Enter:
                         DialogResult = true;
@@ -87,7 +87,7 @@ namespace VR.Tool.WpfApp.Views.Menu.FullTool
                         break;
 
                     case Key.Escape:
-                        DialogResult = true;
+                        DialogResult = false;
                         Close();
                         break;
 
@@ -113,7 +113,8 @@ namespace VR.Tool.WpfApp.Views.Menu.FullTool
                             }
                             else
                             {
-                                // This close leaves DialogResult unset, unlike Enter and Escape.
+                                // A completed run closes with DialogResult true, like Enter.
+                                DialogResult = true;
                                 this.Close();
                             }
                         }
