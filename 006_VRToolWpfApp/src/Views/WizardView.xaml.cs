@@ -27,8 +27,8 @@ public partial class WizardView : UserControl
             }
             else
             {
-                // Stores an int in a property typed ViewModelBase when the items control is empty.
-                SetValue(SelectedViewModelProperty, 0);
+                // Stores the view model even when the items control is empty.
+                SetValue(SelectedViewModelProperty, value);
             }
         }
     }
