@@ -541,6 +541,10 @@ namespace VR.Tool.Device.Mocking
             }
 
             var startIndex = indexOfJson + 1;
+            if (string.IsNullOrWhiteSpace(cmd[startIndex..]))
+            {
+                return default;
+            }
 
             return JsonSerializer.Deserialize<T>(cmd[startIndex..]);
         }
