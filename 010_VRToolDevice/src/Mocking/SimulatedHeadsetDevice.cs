@@ -507,7 +507,7 @@ namespace VR.Tool.Device.Mocking
 
         /// <summary>
         /// Chunks must arrive with seqNum 0, 1, 2, ... with no gaps. A gap or repeat throws and
-        /// ends the upgrade, but the buffer keeps what was already appended. The chunk where seqNum
+        /// ends the upgrade; the next upgrade starts with an empty buffer. The chunk where seqNum
         /// equals seqLen - 1 completes the upgrade.
         /// </summary>
         public async void ProcessFirmwareChunk(int seqNum, int seqLen, string payload)
@@ -518,6 +518,7 @@ namespace VR.Tool.Device.Mocking
             {
                 _upgradingFw = true;
                 LastFwSeqNum = -1;
+                _fwBuffer.Clear();
             }
 
             if (seqNum != LastFwSeqNum + 1)
