@@ -132,6 +132,10 @@ public class Client : IClient
                 // Raised on the background thread, not the caller's; a null line means the server
                 // closed the pipe.
                 OnMessage?.Invoke(task.Result);
+                if (task.Result == null)
+                {
+                    break;
+                }
                 // Shares the reader lock with StopCommunication so a new read is not started while
                 // the reader is being closed.
                 lock (_reader)
