@@ -200,11 +200,11 @@ internal partial class Module1
 		return (void*)_It;
 	}
 	/// <summary>
-	/// The offset is ignored, so this always returns the element the iterator points at.
+	/// Returns the element at the given offset from the one the iterator points at.
 	/// </summary>
 	internal static unsafe sbyte* deref_ptr_to_ptr(sbyte** _It, ulong _Off)
 	{
-		return *_It;
+		return _It[_Off];
 	}
 	[SpecialName]
 	internal static unsafe NativeString* div_value_ptr_to_ptr(NativeString* c, NativeString* _Other)
@@ -234,12 +234,12 @@ internal partial class Module1
 		return;
 	}
 	/// <summary>
-	/// Stores the hwid pointer value itself into the first 8 bytes of the block, not the enum it
-	/// points to; readers of HeaderBlock get that 64-bit value back.
+	/// Stores the hwid enum value, widened to 64 bits, into the first 8 bytes of the block;
+	/// readers of HeaderBlock get that 64-bit value back.
 	/// </summary>
 	internal static unsafe HeaderBlock* init_val_ptr_from_val(HeaderBlock* c, devcom_hwid_enum* __hwid)
 	{
-		*((long*)c) = (long)__hwid;
+		*((long*)c) = (long)(*__hwid);
 		return c;
 	}
 	/// <summary>
@@ -624,7 +624,7 @@ internal partial class Module1
 		return c;
 	}
 	/// <summary>
-	/// HeaderBlock copies are 8-byte value copies, matching the pointer-sized value written by its
+	/// HeaderBlock copies are 8-byte value copies, matching the 8-byte value written by its
 	/// constructor.
 	/// </summary>
 	[SpecialName]

@@ -15,7 +15,7 @@ internal struct RequestOl { } internal struct SliceBlock { } internal struct Buf
 internal struct DeviceDllPointer { } internal struct DeviceDllPointerPair { } internal struct DeviceDllDeleter { }
 internal struct NativeString { } internal struct NativeStringBase { } internal struct NativeCharBuffer { } internal struct NativeResource { }
 internal struct NativeHandleSlot { } internal struct NativeManagerHandle { } internal struct NativeHmdHandle { } internal struct HmdInstance { }
-internal struct devcom_hwid_enum { } internal struct ClrPlacementNewTag { } internal struct type_info { } internal struct IRegistryClone { }
+internal enum devcom_hwid_enum { } internal struct ClrPlacementNewTag { } internal struct type_info { } internal struct IRegistryClone { }
 
 [StructLayout(LayoutKind.Sequential, Size = 24)] internal struct NativeInstances { }
 [StructLayout(LayoutKind.Sequential, Size = 16)] internal struct ManagerInstances { }
