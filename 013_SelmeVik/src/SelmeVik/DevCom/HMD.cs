@@ -4,8 +4,7 @@ using Elletor.Rr.Client;
 namespace SelmeVik.DevCom
 {
     /// <summary>
-    /// Values are single bits so they can be combined into a mask, but IotrBl shares 8 with
-    /// IpdCamBl and cannot be told apart from it.
+    /// Values are single bits so they can be combined into a mask.
     /// </summary>
     public enum DeviceType : int
     {
@@ -18,7 +17,7 @@ namespace SelmeVik.DevCom
         LeapMotion = 64,
         Media = 128,
         Iotr = 256,
-        IotrBl = 8,
+        IotrBl = 512,
         Last = 1024,
         HDM = Hmd,
         Head = Hmd,
