@@ -204,8 +204,12 @@ namespace SelmeVik.DevCom
 
         private unsafe void ReleaseNative()
         {
-            Module1.DestroyNativeHmdHandle((NativeHmdHandle*)instance);
-            this.instance = (HmdInstance*)(IntPtr)0;
+            HmdInstance* toRelease = instance;
+            instance = (HmdInstance*)(IntPtr)0;
+            if (toRelease != null)
+            {
+                Module1.DestroyNativeHmdHandle((NativeHmdHandle*)toRelease);
+            }
         }
 
         /// <summary>
