@@ -417,6 +417,7 @@ namespace SelmeVik
             VrDisplayI = null;
             if (instances != null) {
                 Module1.DeleteInstances(instances, 1u);
+                instances = null;
             }
             GC.KeepAlive(this);
         }
