@@ -32,4 +32,40 @@ public class ClientTests
         Assert.Null(client.GetMessage(1));
         server.Dispose();
     }
+
+    [Fact]
+    public async Task GetMessage_AfterATimeOut_StillGivesTheNextLine()
+    {
+        var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");
+        var (server, connected) = StartServer(pipeName);
+        var client = CreateClient();
+
+        client.Connect(pipeName, 5000, startCommunication: false);
+        await connected;
+        Assert.Null(client.GetMessage(1));
+        var writer = new StreamWriter(server) { AutoFlush = true };
+        await writer.WriteLineAsync("RESULT:0");
+
+        Assert.Equal("RESULT:0", client.GetMessage(5));
+        server.Dispose();
+    }
+
+    [Fact]
+    public async Task Listener_StopsAfterOneNull_WhenTheServerCloses()
+    {
+        var pipeName = "DrariViaTest" + Guid.NewGuid().ToString("N");
+        var (server, connected) = StartServer(pipeName);
+        var client = CreateClient();
+        var received = new List<string?>();
+        client.OnMessage += text => { lock (received) received.Add(text); };
+
+        client.Connect(pipeName, 5000);
+        await connected;
+        var writer = new StreamWriter(server) { AutoFlush = true };
+        await writer.WriteLineAsync("RESULT:0");
+        server.Dispose();
+        await Task.Delay(1000);
+
+        lock (received) Assert.Equal(["RESULT:0", null], received);
+    }
 }
