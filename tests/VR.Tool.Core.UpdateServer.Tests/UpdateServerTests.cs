@@ -140,6 +140,15 @@ public sealed class UpdateServerTests : IDisposable
         mrFirmwareService.ValidateFirmware(fileName);
     }
 
+    [Fact]
+    public async Task MrFirmwareDownloadFailsForReleaseMissingOnServer()
+    {
+        AddRelease("mr-firmware/stable/MR1/2.0.0.1.bin", new byte[64]);
+        var mrFirmwareService = Build(Start()).GetRequiredService<IMrFirmwareService>();
+
+        await Assert.ThrowsAsync<HttpRequestException>(() => mrFirmwareService.DownloadFirmwareAsync(2, Path.GetTempFileName(), _ => { }, default));
+    }
+
     private static byte[] CreateFirmwareV1(byte build)
     {
         var data = new byte[136 + 400];
