@@ -17,7 +17,7 @@ namespace VR.Tool.WpfApp;
 public partial class MainWindow : Window
 {
     public MainWindow(MainWindowViewModel viewModel, ISearchService searchService, INavigationService navigationService,
-        ApplicationSettings applicationSettings, ICheckSelmeVikervice checkSelmeVikervice, IInstallerService installerService,
+        ApplicationSettings applicationSettings, ICheckElletorServiceService checkElletorServiceService, IInstallerService installerService,
         IDeviceService deviceService, IRegisterCommunicationService registerCommunicationService)
     {
         DataContext = viewModel;
@@ -45,7 +45,7 @@ public partial class MainWindow : Window
         {
             if (applicationSettings.HeadsetType == HeadsetType.Elletor)
             {
-                await checkSelmeVikervice.CheckAsync();
+                await checkElletorServiceService.CheckAsync();
                 if (installerService.ElletorServiceInstallationStatus != ElletorInstallationStatus.Success)
                 {
                     return;

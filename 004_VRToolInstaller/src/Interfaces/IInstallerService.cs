@@ -46,7 +46,7 @@ namespace VR.Tool.Installer.Interfaces
         Task DisableOpenXrDriverAsync();
         Task CheckOpenXrStatusAsync();
         Task CheckSteamVrStatusAsync();
-        Task CheckSelmeViktatusAsync();
+        Task CheckElletorServiceStatusAsync();
         Task InstallElletorServiceAsync();
         Task InstallHandTrackingAsync();
         Task CheckHandTrackingStatusAsync();

@@ -107,7 +107,7 @@ public class InstallerService : IInstallerService
         await CheckElletorRuntimeStatusAsync();
         await CheckOpenXrStatusAsync();
         await CheckSteamVrStatusAsync();
-        await CheckSelmeViktatusAsync();
+        await CheckElletorServiceStatusAsync();
         await CheckHandTrackingStatusAsync();
     }
 
@@ -355,7 +355,7 @@ public class InstallerService : IInstallerService
         SteamVrInfoRecieved?.Invoke(this, EventArgs.Empty);
     }
 
-    public async Task CheckSelmeViktatusAsync()
+    public async Task CheckElletorServiceStatusAsync()
     {
         var serviceInstallationStatus = await _elletorServiceInstaller.QueryStatusAsync();
 

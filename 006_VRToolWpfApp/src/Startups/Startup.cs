@@ -340,7 +340,7 @@ public class Startup
 
         services.AddSingleton<ISearchService, SearchService>();
         
-        services.AddSingleton<ICheckSelmeVikervice, CheckSelmeVikervice>();
+        services.AddSingleton<ICheckElletorServiceService, CheckElletorServiceService>();
         services.AddSingleton<ICheckRuntimeService, CheckRuntimeService>();
 
         services.AddSingleton<ISoundDevicesProvider, SoundDevicesProvider>();

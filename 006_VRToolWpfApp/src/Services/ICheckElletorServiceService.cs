@@ -3,7 +3,7 @@ using System.Threading.Tasks;
 
 namespace VR.Tool.WpfApp.Services;
 
-public interface ICheckSelmeVikervice
+public interface ICheckElletorServiceService
 {
     /// <summary>
     /// Async check with no result; callers learn nothing from the return value.

@@ -9,13 +9,13 @@ using Selvelix.WPF.Utils.Localization;
 
 namespace VR.Tool.WpfApp.Services;
 
-public class CheckSelmeVikervice : ICheckSelmeVikervice
+public class CheckElletorServiceService : ICheckElletorServiceService
 {
     private readonly IInstallerService _installerService;
     private readonly IPopupWindowProvider _popupWindowProvider;
-    private readonly ILogger<CheckSelmeVikervice> _logger;
+    private readonly ILogger<CheckElletorServiceService> _logger;
 
-    public CheckSelmeVikervice(IInstallerService installerService, IPopupWindowProvider popupWindowProvider, ILogger<CheckSelmeVikervice> logger)
+    public CheckElletorServiceService(IInstallerService installerService, IPopupWindowProvider popupWindowProvider, ILogger<CheckElletorServiceService> logger)
     {
         _installerService = installerService;
         _popupWindowProvider = popupWindowProvider;
@@ -30,7 +30,7 @@ public class CheckSelmeVikervice : ICheckSelmeVikervice
     {
         _popupWindowProvider.ShowWaiting(
             TranslationManager.Instance.Translate("ElletorServicePopup_CheckingElletorService"));
-        await _installerService.CheckSelmeViktatusAsync();
+        await _installerService.CheckElletorServiceStatusAsync();
 
         if (_installerService.ElletorServiceInstallationStatus == ElletorInstallationStatus.NeedsUpdate)
         {
