@@ -18,8 +18,8 @@ namespace VR.Tool.Core.Helpers
             int cmax = Math.Max(color.R, Math.Max(color.G, color.B));
             int cmin = Math.Min(color.R, Math.Min(color.G, color.B));
             double hue = color.GetHue() / 360.0;
-            double saturation = ((int)cmax == 0) ? 0 : (double)(cmax - cmin) / (double)cmax;
-            double value = (double)cmax / 255d;
+            double saturation = (cmax == 0) ? 0 : (double)(cmax - cmin) / cmax;
+            double value = cmax / 255d;
             return (hue, saturation, value);
         }
 
@@ -99,33 +99,30 @@ namespace VR.Tool.Core.Helpers
             int max = Math.Max(r, Math.Max(g, b));
             int min = Math.Min(r, Math.Min(g, b));
 
-            int chroma = max;
-            double hueDif = max - min;
-            double saturationTmp = (double)(max + min) / (255 * 2);
-            double luminosity = chroma == 0 ? 0 : hueDif / (double)chroma;
+            double chroma = max - min;
+            double lightness = (double)(max + min) / (255 * 2);
+            double saturation = max == 0 ? 0 : chroma / max;
 
             double h = 0;
-            if (hueDif == 0)
+            if (chroma == 0)
             {
                 h = 0;
             }
             else if (max == r)
             {
-                h = ((g - b) / hueDif + 6) % 6;
+                h = ((g - b) / chroma + 6) % 6;
             }
             else if (max == g)
             {
-                h = (b - r) / hueDif + 2;
+                h = (b - r) / chroma + 2;
             }
             else if (max == b)
             {
-                h = (r - g) / hueDif + 4;
+                h = (r - g) / chroma + 4;
             }
             h /= 6; // normalize 0-1
 
-            double l = saturationTmp;
-
-            return (h, luminosity, l);
+            return (h, saturation, lightness);
         }
     }
 }

@@ -14,8 +14,8 @@ namespace VR.Tool.Core.Helpers
             if(originalResolution is not null && upscalingFactor is not null && originalResolution.Height is not null && originalResolution.Width is not null)
             {
                 return new Resolution(
-                    (long)Math.Ceiling((decimal)((double)originalResolution.Height.Value * upscalingFactor.Value)),
-                    (long)Math.Ceiling((decimal)((double)originalResolution.Width.Value * upscalingFactor.Value)));
+                    (long)Math.Ceiling((decimal)(originalResolution.Height.Value * upscalingFactor.Value)),
+                    (long)Math.Ceiling((decimal)(originalResolution.Width.Value * upscalingFactor.Value)));
             }
 
             return null;
