@@ -27,7 +27,7 @@ namespace Elletor.Rr
         private TranslateLayer translateLayer;
         private unsafe NativeInstances* otherInstances = null;
 
-        private Dictionary<ulong, Services.IRegisterChangedSubscriber> registeredSubscribers;
+        private Dictionary<ulong, SelmeVik.IRegisterChangedSubscriber> registeredSubscribers;
         Dictionary<ulong, TranslateLayer> layers;
 
         public unsafe Registry(IRegistryClone* instance) : base()
@@ -35,7 +35,7 @@ namespace Elletor.Rr
             this.instance = instance;
 
             // Both maps start with capacity 2 and grow as needed.
-            registeredSubscribers = new Dictionary<ulong, Services.IRegisterChangedSubscriber>(2);
+            registeredSubscribers = new Dictionary<ulong, SelmeVik.IRegisterChangedSubscriber>(2);
             layers = new Dictionary<ulong, TranslateLayer>(2);
 
             NativeInstances* otherInstances;
@@ -59,7 +59,7 @@ namespace Elletor.Rr
         /// </summary>
         private unsafe void Translate(int action, sbyte* key, sbyte* val, ulong subscriberId)
         {
-            Services.IRegisterChangedSubscriber registeredSubscriber = null;
+            SelmeVik.IRegisterChangedSubscriber registeredSubscriber = null;
             registeredSubscriber = null;
             // An unknown id leaves registeredSubscriber null, and the Removed and Changed cases
             // then throw NullReferenceException.
@@ -90,7 +90,7 @@ namespace Elletor.Rr
         /// The translate layer is kept per subscription so the function pointer handed to native
         /// code stays valid until the subscription ends.
         /// </summary>
-        public unsafe Tuple<ulong, string> SubscribeRegisterChanged(SelmeVik.RegistrySource registrySource, string key, Services.IRegisterChangedSubscriber subscriber, bool clone)
+        public unsafe Tuple<ulong, string> SubscribeRegisterChanged(SelmeVik.RegistrySource registrySource, string key, SelmeVik.IRegisterChangedSubscriber subscriber, bool clone)
         {
             TranslateLayer layer = new TranslateLayer(this.Translate);
             string value;

@@ -7,8 +7,8 @@ namespace SelmeVik.DevCom
     /// </summary>
     public class DeviceDesc
     {
-        public Services.DevCom.DeviceType type;
-        public Services.DevCom.DevicePos pos;
+        public SelmeVik.DevCom.DeviceType type;
+        public SelmeVik.DevCom.DevicePos pos;
         public List<DeviceDesc> children;
         public string sn;
         public string productName;

@@ -20,7 +20,7 @@ namespace SelmeVik.DevCom
 
         private delegate void DeviceClosedSubCallCnv(long ticks);
         private DeviceClosedSubCallCnv deviceClosedCb_cnv = null;
-        private Services.DevCom.DeviceClosedCb deviceClosedCb_out = null;
+        private SelmeVik.DevCom.DeviceClosedCb deviceClosedCb_out = null;
 
         /// <summary>
         /// Parameters in order: left, right, focus, left meters, right meters, timestamp. Native
@@ -28,7 +28,7 @@ namespace SelmeVik.DevCom
         /// </summary>
         private delegate void IpdSubCallCnv(int l, int r, int f, float lm, float rm, long tp);
         private IpdSubCallCnv ipdCb_cnv = null;
-        private Services.DevCom.IpdSubCallback ipdCb_out = null;
+        private SelmeVik.DevCom.IpdSubCallback ipdCb_out = null;
 
         unsafe delegate void ImuSubCallCnv(elletor.devcom.client.dc.ImuData* data);
         private ImuSubCallCnv imuCb_cnv = null;
@@ -49,7 +49,7 @@ namespace SelmeVik.DevCom
             return SelmeVik.DeviceManager.ToDeviceDesc(Module1.HmdGetDeviceDesc(instance));
         }
 
-        public virtual unsafe ulong SubscribeDeviceClosed(Services.DevCom.DeviceClosedCb devClosedCbFn)
+        public virtual unsafe ulong SubscribeDeviceClosed(SelmeVik.DevCom.DeviceClosedCb devClosedCbFn)
         {
             this.deviceClosedCb_out = devClosedCbFn;
             this.deviceClosedCb_cnv = new DeviceClosedSubCallCnv(this.DeviceClosedSubConvert);
@@ -86,7 +86,7 @@ namespace SelmeVik.DevCom
             Module1.HmdSetIpd(instance, ipd, true);
         }
 
-        public virtual unsafe ulong SubscribeIpd(Services.DevCom.IpdSubCallback ipdCbFn)
+        public virtual unsafe ulong SubscribeIpd(SelmeVik.DevCom.IpdSubCallback ipdCbFn)
         {
             this.ipdCb_out = ipdCbFn;
             this.ipdCb_cnv = new IpdSubCallCnv(this.IpdSubConvert);
@@ -181,7 +181,7 @@ namespace SelmeVik.DevCom
         /// <summary>
         /// Each of these memory-map and raw IMU subscriptions always throws HmdException.
         /// </summary>
-        public virtual ulong SubMemMapIpd(Services.DevCom.IpdMemCallback ipCbFn)
+        public virtual ulong SubMemMapIpd(SelmeVik.DevCom.IpdMemCallback ipCbFn)
         {
             throw new HmdException("Not implemented - not needed in VR Tool");
         }
@@ -191,12 +191,12 @@ namespace SelmeVik.DevCom
             throw new HmdException("Not implemented - not needed in VR Tool");
         }
 
-        public virtual ulong SubMemMapImu(Services.DevCom.ImuMemCallback imuCbFn)
+        public virtual ulong SubMemMapImu(SelmeVik.DevCom.ImuMemCallback imuCbFn)
         {
             throw new HmdException("Not implemented - not needed in VR Tool");
         }
 
-        public virtual ulong SubMemMapRawImu(Services.DevCom.RawImuMemCallback imuCbFn)
+        public virtual ulong SubMemMapRawImu(SelmeVik.DevCom.RawImuMemCallback imuCbFn)
         {
             throw new HmdException("Not implemented - not needed in VR Tool");
         }
@@ -220,7 +220,7 @@ namespace SelmeVik.DevCom
         {
             // translate convert to actual csharp type
             DeviceClosedData data = null;
-            data = new Services.DevCom.DeviceClosedData();
+            data = new SelmeVik.DevCom.DeviceClosedData();
             data.timeStamp = ticks;
             if (this.deviceClosedCb_out != null)
             {
@@ -272,7 +272,7 @@ namespace SelmeVik.DevCom
         {
             // convert to c# type
             ProtocolSubData data2 = null;
-            data2 = new Services.DevCom.ProtocolSubData();
+            data2 = new SelmeVik.DevCom.ProtocolSubData();
             // Copies the native text into a managed string, so the callback never refers to native
             // memory.
             data2.message = new string(Module1.GetCharBufferText((NativeCharBuffer*)data));
