@@ -18,8 +18,7 @@ internal unsafe partial class Module1
 
     internal static DeviceComms.bl.__l2.agk* ReturnIteratorPointer(DeviceComms.bl.__l2.agk* _Arg)
     {
-        DeviceComms.bl.__l2.agk* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -31,8 +30,7 @@ internal unsafe partial class Module1
 
     internal static DeviceComms.bp.__l2.agj* ReturnAltIteratorPointer(DeviceComms.bp.__l2.agj* _Arg)
     {
-        DeviceComms.bp.__l2.agj* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -44,8 +42,7 @@ internal unsafe partial class Module1
 
     internal static ar.__l2.agg* ReturnAggIteratorPointer(ar.__l2.agg* _Arg)
     {
-        ar.__l2.agg* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -57,14 +54,12 @@ internal unsafe partial class Module1
 
     internal static ar.__l2.agf* ReturnFieldIteratorPointer(ar.__l2.agf* _Arg)
     {
-        ar.__l2.agf* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static void* PlacementAllocate(ulong size, void* _Where, u.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static void delete(void* block, void* place, u.__clr_placement_new_t tag)
@@ -309,8 +304,7 @@ internal unsafe partial class Module1
 
     internal static void* PlacementAllocate(ulong size, void* _Where, h.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static std.aoi* ConstructFunctionA(std.aoi* self, std.apa* first, std.apb* second)
@@ -413,8 +407,7 @@ internal unsafe partial class Module1
 
     internal static void* PlacementAllocate(ulong size, void* _Where, ab.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static List<string> ReadStringList(System.Text.Json.JsonElement elem)
@@ -451,17 +444,13 @@ internal unsafe partial class Module1
                 // A new profile per item, since each one added to the list must be a separate
                 // object.
                 p = new SelmeVik.CameraProfile();
-                System.Text.Json.JsonElement value = item;
                 // GetProperty throws KeyNotFoundException when width, height, fps or flags is
                 // missing, and GetInt32 throws when the value is not an integer that fits in int,
                 // so one bad entry fails the whole list.
-                p.Width = value.GetProperty("width").GetInt32();
-                System.Text.Json.JsonElement value2 = item;
-                p.Height = value2.GetProperty("height").GetInt32();
-                System.Text.Json.JsonElement value3 = item;
-                p.Fps = value3.GetProperty("fps").GetInt32();
-                System.Text.Json.JsonElement value4 = item;
-                int num = value4.GetProperty("flags").GetInt32();
+                p.Width = item.GetProperty("width").GetInt32();
+                p.Height = item.GetProperty("height").GetInt32();
+                p.Fps = item.GetProperty("fps").GetInt32();
+                int num = item.GetProperty("flags").GetInt32();
                 SelmeVik.CameraFlags flags;
                 // Only the exact value 1 means Foveated; every other value, including other bits
                 // set alongside 1, maps to None.
@@ -483,8 +472,7 @@ internal unsafe partial class Module1
 
     internal static void* PlacementAllocate(ulong size, void* _Where, d.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static void RethrowFormatError(fmt.v10.format_error* self)
@@ -497,8 +485,7 @@ internal unsafe partial class Module1
         std.asr* values = (std.asr*)self;
         // Element _Pos lies _Pos * 248 bytes past the data pointer at offset 0. No bounds check is
         // made, so _Pos must be below the current size.
-        elletor.devcom.client.dc.DeviceDesc* result = (elletor.devcom.client.dc.DeviceDesc*)(*(long*)values + (long)(_Pos * 248UL));
-        return result;
+        return (elletor.devcom.client.dc.DeviceDesc*)(*(long*)values + (long)(_Pos * 248UL));
     }
 
     internal static void AppendDeviceDesc(std.asc* self, elletor.devcom.client.dc.DeviceDesc* _Val)
@@ -513,8 +500,7 @@ internal unsafe partial class Module1
 
     internal static std.asg* GetDeviceDescStorage(std.asc* self)
     {
-        std.asg* result = GetDeviceDescAllocator((std.ash*)self);
-        return result;
+        return GetDeviceDescAllocator((std.ash*)self);
     }
 
     internal static void FreeDeviceDescBuffer(std.asg* self, elletor.devcom.client.dc.DeviceDesc* _Ptr, ulong _Count)
@@ -526,8 +512,7 @@ internal unsafe partial class Module1
 
     internal static std.asg* GetDeviceDescAllocator(std.ash* self)
     {
-        std.asg* result = (std.asg*)self;
-        return result;
+        return (std.asg*)self;
     }
 
     internal static std.ash* InitEmptyDeviceDescVector(std.ash* self, std._Zero_then_variadic_args_t tag)
@@ -544,14 +529,12 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* ReturnDeviceDesc(elletor.devcom.client.dc.DeviceDesc* _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* ReturnDeviceDescPtr(elletor.devcom.client.dc.DeviceDesc* _Ptr)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = _Ptr;
-        return result;
+        return _Ptr;
     }
 
     internal static void DestroyDeviceDesc(std.asg* allocator, elletor.devcom.client.dc.DeviceDesc* _Ptr)
@@ -595,28 +578,24 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* AllocateDeviceDescs(std.asg* self, ulong _Count)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = (elletor.devcom.client.dc.DeviceDesc*)AllocateSized(ByteSizeForDeviceDescs(_Count));
-        return result;
+        return (elletor.devcom.client.dc.DeviceDesc*)AllocateSized(ByteSizeForDeviceDescs(_Count));
     }
 
     internal static std.asg* GetDeviceDescStorageAlt(std.asc* self)
     {
-        std.asg* result = GetDeviceDescAllocatorAlt((std.ash*)self);
-        return result;
+        return GetDeviceDescAllocatorAlt((std.ash*)self);
     }
 
     internal static ulong GetDeviceDescMaxSize(std.asg* allocator)
     {
         // Same per-element limit that ByteSizeForDeviceDescs checks, so the vector's maximum and
         // the allocation check agree.
-        ulong result = 74382032555280450;
-        return result;
+        return 74382032555280450;
     }
 
     internal static std.asg* GetDeviceDescAllocatorAlt(std.ash* self)
     {
-        std.asg* result = (std.asg*)self;
-        return result;
+        return (std.asg*)self;
     }
 
     internal static void ConstructDeviceDescAt(std.asg* allocator, elletor.devcom.client.dc.DeviceDesc* _Ptr, elletor.devcom.client.dc.DeviceDesc* source)
@@ -633,8 +612,7 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* DerefDeviceDescIterator(elletor.devcom.client.dc.DeviceDesc** _It)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_It);
-        return result;
+        return (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_It);
     }
 
     internal static void DestroyDeviceDescAt(elletor.devcom.client.dc.DeviceDesc* _Location)
@@ -673,8 +651,7 @@ internal unsafe partial class Module1
 
     internal static std.asg* AssignDeviceDescAllocator(std.asg* self, std.asg* _Al)
     {
-        std.asg* result = self;
-        return result;
+        return self;
     }
 
     [SpecialName]
@@ -685,20 +662,17 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* EmplaceDeviceDesc(elletor.devcom.client.dc.DeviceDesc* _Location, elletor.devcom.client.dc.DeviceDesc* source)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = CopyConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDesc(source));
-        return result;
+        return CopyConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDesc(source));
     }
 
     internal static void* ReturnDeviceDescVoidPtr(elletor.devcom.client.dc.DeviceDesc* _It)
     {
-        void* result = _It;
-        return result;
+        return _It;
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* ReturnDeviceDescArg(elletor.devcom.client.dc.DeviceDesc* _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static std.ash* InitSingleDeviceDescVector(std.ash* self, std._One_then_variadic_args_t tag, std.asg* _Val1)
@@ -729,8 +703,7 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* ReturnDeviceDescAlt(elletor.devcom.client.dc.DeviceDesc* _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static void ConstructDeviceDescAtAlt(std.asg* allocator, elletor.devcom.client.dc.DeviceDesc* _Ptr, elletor.devcom.client.dc.DeviceDesc* source)
@@ -747,44 +720,37 @@ internal unsafe partial class Module1
 
     internal static std.asg* ReturnAllocatorAlt(std.asg* _Arg)
     {
-        std.asg* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc** ReturnDeviceDescIteratorRef(elletor.devcom.client.dc.DeviceDesc** _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* DerefDeviceDescIteratorAlt(elletor.devcom.client.dc.DeviceDesc** _It)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_It);
-        return result;
+        return (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_It);
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* DerefDeviceDescSeek(elletor.devcom.client.dc.DeviceDesc** _Se)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_Se);
-        return result;
+        return (elletor.devcom.client.dc.DeviceDesc*)(*(long*)_Se);
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* EmplaceDeviceDescAlt(elletor.devcom.client.dc.DeviceDesc* _Location, elletor.devcom.client.dc.DeviceDesc* source)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = MoveConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDescAlt(source));
-        return result;
+        return MoveConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDescAlt(source));
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc** ReturnDeviceDescIteratorPtr(elletor.devcom.client.dc.DeviceDesc** _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static std.asg* ReturnAllocatorArg(std.asg* _Arg)
     {
-        std.asg* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     /// <summary>
@@ -814,8 +780,7 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc* ReturnDeviceDescSelf(elletor.devcom.client.dc.DeviceDesc* _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static void ConstructDeviceDescAtThird(std.asg* allocator, elletor.devcom.client.dc.DeviceDesc* _Ptr, elletor.devcom.client.dc.DeviceDesc* source)
@@ -830,26 +795,22 @@ internal unsafe partial class Module1
 
     internal static elletor.devcom.client.dc.DeviceDesc** ReturnDeviceDescIteratorArg(elletor.devcom.client.dc.DeviceDesc** _Arg)
     {
-        elletor.devcom.client.dc.DeviceDesc** result = _Arg;
-        return result;
+        return _Arg;
     }
 
     internal static elletor.devcom.client.dc.DeviceDesc* EmplaceDeviceDescThird(elletor.devcom.client.dc.DeviceDesc* _Location, elletor.devcom.client.dc.DeviceDesc* source)
     {
-        elletor.devcom.client.dc.DeviceDesc* result = CopyConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDescSelf(source));
-        return result;
+        return CopyConstructDeviceDesc((elletor.devcom.client.dc.DeviceDesc*)@new(248UL, ReturnDeviceDescVoidPtr(_Location)), ReturnDeviceDescSelf(source));
     }
 
     internal static void* PlacementAllocate(ulong size, void* _Where, j.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     internal static void* PlacementAllocate(ulong size, void* _Where, ag.__clr_placement_new_t tag)
     {
-        void* result = _Where;
-        return result;
+        return _Where;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -873,14 +834,12 @@ internal unsafe partial class Module1
 
     internal static long GetLongMinValue()
     {
-        long result = -9223372036854775808L;
-        return result;
+        return -9223372036854775808L;
     }
 
     internal static std._Container_base0* ReturnNullContainerBase(std._Iterator_base0* self)
     {
-        std._Container_base0* result = null;
-        return result;
+        return null;
     }
 
     internal static void NoOpRefCountBase(std._Ref_count_base* self)
@@ -889,8 +848,7 @@ internal unsafe partial class Module1
 
     internal static void* ReturnNullTypeInfo(std._Ref_count_base* self, type_info* type)
     {
-        void* result = null;
-        return result;
+        return null;
     }
 
     internal static ulong GetWideCharCount(sbyte* _str, ulong _count)
@@ -914,8 +872,7 @@ internal unsafe partial class Module1
         // Adds one slot for the terminating null, which the measured count excludes. Example: 5
         // input bytes of plain ASCII give 5 units, and 6 are returned.
         num += 1UL;
-        ulong result = num;
-        return result;
+        return num;
     }
 
     internal static void ReleaseStringBase(std.awm* self)
@@ -932,26 +889,22 @@ internal unsafe partial class Module1
     internal static std.NativeCharBuffer* AppendCharToString(std.NativeCharBuffer* self, sbyte _Ch)
     {
         PushBackChar(self, _Ch);
-        std.NativeCharBuffer* result = self;
-        return result;
+        return self;
     }
 
     internal static std.NativeCharBuffer* AppendCStringToString(std.NativeCharBuffer* self, sbyte* _Ptr)
     {
-        std.NativeCharBuffer* result = AssignCStringToString(self, _Ptr);
-        return result;
+        return AssignCStringToString(self, _Ptr);
     }
 
     internal static int GetNegativeOne()
     {
-        int result = -1;
-        return result;
+        return -1;
     }
 
     internal static char* GetCharBuffer(msclr.interop.details.qb* self)
     {
-        char* result = (char*)(*(long*)self);
-        return result;
+        return (char*)(*(long*)self);
     }
 
     internal static void ReleaseCharBuffer(msclr.interop.details.qb* self)
@@ -986,14 +939,12 @@ internal unsafe partial class Module1
 
     internal static std.aww* GetStringAllocator(std.awm* self)
     {
-        std.aww* result = ReturnStringAllocator((std.axi*)self);
-        return result;
+        return ReturnStringAllocator((std.axi*)self);
     }
 
     internal static std.aww* GetStringAllocatorAlt(std.awm* self)
     {
-        std.aww* result = ReturnStringAllocatorAlt((std.axi*)self);
-        return result;
+        return ReturnStringAllocatorAlt((std.axi*)self);
     }
 
     internal static std.awx* ReadStringVector(std.awm* self, std.awx* dest)
@@ -1008,8 +959,7 @@ internal unsafe partial class Module1
 
     internal static std.aww* AssignStringAllocator(std.aww* self, std.aww* _Al)
     {
-        std.aww* result = self;
-        return result;
+        return self;
     }
 
     internal static void ReleaseStringVectorBase(std.NativeSpan16* self)
@@ -1028,8 +978,7 @@ internal unsafe partial class Module1
 
     internal static ulong GetMaxUIntCount(std.pt* allocator)
     {
-        ulong result = 4611686018427387903;
-        return result;
+        return 4611686018427387903;
     }
 
     internal static void FreeUIntBuffer(std.pt* self, uint* _Ptr, ulong _Count)
@@ -1049,22 +998,19 @@ internal unsafe partial class Module1
     internal static std.NativeCharBuffer* AssignCStringToString(std.NativeCharBuffer* self, sbyte* _Ptr)
     {
         // Length comes from scanning to the first null byte, so _Ptr must be null-terminated.
-        std.NativeCharBuffer* result = AssignCharsToString(self, _Ptr, ConvertLength(StringLength(_Ptr)));
-        return result;
+        return AssignCharsToString(self, _Ptr, ConvertLength(StringLength(_Ptr)));
     }
 
     internal static int ReadByteAsInt(sbyte* _Ch)
     {
         // Casting through byte keeps chars above 127 positive, so 0xFF reads as 255 rather than
         // -1.
-        int result = (byte)(*_Ch);
-        return result;
+        return (byte)(*_Ch);
     }
 
     internal static sbyte ReadIntAsByte(int* _Meta)
     {
-        sbyte result = (sbyte)(*_Meta);
-        return result;
+        return (sbyte)(*_Meta);
     }
 
     [SpecialName]
@@ -1102,14 +1048,12 @@ internal unsafe partial class Module1
     internal static std.axe* IncrementSharedCount(std.axe* self)
     {
         *(long*)self += 1L;
-        std.axe* result = self;
-        return result;
+        return self;
     }
 
     internal static byte* GetSharedPointerBytes(std.axe* self)
     {
-        byte* result = (byte*)(*(long*)self);
-        return result;
+        return (byte*)(*(long*)self);
     }
 
     internal static void ReleaseStringHolder(std.axg* self)
@@ -1126,14 +1070,12 @@ internal unsafe partial class Module1
 
     internal static std.aww* ReturnStringAllocator(std.axi* self)
     {
-        std.aww* result = (std.aww*)self;
-        return result;
+        return (std.aww*)self;
     }
 
     internal static std.aww* ReturnStringAllocatorAlt(std.axi* self)
     {
-        std.aww* result = (std.aww*)self;
-        return result;
+        return (std.aww*)self;
     }
 
     internal static void AssignStringToStringBase(std.awm* self, std.NativeCharBuffer* _Val)

@@ -22,132 +22,119 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(ResetFlag* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe ResetFlag* move_visitor_to_visitor(ResetFlag* _Arg)
 	{
-		return (ResetFlag*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(ToggleFlag* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe ToggleFlag* move_visitor_to_visitor(ToggleFlag* _Arg)
 	{
-		return (ToggleFlag*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(TrailerBlock* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe TrailerBlock* move_visitor_to_visitor(TrailerBlock* _Arg)
 	{
-		return (TrailerBlock*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(CounterValue* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe CounterValue* move_visitor_to_visitor(CounterValue* _Arg)
 	{
-		return (CounterValue*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOl* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOl* move_visitor_to_visitor(RequestOl* _Arg)
 	{
-		return (RequestOl*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOk* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOk* move_visitor_to_visitor(RequestOk* _Arg)
 	{
-		return (RequestOk*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(SliceBlock* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe SliceBlock* move_visitor_to_visitor(SliceBlock* _Arg)
 	{
-		return (SliceBlock*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(BufferSlot* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe BufferSlot* move_visitor_to_visitor(BufferSlot* _Arg)
 	{
-		return (BufferSlot*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(PacketHeader* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe PacketHeader* move_visitor_to_visitor(PacketHeader* _Arg)
 	{
-		return (PacketHeader*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOg* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOg* move_visitor_to_visitor(RequestOg* _Arg)
 	{
-		return (RequestOg*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOf* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOf* move_visitor_to_visitor(RequestOf* _Arg)
 	{
-		return (RequestOf*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOe* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOe* move_visitor_to_visitor(RequestOe* _Arg)
 	{
-		return (RequestOe*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOd* _Obj, void** _Arg1)
 	{
-		bool f = copy_visitor_to(_Obj, *_Arg1);
-		return *(&f);
+		return copy_visitor_to(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOd* move_visitor_to_visitor(RequestOd* _Arg)
 	{
-		return (RequestOd*)(*(&_Arg));
+		return _Arg;
 	}
 	/// <summary>
 	/// RequestOa and RequestNy use their own edge and node visit routines; all other request types
@@ -156,22 +143,20 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestOa* _Obj, void** _Arg1)
 	{
-		bool f = TryVisitEdge(_Obj, *_Arg1);
-		return *(&f);
+		return TryVisitEdge(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestOa* move_visitor_to_visitor(RequestOa* _Arg)
 	{
-		return (RequestOa*)(*(&_Arg));
+		return _Arg;
 	}
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool copy_visitor_to_visitor(RequestNy* _Obj, void** _Arg1)
 	{
-		bool f = TryVisitNode(_Obj, *_Arg1);
-		return *(&f);
+		return TryVisitNode(_Obj, *_Arg1);
 	}
 	internal static unsafe RequestNy* move_visitor_to_visitor(RequestNy* _Arg)
 	{
-		return (RequestNy*)(*(&_Arg));
+		return _Arg;
 	}
 	/// <summary>
 	/// Identity pass-throughs like this keep the pointer unchanged; they exist only to fit the
@@ -179,7 +164,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe double* cast_off_twice_ptr_to_ptr(double* _Ptr)
 	{
-		return (double*)(*(&_Ptr));
+		return _Ptr;
 	}
 	internal static unsafe double** _Yarn_of_double_pointer_to_pointer(double** _Arg)
 	{
@@ -187,7 +172,7 @@ internal partial class Module1
 	}
 	internal static unsafe global::std.filesystem.path* copy_path_to_path(global::std.filesystem.path* _Val)
 	{
-		return (global::std.filesystem.path*)(*(&_Val));
+		return _Val;
 	}
 	internal static unsafe global::std.filesystem.path* construct_path_at(global::std.filesystem.path* _Location, global::std.filesystem.path* c)
 	{
@@ -219,7 +204,7 @@ internal partial class Module1
 	/// </summary>
 	internal static unsafe void* PlacementAllocate(ulong __unnamed000, void* _Where, ClrPlacementNewTag __unnamed002)
 	{
-		return *(&_Where);
+		return _Where;
 	}
 	/// <summary>
 	/// Called from native code while firmware is being flashed; the handle and context are ignored
@@ -311,7 +296,7 @@ internal partial class Module1
 	}
 	internal static unsafe DeviceDllDeleter* inner_buf(DeviceDllPointerPair* c)
 	{
-		return (DeviceDllDeleter*)(*(&c));
+		return (DeviceDllDeleter*)c;
 	}
 	/// <summary>
 	/// A new handle starts empty: the pointer field is zeroed, so has_value_return reports false
@@ -335,7 +320,7 @@ internal partial class Module1
 			move_value_to_ptr_alloc(inner_buf((DeviceDllPointerPair*)_Right));
 			inner_buf((DeviceDllPointerPair*)c);
 		}
-		return *(&c);
+		return c;
 	}
 	[SpecialName]
 	internal static unsafe DoubleValueA* div_value_value_to_ptr(DoubleValueA* c, DoubleValueA* A_0)
@@ -360,71 +345,71 @@ internal partial class Module1
 	}
 	internal static unsafe ResultSlotA* move_value_to(ResultSlotA* _Arg)
 	{
-		return (ResultSlotA*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe ResultSlotB* move_value_to(ResultSlotB* _Arg)
 	{
-		return (ResultSlotB*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EmptyRequestA* move_value_to(EmptyRequestA* _Arg)
 	{
-		return (EmptyRequestA*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EmptyRequestB* move_value_to(EmptyRequestB* _Arg)
 	{
-		return (EmptyRequestB*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EmptyRequestC* move_value_to(EmptyRequestC* _Arg)
 	{
-		return (EmptyRequestC*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EmptyRequestD* move_value_to(EmptyRequestD* _Arg)
 	{
-		return (EmptyRequestD*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe HeaderBlock* move_value_to(HeaderBlock* _Arg)
 	{
-		return (HeaderBlock*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe CursorSlot* move_value_to(CursorSlot* _Arg)
 	{
-		return (CursorSlot*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe RangeBlock* move_value_to(RangeBlock* _Arg)
 	{
-		return (RangeBlock*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EnableFlagA* move_value_to(EnableFlagA* _Arg)
 	{
-		return (EnableFlagA*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe EnableFlagB* move_value_to(EnableFlagB* _Arg)
 	{
-		return (EnableFlagB*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe MarkerValue* move_value_to(MarkerValue* _Arg)
 	{
-		return (MarkerValue*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe DescriptorBlock* move_value_to(DescriptorBlock* _Arg)
 	{
-		return (DescriptorBlock*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe StampCount* move_value_to(StampCount* _Arg)
 	{
-		return (StampCount*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe StampIndex* move_value_to(StampIndex* _Arg)
 	{
-		return (StampIndex*)(*(&_Arg));
+		return _Arg;
 	}
 	internal static unsafe DeviceDllPointer* move_type_and_type_to_value(DeviceDllPointer* _Val)
 	{
-		return (DeviceDllPointer*)(*(&_Val));
+		return _Val;
 	}
 	internal static unsafe DeviceDllDeleter* move_value_to_ptr_alloc(DeviceDllDeleter* _Arg)
 	{
-		return (DeviceDllDeleter*)(*(&_Arg));
+		return _Arg;
 	}
 	/// <summary>
 	/// Swaps in the new pointer value and returns the old one, so the caller can release the
@@ -434,13 +419,13 @@ internal partial class Module1
 	{
 		global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor* f = (global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor*)(*((long*)_Val));
 		*((long*)_Val) = *((long*)_New_val);
-		return *(&f);
+		return f;
 	}
 	internal static unsafe global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor* swap_val(global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor** _Val, void** _New_val)
 	{
 		global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor* f = (global::SelmeVik.DevCom.Dll.DeviceCommsDllElletor*)(*((long*)_Val));
 		*((long*)_Val) = *((long*)_New_val);
-		return *(&f);
+		return f;
 	}
 	/// <summary>
 	/// Bit 0 of the flags asks for the memory to be freed as well; without it only the held
@@ -667,8 +652,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_val_return(StampIndex* _Obj, void** _Arg1)
 	{
-		bool f = get_val_from(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_from(_Obj, *_Arg1);
 	}
 	internal static unsafe StampIndex* get_ptr_return(StampIndex* _Arg)
 	{
@@ -677,8 +661,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(StampCount* _Obj, void** _Arg1)
 	{
-		bool f = get_val_from(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_from(_Obj, *_Arg1);
 	}
 	internal static unsafe StampCount* get_val_return(StampCount* _Arg)
 	{
@@ -687,8 +670,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(DescriptorBlock* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe DescriptorBlock* get_val_ref(DescriptorBlock* _Arg)
 	{
@@ -697,8 +679,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(MarkerValue* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe MarkerValue* get_val_ref(MarkerValue* _Arg)
 	{
@@ -707,8 +688,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(EnableFlagB* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe EnableFlagB* get_val_ref(EnableFlagB* _Arg)
 	{
@@ -717,8 +697,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(EnableFlagA* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe EnableFlagA* get_val_ref(EnableFlagA* _Arg)
 	{
@@ -727,8 +706,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(RangeBlock* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe RangeBlock* get_val_ref(RangeBlock* _Arg)
 	{
@@ -737,8 +715,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(CursorSlot* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe CursorSlot* get_val_ref(CursorSlot* _Arg)
 	{
@@ -747,8 +724,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(HeaderBlock* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe HeaderBlock* get_val_ref(HeaderBlock* _Arg)
 	{
@@ -757,8 +733,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(EmptyRequestD* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe EmptyRequestD* get_val_ref(EmptyRequestD* _Arg)
 	{
@@ -767,8 +742,7 @@ internal partial class Module1
 	[return: MarshalAs(UnmanagedType.U1)]
 	internal static unsafe bool get_value_ref(EmptyRequestC* _Obj, void** _Arg1)
 	{
-		bool f = get_val_ref(_Obj, *_Arg1);
-		return *(&f);
+		return get_val_ref(_Obj, *_Arg1);
 	}
 	internal static unsafe EmptyRequestC* get_val_ref(EmptyRequestC* _Arg)
 	{
