@@ -118,7 +118,7 @@ public class QualitySliderControl : SliderControlBase
     /// </summary>
     protected override bool IsPointerHighlighted(double pointerPosition)
     {
-        double distance = Math.Round(Math.Abs(pointerPosition - SliderPercentageValue)) + 3;
+        double distance = Math.Round(Math.Abs(pointerPosition - SliderPercentageValue)) + _snappingRange;
         return distance < PointerDistance;
     }
 

@@ -143,8 +143,7 @@ namespace VR.Tool.WpfApp.Providers
         private Task CreateAndRunAwaiter(out ManualAwaiter awaiter)
         {
             awaiter = new ManualAwaiter();
-            var awaiterTask = awaiter.WaitAsync(TimeSpan.Zero);
-            return awaiterTask; //we don't need to await because we want to wait for multiple awaiters/timeouts and there we await
+            return awaiter.WaitAsync(TimeSpan.Zero); //we don't need to await because we want to wait for multiple awaiters/timeouts and there we await
         }
 
         /// <summary>

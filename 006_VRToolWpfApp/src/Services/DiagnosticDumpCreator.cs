@@ -353,8 +353,7 @@ public partial class DiagnosticDumpCreator : IDiagnosticDumpCreator
     {
         try
         {
-            var response = await _device.TestSensorAsync();
-            return response;
+            return await _device.TestSensorAsync();
         }
         catch (Exception ex)
         {

@@ -307,8 +307,7 @@ namespace VR.Tool.WpfApp.Services
 
                 if (edidPartAsStr.Contains(descriptorName))
                 {
-                    var result = edidPartAsStr.Replace("StringDescriptor(" + descriptorName + ": ", string.Empty).TrimEnd(')');
-                    return result;
+                    return edidPartAsStr.Replace("StringDescriptor(" + descriptorName + ": ", string.Empty).TrimEnd(')');
                 }
 
                 ++i;

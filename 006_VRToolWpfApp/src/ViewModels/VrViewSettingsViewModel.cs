@@ -235,7 +235,7 @@ public class VrViewSettingsViewModel : ViewModelBase
 		if (folderBrowserDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
 		{
 			CapturePathVideo.Value = folderBrowserDialog.SelectedPath;
-			_logger.LogInformation($"Changed {"CapturePathVideo"} from '{value}' to '{folderBrowserDialog.SelectedPath}'");
+			_logger.LogInformation($"Changed {nameof(CapturePathVideo)} from '{value}' to '{folderBrowserDialog.SelectedPath}'");
 		}
 	}
 

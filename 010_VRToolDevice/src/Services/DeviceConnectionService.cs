@@ -148,8 +148,7 @@ public class DeviceConnectionService : IDeviceConnectionService
 
     public IMrDevice OpenMrDevice()
     {
-        var device = DeviceManager.OpenMrDevice();
-        return device;
+        return DeviceManager.OpenMrDevice();
     }
 
     private void InitAvailableMrCameraDevices()

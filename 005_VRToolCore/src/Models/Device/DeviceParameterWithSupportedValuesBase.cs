@@ -164,8 +164,7 @@ namespace VR.Tool.Core.Models.Device
         {
             try
             {
-                var response = _protocolCommandService.SendProtocolCommand<TResponse>(_protocolRequestType);
-                return response;
+                return _protocolCommandService.SendProtocolCommand<TResponse>(_protocolRequestType);
             }
             catch (Exception ex)
             {

@@ -1,3 +1,4 @@
+using VR.Tool.Core.Constants;
 using VR.Tool.Core.Dtos;
 using VR.Tool.Core.Enums;
 using VR.Tool.Core.Extensions;
@@ -62,10 +63,9 @@ public class FirmwareService : IFirmwareService
     {
         // Builds "newerFirmware/{hardwareId}/{version}/{buildType}-release".
         var requestUri = new Uri(
-            $"{"newerFirmware"}/{hardwareId}/{currentFirmwareVersion.VersionNumber}/{_firmwareBuildType.GetUriString()}-{_type}",
+            $"{DownloadServerConstants.NewerFirmware}/{hardwareId}/{currentFirmwareVersion.VersionNumber}/{_firmwareBuildType.GetUriString()}-{_type}",
             UriKind.Relative);
-        var result = (await _downloadService.FetchDownloadDataAsync<NewFirmwareResponseDto>(requestUri)).ToNewFirmwareInfo();
-        return result;
+        return (await _downloadService.FetchDownloadDataAsync<NewFirmwareResponseDto>(requestUri)).ToNewFirmwareInfo();
     }
 
     public async Task DownloadFirmwareAsync(
@@ -77,7 +77,7 @@ public class FirmwareService : IFirmwareService
         CancellationToken cancellationToken)
     {
         var requestUri = new Uri(
-            $"{"firmwareDownload"}/{firmwareInfo.FirmwareId}/{_applicationVersion}-{_applicationBuildType.GetUriString()}/{currentFirmwareVersion.VersionNumber}-{currentFirmwareVersion.BuildType}/{hardwareId}",
+            $"{DownloadServerConstants.FirmwareDownload}/{firmwareInfo.FirmwareId}/{_applicationVersion}-{_applicationBuildType.GetUriString()}/{currentFirmwareVersion.VersionNumber}-{currentFirmwareVersion.BuildType}/{hardwareId}",
             UriKind.Relative);
 
         // fileSize is set by the content-size callback; until then the percent divides by zero and
@@ -113,8 +113,7 @@ public class FirmwareService : IFirmwareService
 
 
         var parser = _firmwareParserFactory.CreateFirmwareParser(type);
-        var firmware = parser.Parse(data);
-        return firmware;
+        return parser.Parse(data);
     }
 
     public async Task UpgradeFirmwareAsync(
