@@ -1,5 +1,5 @@
 // Stand-in for the vendor's update server, which the tool asks for newer tool, firmware and MR camera
-// firmware builds and downloads them from (005 DownloadService, AuthTokenProvider, DownloadServerConstants).
+// firmware builds and downloads them from (VR.Tool.Core DownloadService, AuthTokenProvider, DownloadServerConstants).
 // It answers on loopback from a folder of release files, read anew on every request; a file's version
 // is its name without the extension:
 //   tool/<version>.<ext>                              e.g. tool/1.2.0.0.exe

@@ -19,7 +19,7 @@ using Xunit;
 namespace VR.Tool.Device.Tests;
 
 /// <summary>
-/// The simulated headset joined as the program joins it: 010's registrations with the dummy device
+/// The simulated headset joined as the program joins it: VR.Tool.Device's registrations with the dummy device
 /// manager, one SimulatedHeadsetDevice and a master and slave MR camera.
 /// </summary>
 public class DeviceTests
