@@ -22,7 +22,6 @@ using VR.Tool.Device.Models.DeviceCommunicationModels.Responses;
 using VR.Tool.Device.EventArguments;
 using VR.Tool.Device.Models;
 using Axis = LiveChartsCore.SkiaSharpView.Axis;
-using PieChart = LiveChartsCore.SkiaSharpView.PieSeries<double>;
 
 namespace VR.Tool.WpfApp.ViewModels.FullTool
 {
@@ -45,7 +44,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 		private CancellationTokenSource _statsProcessingCancellationToken;
 		private CpuStatsResponse _previousResponse;
 
-		private ObservableCollection<PieChart> _cpuThreadsSeries;
+		private ObservableCollection<PieSeries<double>> _cpuThreadsSeries;
 		private ObservableCollection<ColumnSeries<double>> _heapFilledSeries;
 		private ObservableCollection<ColumnSeries<double>> _sysHeapFilledSeries;
 
@@ -108,7 +107,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 		/// <summary>
 		/// Represents the collection of series data used for the CPU threads pie chart.
 		/// </summary>
-		public ObservableCollection<PieChart> CpuThreadsSeries
+		public ObservableCollection<PieSeries<double>> CpuThreadsSeries
 		{
 			get => _cpuThreadsSeries;
 			set => SetProperty(ref _cpuThreadsSeries, value);
@@ -525,7 +524,7 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 
 				if (matchSeries == null)
 				{
-					var series = new PieChart
+					var series = new PieSeries<double>
 					{
 						Name = thread.Name,
 						Values = [thread.TimePercentage],
