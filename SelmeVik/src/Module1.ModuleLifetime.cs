@@ -46,12 +46,12 @@ internal partial class Module1
 
     internal static void ResetLoaderFlag()
     {
-        RetryCount = 0;
+        LoaderFlag = 0;
     }
 
     internal static void ClearUnloadGuard()
     {
-        ActiveThreadCount = 0;
+        UnloadGuard = 0;
     }
 
     internal static void ClearPendingLoad()
@@ -93,7 +93,7 @@ internal partial class Module1
     {
         // Stored before registering so a failure during registration is reported with this text.
         WriteErrorMessage((NativeHandleSlot*) support, "The C++ module failed to load during registration for the unload events.\n");
-        ljb(new EventHandler(OnUnloadEvent));
+        AddProcessExitHandler(new EventHandler(OnUnloadEvent));
     }
 
     [SecurityCritical]
@@ -125,8 +125,8 @@ internal partial class Module1
     internal static void OnUnloadEvent(object sender, EventArgs e)
     {
         // Interlocked.Exchange lets only the first unload event through; later events find
-        // ActiveThreadCount already 1 and do nothing.
-        if ((RetryCount != 0) && (Interlocked.Exchange(ref ActiveThreadCount, 1) == 0))
+        // UnloadGuard already 1 and do nothing.
+        if ((LoaderFlag != 0) && (Interlocked.Exchange(ref UnloadGuard, 1) == 0))
         {
             // Only the caller that takes the load count to zero runs lkb, so shared teardown
             // happens once across loads.
@@ -266,9 +266,9 @@ internal partial class Module1
     internal static unsafe ValueType GetStoredValue()
     {
         // Returns null when no handle is stored; otherwise the GCHandle is boxed.
-        if (ExitHandle != null)
+        if (LockHandle != null)
         {
-            IntPtr ptr = new IntPtr(ExitHandle);
+            IntPtr ptr = new IntPtr(LockHandle);
             return GCHandle.FromIntPtr(ptr);
         }
         return null;
@@ -277,15 +277,15 @@ internal partial class Module1
     [SecurityCritical, DebuggerStepThrough]
     internal static unsafe void SetStoredValue(object value)
     {
-        ExitHandle = null;
-        lko(value);
+        LockHandle = null;
+        SetLockObject(value);
     }
 
     [SecurityCritical, DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool HasLockObject()
     {
-        return (lkp() != null);
+        return (GetLockObject() != null);
     }
 
     [SecurityCritical, DebuggerStepThrough]
@@ -296,32 +296,32 @@ internal partial class Module1
         if (!HasLockObject())
         {
             SetStoredValue(new object());
-            ExitListIndex = 0;
+            LockDepth = 0;
         }
-        ExitListIndex++;
+        LockDepth++;
     }
 
     [DebuggerStepThrough, SecurityCritical]
     internal static void DecrementLockDepth()
     {
-        ExitListIndex--;
-        // lkq runs only when the last nested scope ends, so inner scopes keep the lock object.
-        if (ExitListIndex == 0)
+        LockDepth--;
+        // ClearLockObject runs only when the last nested scope ends, so inner scopes keep the lock object.
+        if (LockDepth == 0)
         {
-            lkq();
+            ClearLockObject();
         }
     }
 
     [SecurityCritical, DebuggerStepThrough]
     internal static void AcquireLock()
     {
-        Monitor.Enter(lkp());
+        Monitor.Enter(GetLockObject());
     }
 
     [SecurityCritical, DebuggerStepThrough]
     internal static void ReleaseLock()
     {
-        Monitor.Exit(lkp());
+        Monitor.Exit(GetLockObject());
     }
 
     [DebuggerStepThrough, SecurityCritical]

@@ -10,10 +10,10 @@ internal unsafe partial class Module1
 
     internal static bool IsInitialized, isLoaderReady, isExitPending, cexitPending, isAppDomainActive;
     internal static b.Progress LastProgress, CurrentProgress, ReportedProgress, PendingProgress;
-    internal static int ActiveThreadCount, RetryCount, activeLoadCount, ExitListIndex, atExitTableSize, __exit_list_size_app_domain;
+    internal static int UnloadGuard, LoaderFlag, activeLoadCount, LockDepth, atExitTableSize, __exit_list_size_app_domain;
     internal static int __scrt_native_dllmain_reason;
     internal static __scrt_native_startup_state __scrt_current_native_startup_state;
-    internal static void* ExitHandle;
+    internal static void* LockHandle;
     internal static delegate*<void>* atExitTableStart, atExitTableEnd, __onexitbegin_app_domain, __onexitend_app_domain;
     private static object lockObject;
 
@@ -131,13 +131,13 @@ internal unsafe partial class Module1
     }
     internal static void liz(Exception innerException, Exception cleanupException) => throw new TypeInitializationException("Module1", innerException);
     internal static void lja(string message, Exception innerException) => throw new TypeInitializationException("Module1", innerException);
-    internal static void ljb(EventHandler handler) => AppDomain.CurrentDomain.ProcessExit += handler;
+    internal static void AddProcessExitHandler(EventHandler handler) => AppDomain.CurrentDomain.ProcessExit += handler;
     internal static bool ljg() => true;
     internal static bool ljh() => true;
     internal static void ljk() { }
     internal static void ljy(b.LanguageSupport* support) { }
     internal static void lkb() { }
-    internal static void lko(object value) => lockObject = value;
-    internal static object lkp() => lockObject;
-    internal static void lkq() => lockObject = null;
+    internal static void SetLockObject(object value) => lockObject = value;
+    internal static object GetLockObject() => lockObject;
+    internal static void ClearLockObject() => lockObject = null;
 }
