@@ -192,7 +192,7 @@ internal partial class Module1
 		return _It[_Off];
 	}
 	[SpecialName]
-	internal static unsafe NativeString* div_value_ptr_to_ptr(NativeString* c, NativeString* _Other)
+	internal static unsafe NativeString* assign_value_ptr_to_ptr(NativeString* c, NativeString* _Other)
 	{
 		hold_alloc_holder((NativeStringBase*)c);
 		alloc_data((NativeStringBase*)c, _Other);
@@ -323,13 +323,13 @@ internal partial class Module1
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe DoubleValueA* div_value_value_to_ptr(DoubleValueA* c, DoubleValueA* A_0)
+	internal static unsafe DoubleValueA* assign_value_value_to_ptr(DoubleValueA* c, DoubleValueA* A_0)
 	{
 		*((double*)c) = *((double*)A_0);
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe DoubleValueB* div_value_value_to_ptr(DoubleValueB* c, DoubleValueB* A_0)
+	internal static unsafe DoubleValueB* assign_value_value_to_ptr(DoubleValueB* c, DoubleValueB* A_0)
 	{
 		*((double*)c) = *((double*)A_0);
 		return c;
@@ -581,19 +581,19 @@ internal partial class Module1
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe MarkerValue* div_value_value_to_ptr(MarkerValue* c, MarkerValue* A_0)
+	internal static unsafe MarkerValue* assign_value_value_to_ptr(MarkerValue* c, MarkerValue* A_0)
 	{
 		*((int*)c) = *((int*)A_0);
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe EnableFlagB* div_value_value_to_ptr(EnableFlagB* c, EnableFlagB* A_0)
+	internal static unsafe EnableFlagB* assign_value_value_to_ptr(EnableFlagB* c, EnableFlagB* A_0)
 	{
 		*((byte*)c) = *((byte*)A_0);
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe EnableFlagA* div_value_value_to_ptr(EnableFlagA* c, EnableFlagA* A_0)
+	internal static unsafe EnableFlagA* assign_value_value_to_ptr(EnableFlagA* c, EnableFlagA* A_0)
 	{
 		*((byte*)c) = *((byte*)A_0);
 		return c;
@@ -603,7 +603,7 @@ internal partial class Module1
 	/// string.
 	/// </summary>
 	[SpecialName]
-	internal static unsafe RangeBlock* div_value_value_to_ptr(RangeBlock* c, RangeBlock* A_0)
+	internal static unsafe RangeBlock* assign_value_value_to_ptr(RangeBlock* c, RangeBlock* A_0)
 	{
 		copy_val_handler((NativeCharBuffer*)c, (NativeCharBuffer*)A_0);
 		return c;
@@ -613,7 +613,7 @@ internal partial class Module1
 	/// constructor.
 	/// </summary>
 	[SpecialName]
-	internal static unsafe HeaderBlock* div_value_to_any(HeaderBlock* c, HeaderBlock* A_0)
+	internal static unsafe HeaderBlock* assign_value_to_any(HeaderBlock* c, HeaderBlock* A_0)
 	{
 		*((long*)c) = *((long*)A_0);
 		return c;
@@ -622,22 +622,22 @@ internal partial class Module1
 	/// These request types have no fields, so assignment copies nothing and returns the target.
 	/// </summary>
 	[SpecialName]
-	internal static unsafe EmptyRequestD* div_value_value_to_ptr(EmptyRequestD* c, EmptyRequestD* A_0)
+	internal static unsafe EmptyRequestD* assign_value_value_to_ptr(EmptyRequestD* c, EmptyRequestD* A_0)
 	{
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe EmptyRequestC* div_value_value_to_ptr(EmptyRequestC* c, EmptyRequestC* A_0)
+	internal static unsafe EmptyRequestC* assign_value_value_to_ptr(EmptyRequestC* c, EmptyRequestC* A_0)
 	{
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe EmptyRequestB* div_value_value_to_ptr(EmptyRequestB* c, EmptyRequestB* A_0)
+	internal static unsafe EmptyRequestB* assign_value_value_to_ptr(EmptyRequestB* c, EmptyRequestB* A_0)
 	{
 		return c;
 	}
 	[SpecialName]
-	internal static unsafe EmptyRequestA* div_value_value_to_ptr(EmptyRequestA* c, EmptyRequestA* A_0)
+	internal static unsafe EmptyRequestA* assign_value_value_to_ptr(EmptyRequestA* c, EmptyRequestA* A_0)
 	{
 		return c;
 	}
