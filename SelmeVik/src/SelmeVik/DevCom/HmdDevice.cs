@@ -219,8 +219,7 @@ namespace SelmeVik.DevCom
         private void DeviceClosedSubConvert(long ticks)
         {
             // translate convert to actual csharp type
-            DeviceClosedData data = null;
-            data = new SelmeVik.DevCom.DeviceClosedData();
+            DeviceClosedData data = new SelmeVik.DevCom.DeviceClosedData();
             data.timeStamp = ticks;
             if (this.deviceClosedCb_out != null)
             {
@@ -235,8 +234,7 @@ namespace SelmeVik.DevCom
         /// </summary>
         private void IpdSubConvert(int l, int r, int f, float lm, float rm, long tp)
         {
-            HmdIpd ipd = null;
-            ipd = new HmdIpd();
+            HmdIpd ipd = new HmdIpd();
             ipd.left = (uint)l;
             ipd.right = (uint)r;
             ipd.focus = (uint)f;
@@ -271,14 +269,13 @@ namespace SelmeVik.DevCom
         unsafe private void ProtocolSubConvert(elletor.devcom.client.ProtocolSubData* data)
         {
             // convert to c# type
-            ProtocolSubData data2 = null;
-            data2 = new SelmeVik.DevCom.ProtocolSubData();
+            ProtocolSubData protocolData = new SelmeVik.DevCom.ProtocolSubData();
             // Copies the native text into a managed string, so the callback never refers to native
             // memory.
-            data2.message = new string(Module1.GetCharBufferText((NativeCharBuffer*)data));
+            protocolData.message = new string(Module1.GetCharBufferText((NativeCharBuffer*)data));
             if (protocolCb_out != null)
             {
-                protocolCb_out(data2);
+                protocolCb_out(protocolData);
             }
             System.GC.KeepAlive(this);
         }
