@@ -36,8 +36,7 @@ namespace VR.Tool.WpfApp.ViewModels
             // current when the user picks a tracker.
             _motionCancellation.ValueChanged += MotionCancellation_ValueChanged;
             _legacyInput = registers.Tracking.Lighthouse.OpenVrLegacyInput;
-            // Passing null as the second argument is a choice of the RelayCommand library; its
-            // effect on whether the command can run is not visible here.
+            // With null as the second argument, RelayCommand lets the command always run.
             _refreshIds = new RelayCommand(_ => _systemService.RefreshLighthouseTrackers(), null);
             _trackerId = registers.Tracking.Lighthouse.MotionCancellation.MocaTrackerSerial;
             _systemService.TrackingLighthouseTrackersChanged += SystemService_TrackingLighthouseTrackersChanged;

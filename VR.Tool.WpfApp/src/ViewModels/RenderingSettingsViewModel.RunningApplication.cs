@@ -22,7 +22,7 @@ namespace VR.Tool.WpfApp.ViewModels
         }
 
         /// <summary>
-        /// Public setter, but within the shown code it is only set from process notifications.
+        /// Public setter, but only process notifications set it.
         /// </summary>
         public bool IsRuntimeRunning
         {
