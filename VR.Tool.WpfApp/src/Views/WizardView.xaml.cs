@@ -14,23 +14,12 @@ public partial class WizardView : UserControl
 
     /// <summary>
     /// The setter only runs for direct code assignments; bindings and styles call SetValue
-    /// themselves and skip this check.
+    /// themselves.
     /// </summary>
     public ViewModelBase SelectedViewModel
     {
         get => (ViewModelBase)GetValue(SelectedViewModelProperty);
-        set
-        {
-            if (_contentItemsControl.Items.Count != 0)
-            {
-                SetValue(SelectedViewModelProperty, value);
-            }
-            else
-            {
-                // Stores the view model even when the items control is empty.
-                SetValue(SelectedViewModelProperty, value);
-            }
-        }
+        set => SetValue(SelectedViewModelProperty, value);
     }
 
     private static void OnSelectedViewModelPropertyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)
