@@ -21,6 +21,7 @@ using VR.Tool.Core.Models;
 using VR.Tool.Core.Models.Registers;
 using VR.Tool.Core.Providers;
 using VR.Tool.Core.Services;
+using VR.Tool.Core.Services.Registers;
 using VR.Tool.Core.Settings;
 using VR.Tool.Device.Enums;
 using VR.Tool.Device.Exceptions;
@@ -138,6 +139,33 @@ public class CoreServicesTests
         await changed.Task.WaitAsync(TimeSpan.FromSeconds(10));
         var configManager = serviceProvider.GetRequiredService<IServiceBridgeInterfacesProvider>().GetConfigManager();
         Assert.Equal((written, written ? "true" : "false"), (register.Value, configManager.Get("/Debug/initGfxHotfix")));
+    }
+
+    [Fact]
+    public void StringArrayKeepsCommasQuotesAndBackslashesThroughConfigMaster()
+    {
+        var registers = Build(HeadsetType.Elletor).GetRequiredService<IRegisterCommunicationService>();
+        string[] written = [@"C:\Tools\run.exe", "ctrl,alt", "say \"hi\"", ""];
+
+        registers.SetValue("/HwButton/execPath", written);
+
+        Assert.Equal(written, registers.GetValue<string[]>("/HwButton/execPath"));
+    }
+
+    [Fact]
+    public async Task DeviceParameterAnnouncesItsResetWhenTheHeadsetCloses()
+    {
+        var serviceProvider = Build(HeadsetType.Elletor);
+        var device = await OpenAsync(serviceProvider);
+        await WaitForAsync(() => device.LcdResolution.Value != null && device.LcdBrightness.Value == 80);
+        var changed = new[] { new TaskCompletionSource(), new TaskCompletionSource() };
+        device.LcdResolution.ValueChanged += (_, _) => changed[0].TrySetResult();
+        device.LcdBrightness.ValueChanged += (_, _) => changed[1].TrySetResult();
+
+        await serviceProvider.GetRequiredService<SimulatedHeadsetDevice>().RemoveWithDelayAsync();
+
+        await Task.WhenAll(changed.Select(c => c.Task)).WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.Equal((null, 0), (device.LcdResolution.Value, device.LcdBrightness.Value));
     }
 
     [Fact]

@@ -74,7 +74,7 @@ public abstract class DeviceParameterBase<TValue, TRequest, TResponse> : Bindabl
 
     /// <summary>
     /// The value is reset to default before the read, so it shows default while the device is
-    /// closed, while the read is in progress, and after a failed read.
+    /// closed, while the read is in progress, and after a failed read; a close is announced at once.
     /// </summary>
     public void UpdateValue()
     {
@@ -98,6 +98,11 @@ public abstract class DeviceParameterBase<TValue, TRequest, TResponse> : Bindabl
                 OnPropertyChanged(nameof(Value));
                 ValueChanged?.Invoke(this, EventArgs.Empty);
             });
+        }
+        else
+        {
+            OnPropertyChanged(nameof(Value));
+            ValueChanged?.Invoke(this, EventArgs.Empty);
         }
     }
 

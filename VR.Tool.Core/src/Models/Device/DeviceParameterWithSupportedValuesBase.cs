@@ -91,8 +91,8 @@ namespace VR.Tool.Core.Models.Device
         }
 
         /// <summary>
-        /// Clears the cached state first, so while disconnected the value stays at its default and
-        /// no events are raised.
+        /// Clears the cached state first; while disconnected the value and supported values stay
+        /// cleared, and that reset is announced.
         /// </summary>
         public void UpdateValue()
         {
@@ -103,6 +103,11 @@ namespace VR.Tool.Core.Models.Device
             {
                 // execute in parallel - DO NOT use Task.Factory.StartNew(() => ) variant!!! It is crappy one!
                 Task.Run(InitSupportedValuesAndValue);
+            }
+            else
+            {
+                UpdateSupportedValues(null);
+                UpdateValueInternal(null);
             }
         }
 

@@ -1,12 +1,12 @@
 using System;
 using System.Linq;
 using System.Text;
-using Selvelix.Common;
+using System.Text.Json;
 
 namespace VR.Tool.Core.Services.Registers;
 
 /// <summary>
-/// Converts between "[\"a\",\"b\"]" text and a string array.
+/// Converts between "[\"a\",\"b\"]" JSON text and a string array.
 /// </summary>
 public class RegistryClrTypeArrayStringConverter
 {
@@ -22,25 +22,8 @@ public class RegistryClrTypeArrayStringConverter
 
     public string[] GetClrValue(string registryValue)
     {
-        registryValue = registryValue[1..^1];
-
-        if (registryValue.Length == 0)
-        {
-            return Array.Empty<string>();
-        }
-
-        // Splits on every comma, so elements that contain commas are split apart.
-        var stringValues = registryValue.Split(',');
-
-        var clrValue = new string[stringValues.Length];
-
-        for (var i = 0; i < stringValues.Length; i++)
-        {
-            clrValue[i] = stringValues[i].Unquote();
-        }
-
-        return clrValue;
-
+        // Read as a JSON array, so elements keep their commas, quotes and backslashes.
+        return JsonSerializer.Deserialize<string[]>(registryValue)!;
     }
 
     public string GetRegistryValue(string[] array)
@@ -48,8 +31,8 @@ public class RegistryClrTypeArrayStringConverter
         var stringBuilder = new StringBuilder();
         
         stringBuilder.Append('[');
-        // Quotes are added without escaping, so a value containing a quote does not round-trip.
-        stringBuilder.AppendJoin(',', array.Select(s => "\""+s+"\""));
+        // Each element is written as an escaped JSON string.
+        stringBuilder.AppendJoin(',', array.Select(s => JsonSerializer.Serialize(s)));
         stringBuilder.Append(']');
 
         return stringBuilder.ToString();
