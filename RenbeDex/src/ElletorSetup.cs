@@ -523,8 +523,9 @@ namespace RenbeDex
                 // to the directory.
                 DirectorySecurity ds = di.GetAccessControl();
 
-                // Add the FileSystemAccessRule to the security settings.
-                ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
+                // Add the FileSystemAccessRule to the security settings: everyone may read, run and
+                // add files, but not delete or replace the installed ones.
+                ds.AddAccessRule(new FileSystemAccessRule(new SecurityIdentifier(WellKnownSidType.WorldSid, null), FileSystemRights.ReadAndExecute | FileSystemRights.Write, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.NoPropagateInherit, AccessControlType.Allow));
 
                 // Set the access control on the directory
                 di.SetAccessControl(ds);
@@ -1309,7 +1310,9 @@ namespace RenbeDex
             string path = SteamVRpath + @"resources\settings\default.vrsettings";
             try
             {
-                JObject settings = this.GetVrSettingsContent();
+                // Parsed as written, since the content from GetVrSettingsContent loses spaces and
+                // backslashes inside its values.
+                JObject settings = JObject.Parse(File.ReadAllText(path));
                 if (settings["steamvr"].Value<bool>("requireHmd"))
                 {
                     settings["steamvr"]["requireHmd"] = false;

@@ -48,9 +48,8 @@ public class EnumToIntegerConverter : IValueConverter
             throw new NotSupportedException($"targetType must be Enum");
         }
 
-        // The int given back must be a defined member before inversion, even though the mirrored
-        // result is what gets returned.
-        if (!Enum.IsDefined(targetType, intValue))
+        // Without inversion the int given back must be a defined member; with it, the mirrored int.
+        if (!Inverse && !Enum.IsDefined(targetType, intValue))
         {
             throw new NotSupportedException($"value {intValue} is not definied in {targetType}");
         }
@@ -65,9 +64,15 @@ public class EnumToIntegerConverter : IValueConverter
 
             var max = ints.Max();
             var min = ints.Min();
-            // The mirrored value can be undefined when the members have gaps, e.g. 0,1,5 with 1
-            // gives 4.
-            return Enum.ToObject(targetType, max + min - intValue);
+            // Convert gave the mirrored int, so mirroring it again gives the member back, e.g. for
+            // 0,1,5 the 4 shown for 1 gives 1.
+            var mirroredValue = max + min - intValue;
+            if (!Enum.IsDefined(targetType, mirroredValue))
+            {
+                throw new NotSupportedException($"value {intValue} is not definied in {targetType}");
+            }
+
+            return Enum.ToObject(targetType, mirroredValue);
         }
         else
         {

@@ -190,7 +190,7 @@ public class SoundDevicesProvider : ISoundDevicesProvider
             return;
         }
 
-        var capture = new WasapiCapture(GetDefaultInputDevice())
+        using var capture = new WasapiCapture(GetDefaultInputDevice())
         {
             ShareMode = AudioClientShareMode.Shared
         };
@@ -410,9 +410,10 @@ public class SoundDevicesProvider : ISoundDevicesProvider
         stream.Seek(0, SeekOrigin.Begin);
         // The format is read from the stream's WAV header; a stream without a valid header throws
         // here.
-        var reader = new WaveFileReader(stream);
+        // The reader leaves the stream open, so a recording can be played again.
+        using var reader = new WaveFileReader(stream);
         // WaveOutEvent plays on the system default output, not on the device checked above.
-        var waveOut = new WaveOutEvent();
+        using var waveOut = new WaveOutEvent();
         waveOut.Init(reader);
         waveOut.Play();
 

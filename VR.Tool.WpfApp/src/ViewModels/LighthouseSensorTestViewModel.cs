@@ -70,7 +70,7 @@ namespace VR.Tool.WpfApp.ViewModels
             _cancellationTokenSource = new CancellationTokenSource();
             WindowLoaded = new RelayCommand(_ => OnWindowLoaded(_cancellationTokenSource.Token), () => true);
             WindowClosed = new RelayCommand(_ => OnWindowClosedAsync(), () => true);
-            CreateJsonDump = new RelayCommand(_ => OnCreateJsonDumpAsync(), () => true);
+            CreateJsonDump = new RelayCommand(_ => OnCreateJsonDumpAsync(), () => SensorData != null);
         }
 
         public LighthouseSensorTestStatistics? SensorData
@@ -158,9 +158,9 @@ namespace VR.Tool.WpfApp.ViewModels
                 return;
             }
 
-            // Uses the first device in the list, which need not be the XtalClipon device that passed the
-            // check above.
-            _device = _lighthouseAPIWrapper.DeviceInfos[0];
+            // Uses the first XtalClipon device, the one that passed the check above.
+            _device = _lighthouseAPIWrapper.DeviceInfos
+                .First(x => x.DeviceType == Core.Enums.Lighthouse.EDeviceType.XtalClipon);
             Guard.IsNotNullInContext(_device.SerialNumber, "_device.SerialNumber");
             Guard.IsNotNullInContext(_device.SensorsStatus, "_device.SensorsStatus");
             SensorData =
@@ -211,9 +211,9 @@ namespace VR.Tool.WpfApp.ViewModels
 
             if (result == DialogResult.OK)
             {
-                using (var writer = new StreamWriter(saveFileDialog.FileName))
+                try
                 {
-                    try
+                    using (var writer = new StreamWriter(saveFileDialog.FileName))
                     {
                         var opt = new JsonSerializerOptions
                         {
@@ -222,11 +222,11 @@ namespace VR.Tool.WpfApp.ViewModels
                         };
                         await writer.WriteAsync(JsonSerializer.Serialize(SensorData, opt));
                     }
-                    catch (Exception ex)
-                    {
-                        _logger.LogError(ex, "Sensor test JSON dump failed");
-                        _popupWindowProvider.ShowErrorAndWaitForClose("JSON dump failed.");
-                    }
+                }
+                catch (Exception ex)
+                {
+                    _logger.LogError(ex, "Sensor test JSON dump failed");
+                    _popupWindowProvider.ShowErrorAndWaitForClose("JSON dump failed.");
                 }
             }
         }
@@ -244,8 +244,8 @@ namespace VR.Tool.WpfApp.ViewModels
                 Guard.IsNotNullInContext(SensorData, nameof(SensorData));
                 try
                 {
-                    // Polls device index 0, the same device chosen in OnWindowLoaded.
-                    _lighthouseAPIWrapper.PollSensors(0, out var rawValues);
+                    // Polls the index of the device chosen in OnWindowLoaded.
+                    _lighthouseAPIWrapper.PollSensors(_lighthouseAPIWrapper.DeviceInfos.IndexOf(_device), out var rawValues);
                     for (var i = 0; i < _device.SensorsMap.Length; ++i)
                     {
                         cancellationToken.ThrowIfCancellationRequested();

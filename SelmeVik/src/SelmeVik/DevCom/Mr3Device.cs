@@ -116,8 +116,8 @@ namespace SelmeVik.DevCom
         }
 
         /// <summary>
-        /// This mapping is crossed: vid Xtal gives the Dorranix ports, and vid Dorranix gives the
-        /// Xtal ports. Any other vid gives Error.
+        /// Vid Xtal gives the Xtal ports, and vid Dorranix gives the Dorranix ports. Any other vid
+        /// gives Error.
         /// </summary>
         private MrDevicePid GetDorranixPID([MarshalAs(UnmanagedType.U1)] bool master, MrDeviceVidType vid)
         {
@@ -127,10 +127,10 @@ namespace SelmeVik.DevCom
                 switch (vid)
                 {
                     case MrDeviceVidType.Xtal:
-                        result = MrDevicePid.DorranixMasterPort;
+                        result = MrDevicePid.XtalMasterPort;
                         break;
                     case MrDeviceVidType.Dorranix:
-                        result = MrDevicePid.XtalMasterPort;
+                        result = MrDevicePid.DorranixMasterPort;
                         break;
                     default:
                         result = MrDevicePid.Error;
@@ -142,10 +142,10 @@ namespace SelmeVik.DevCom
                 switch (vid)
                 {
                     case MrDeviceVidType.Xtal:
-                        result = MrDevicePid.DorranixSlavePort;
+                        result = MrDevicePid.XtalSlavePort;
                         break;
                     case MrDeviceVidType.Dorranix:
-                        result = MrDevicePid.XtalSlavePort;
+                        result = MrDevicePid.DorranixSlavePort;
                         break;
                     default:
                         result = MrDevicePid.Error;

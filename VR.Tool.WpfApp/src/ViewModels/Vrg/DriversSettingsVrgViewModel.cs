@@ -151,14 +151,23 @@ namespace VR.Tool.WpfApp.ViewModels.Vrg
         }
 
         /// <summary>
-        /// Repair only re-runs the status check; any exception it throws is not handled here.
+        /// Repair only re-runs the status check; a failure closes the waiting popup and is shown.
         /// </summary>
         private async void OnVrgRuntimeRepairAsync()
         {
             IsEnabledToInstallOrUinstallVrgRuntime = false;
             PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("VrgRuntimeInstaller_Repare"), true);
-            await InstallerService.CheckElletorRuntimeStatusAsync();
-            await PopupWindowProvider.CloseWaitingAsync();
+            try
+            {
+                await InstallerService.CheckElletorRuntimeStatusAsync();
+                await PopupWindowProvider.CloseWaitingAsync();
+            }
+            catch (Exception exc)
+            {
+                await PopupWindowProvider.CloseWaitingAsync();
+                _logger.LogError(exc, "Error in repairing VRG runtime.");
+                PopupWindowProvider.ShowErrorAndWaitForClose("Error in repairing VRG runtime - " + exc.Message);
+            }
             IsEnabledToInstallOrUinstallVrgRuntime = true;
         }
 
