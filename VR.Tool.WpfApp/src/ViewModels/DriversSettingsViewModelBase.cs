@@ -466,15 +466,23 @@ public class DriversSettingsViewModelBase : ViewModelBase
 	}
 
 	/// <summary>
-	/// Repair only re-runs the status check; any exception from it is not caught, so the waiting
-	/// popup would stay open and the button disabled.
+	/// Repair only re-runs the status check; a failure closes the waiting popup and is shown.
 	/// </summary>
 	private async void OnSteamVrRepairAsync()
 	{
 		IsEnabledToInstallOrUinstallSteamVrDriver = false;
 		PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("SteamVrInstaller_Repare"));
-		await InstallerService.CheckSteamVrStatusAsync();
-		await PopupWindowProvider.CloseWaitingAsync();
+		try
+		{
+			await InstallerService.CheckSteamVrStatusAsync();
+			await PopupWindowProvider.CloseWaitingAsync();
+		}
+		catch (Exception ex)
+		{
+			await PopupWindowProvider.CloseWaitingAsync();
+			_logger.LogError(ex, "Error in repairing SteamVR driver.");
+			PopupWindowProvider.ShowErrorAndWaitForClose("Error in repairing SteamVR driver - " + ex.Message);
+		}
 		IsEnabledToInstallOrUinstallSteamVrDriver = true;
 	}
 
@@ -569,8 +577,17 @@ public class DriversSettingsViewModelBase : ViewModelBase
 	{
 		IsEnabledToInstallOrUinstallOpenXrDriver = false;
 		PopupWindowProvider.ShowWaiting(TranslationManager.Instance.Translate("OpenXrInstaller_Repare"));
-		await InstallerService.CheckOpenXrStatusAsync();
-		await PopupWindowProvider.CloseWaitingAsync();
+		try
+		{
+			await InstallerService.CheckOpenXrStatusAsync();
+			await PopupWindowProvider.CloseWaitingAsync();
+		}
+		catch (Exception ex)
+		{
+			await PopupWindowProvider.CloseWaitingAsync();
+			_logger.LogError(ex, "Error in repairing OpenXR driver.");
+			PopupWindowProvider.ShowErrorAndWaitForClose("Error in repairing OpenXR driver - " + ex.Message);
+		}
 		IsEnabledToInstallOrUinstallOpenXrDriver = true;
 	}
 

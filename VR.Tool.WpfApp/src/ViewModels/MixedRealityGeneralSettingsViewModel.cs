@@ -176,7 +176,14 @@ public class MixedRealityGeneralSettingsViewModel : ViewModelBase
             sfd.Filter = "Text files (*.txt)|*.txt";
             if (sfd.ShowDialog() == true)
             {
-                File.WriteAllText(sfd.FileName, result.InfoString);
+                try
+                {
+                    File.WriteAllText(sfd.FileName, result.InfoString);
+                }
+                catch (Exception ex)
+                {
+                    _popupWindowProvider.ShowErrorAndWaitForClose(ex.Message);
+                }
             }
         }
     }

@@ -1060,12 +1060,19 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
             };
 
             // Two files are written with suffixes appended to the chosen name, so the exact name
-            // the user chose is never itself created. Null panels or write failures are not caught
-            // here.
+            // the user chose is never itself created. A failed write, or a missing panel, is shown.
             if (saveFileDialog.ShowDialog() == true)
             {
-                await File.WriteAllBytesAsync(saveFileDialog.FileName + "_left_panel.bin", edidResponse.LeftPanel.GetByteData());
-                await File.WriteAllBytesAsync(saveFileDialog.FileName + "_right_panel.bin", edidResponse.RightPanel.GetByteData());
+                try
+                {
+                    await File.WriteAllBytesAsync(saveFileDialog.FileName + "_left_panel.bin", edidResponse.LeftPanel.GetByteData());
+                    await File.WriteAllBytesAsync(saveFileDialog.FileName + "_right_panel.bin", edidResponse.RightPanel.GetByteData());
+                }
+                catch (Exception ex)
+                {
+                    this._logger.LogError(ex, "Cannot save EDID.");
+                    this._popupWindowProvider.ShowErrorAndWaitForClose(ex.Message);
+                }
             }
         }
 
@@ -1097,7 +1104,15 @@ namespace VR.Tool.WpfApp.ViewModels.FullTool
 
             if (saveFileDialog.ShowDialog() == true)
             {
-                File.WriteAllBytes(saveFileDialog.FileName, result.SelectedItem.Data);
+                try
+                {
+                    File.WriteAllBytes(saveFileDialog.FileName, result.SelectedItem.Data);
+                }
+                catch (Exception ex)
+                {
+                    this._logger.LogError(ex, "Cannot save EDID.");
+                    this._popupWindowProvider.ShowErrorAndWaitForClose(ex.Message);
+                }
             }
         }
 

@@ -86,12 +86,32 @@ public partial class DebugViewModel : ViewModelBase
 
         UpdateDebugSettingsCommand = new RelayCommand(_ => { UpdateDebugSettingsAsync(); });
         UpdateModulesCommand = new RelayCommand(_ => { UpdateModules(); });
-        SaveDebugSettingsCommand = new RelayCommand(_ => SaveDebugSettings());
+        SaveDebugSettingsCommand = new RelayCommand(_ =>
+        {
+            try
+            {
+                SaveDebugSettings();
+            }
+            catch (Exception ex)
+            {
+                _popupProvider.ShowErrorAndWaitForClose(ex.Message);
+            }
+        });
         LoadDebugSettingsCommand = new RelayCommand(_ => LoadDebugSettingsAsync());
         _filteredModules = CollectionViewSource.GetDefaultView(Modules);
         _filteredModules.Filter = ModulesFilter;
         ClearTableCommand = new RelayCommand(_ => ClearTable());
-        SaveToFileCommand = new RelayCommand(_ => SaveToFileAsync());
+        SaveToFileCommand = new RelayCommand(_ =>
+        {
+            try
+            {
+                SaveToFileAsync();
+            }
+            catch (Exception ex)
+            {
+                _popupProvider.ShowErrorAndWaitForClose(ex.Message);
+            }
+        });
     }
 
     public ObservableCollection<DebugLogRecord> DebugMessages
