@@ -75,7 +75,7 @@ public class CoreServicesTests
             new SimulatedHeadsetDeviceConfiguration
             {
                 Start = DateTime.UtcNow, SerialNumber = 1, HasUltraleap = false,
-                DelayBeforeReset = TimeSpan.Zero, DelayBeforeRemoval = TimeSpan.Zero, DelayBeforeAdding = TimeSpan.Zero
+                DelayBeforeReset = TimeSpan.Zero, DelayBeforeRemoval = TimeSpan.FromSeconds(1), DelayBeforeAdding = TimeSpan.Zero
             }));
         return services.BuildServiceProvider();
     }
